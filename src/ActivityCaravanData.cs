@@ -1,0 +1,7 @@
+public class ActivityCaravanCheckData {
+    public int caravanCount;
+    public int obtainCount;
+}
+
+public class ActivityCaravanExecuteData {
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+public class ArtOfWarPrototype
+{
+	public List<ArtOfWarData> artOfWars;
+	public ArtOfWarPrototype ()
+	{
+	}
+}

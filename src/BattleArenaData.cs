@@ -1,0 +1,7 @@
+public class BattleArenaData
+{
+}
+
+public class BattleArenaDetailData
+{
+}

@@ -1,0 +1,7 @@
+public class BattleBossData
+{
+}
+
+public class BattleBossDetailData
+{
+}

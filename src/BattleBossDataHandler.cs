@@ -1,0 +1,10 @@
+public class BattleBossDataHandler : BaseHandler
+{
+    public BattleBossDataHandler()
+    {
+    }
+
+    public override void handleJson(int tCmd, string tJsonData){
+        GameData.singleTon().callEvent(tCmd);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BattleNPCData
+{
+    public bool succeed;
+    public string tip;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BattlePlayerData
+{
+    public bool succeed;
+    public string tip;
+}

@@ -1,0 +1,13 @@
+public class BossBuyTokenGoodsDataHandler : BaseHandler
+{
+    public BossBuyTokenGoodsDataHandler()
+    {
+    }
+
+    public override void handleJson(int tCmd, string tJsonData)
+    {
+        JSONObject jsonObject = new JSONObject();
+        jsonObject.ParseJson(tJsonData);
+        GameData.singleTon().callEvent(tCmd);
+    }
+}

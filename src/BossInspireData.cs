@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BossInspireData
+{
+    public InspireDetail inspireDetail;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class BossRecentRankRecordData
+{
+    public List<long> recentRankIDs;
+}

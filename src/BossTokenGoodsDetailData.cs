@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class BossTokenGoodsDetailData
+{
+    public int bossTokenGoodsID;
+    public List<string> detailMessages;
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CGView : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        GuideMananger.Instance.NextSetp();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

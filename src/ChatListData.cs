@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ChatListData
+{
+    public List<ChatItem> chatItems;
+}

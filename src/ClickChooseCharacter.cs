@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class ClickChooseCharacter : MonoBehaviour
+{
+    public Camera chooseCam;
+    public LayerMask layerMask;
+	Ray  chooseRay;
+    RaycastHit raycastHitInfor;
+    GameObject choosedGameObject;
+    public event EventWithTransform clickEvent;
+	
+	void OnEnable()
+	{
+		FingerGestures.OnTap += tapHero;
+	}
+	
+	void OnDisable()
+	{
+		FingerGestures.OnTap -= tapHero;
+	}
+
+	
+	
+	private void tapHero(Vector2 pFingerPos, int pTapCount)
+	{
+		if(pTapCount!=1)
+			return;
+		chooseRay = chooseCam.ScreenPointToRay(new Vector3(pFingerPos.x,pFingerPos.y,0));
+		
+    	if (Physics.Raycast(chooseRay, out raycastHitInfor,500, layerMask.value))
+		{
+         	choosedGameObject = raycastHitInfor.collider.gameObject;
+			if(clickEvent!=null)
+				clickEvent(choosedGameObject.transform);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class EquipmentAddData {
+
+    public int heroID;
+    public PlayerEquipment newEquipment;
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EquipmentChangeData {
+
+    public int heroID;
+    public PlayerEquipment newEquipment;
+    public PlayerEquipment oldEquipment;
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EquipmentRefineData
+{
+
+    public PlayerEquipment newEquipment;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class EquipmentSellData {
+
+    public int totalMoney;
+    public long[] soldEquipmentIndexes;
+
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// 一个委托，定义一个包含参数为string且没有返回值的方法
+/// </summary>
+public delegate void EventWithString(string msg);

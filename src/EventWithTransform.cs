@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// 一个委托，定义一个包含参数为Transform且没有返回值的方法
+/// </summary>
+public delegate void EventWithTransform(Transform msg);

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+public class FunctionConditionPrototype
+{
+	public List<FunctionConditionData> functionConditions;
+	public FunctionConditionPrototype ()
+	{
+	}
+}

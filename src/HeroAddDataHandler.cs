@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class HeroAddDataHandler : BaseHandler
+{
+	public HeroAddDataHandler()
+	{
+	}
+
+	public override void handleJson( int tCmd, string tJsonData )
+	{
+		JSONObject jsonObject = new JSONObject();
+		jsonObject.ParseJson(tJsonData);
+		GameData.singleTon().heroAddData = HeroDataParser.parseHeroAddData(jsonObject);
+		for(int i=0;i<GameData.singleTon().heroAddData.equipments.Count;i++)
+		{
+			PlayerEquipment tempPE = GameData.singleTon().heroAddData.equipments[i];
+			for(int j=0;j<GameData.singleTon().playerEquipmentData.playerEquipments.Count;j++)
+			{
+				PlayerEquipment needPE = GameData.singleTon().playerEquipmentData.playerEquipments[j];
+				if(needPE.equipmentIndex == tempPE.equipmentIndex)
+				{
+					GameData.singleTon().playerEquipmentData.playerEquipments[j] = tempPE;
+				}
+			}
+		}
+		
+		for(int i=0;i<GameData.singleTon().heroAddData.skills.Count;i++)
+		{
+			PlayerSkill tempPE = GameData.singleTon().heroAddData.skills[i];
+			for(int j=0;j<GameData.singleTon().playerSkillData.playerSkills.Count;j++)
+			{
+				PlayerSkill needPE = GameData.singleTon().playerSkillData.playerSkills[j];
+				if(needPE.skillIndex == tempPE.skillIndex)
+				{
+					GameData.singleTon().playerSkillData.playerSkills[j] = tempPE;
+				}
+			}
+		}
+		
+		GameData.singleTon().callEvent(tCmd);
+	}
+}

@@ -1,0 +1,84 @@
+/*
+ * Runs login for one store channel through the NdCP SDK. Enabling the component hooks the SDK's
+ * init, login and logout events. startLogin shows the server part of ServerUI, initialises the SDK
+ * and starts Login right away. On login success the SDK account id becomes the username and the
+ * server list is requested for it. startEnterWithServerOK shows the waiting indicator and posts
+ * certification with the username, the server id and the SDK session.
+ */
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class LoginLogicFor6399: LoginLogic
+{
+	void OnEnable(){
+		Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK OnEnable");
+		NdCP.Instance.U3dNdSetScreenOrientation();
+		NdCP.Instance.LoginFinishEvent += OtherLoginEvent;
+		NdCP.Instance.InitFinishEvent += InitSDKFinish;
+		NdCP.Instance.LogoutCallback += GameData.singleTon().backToLogin;//logout callback 
+		
+	}
+	
+	void OnDisable(){
+	}
+	
+	public override void startLogin(ServerUI pServerUI){
+		Debugger.print("Start login from TongBuTui");
+		Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK uI:enterGame:startLogin");
+		base.startLogin(pServerUI);
+		serverUI.httpHandler.initURLsFromFile();
+		serverUI.inputPart.SetActive(false);
+		serverUI.serverPart.SetActive(true);
+		NdCP.Instance.Init("0",string.Empty);
+        // Login is called directly after Init, and InitSDKFinish calls it again when init reports
+        // completion.
+        NdCP.Instance.Login();
+	}
+
+	public override void startEnterWithServerOK(){
+
+		Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK startEnterWithServerOK>>>>>>>>>>>>>");
+		PopViewManager.showWaiting(true);
+		requestCertification();
+	}
+	
+	public override void startEnterWithServerNotOK(){
+		// An SDK that is not logged in gets a new login attempt. A logged-in one means the server
+		// list is not back yet, so a wait error is shown.
+		if (!NdCP.Instance.IsLogined()){
+			Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK startEnterWithServerNotOK>>>>>>>>>>>>>");
+			NdCP.Instance.Login();
+		}else{
+			PopViewManager.showError(true, Localization.instance.Get("Login_WaitForServerList"), false, false);
+		}
+	}
+	
+	public override void requestCertification(){
+		Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK  requestCertification");
+		Dictionary<string,string> sendArgs = new Dictionary<string, string> ();
+		sendArgs["action"] = "inner";
+		sendArgs["method"] = "loginin";
+		sendArgs["digitalId"] = GameData.singleTon().username;
+		sendArgs["serverId"] = GameData.singleTon().serverID.ToString();
+		// digitalId and sessionStr pair the stored account id with the SDK session for the auth
+		// server.
+		sendArgs["sessionStr"] =NdCP.Instance.SessionID.ToString();
+		sendArgs["logintype"] = GameData.singleTon()._logintype;
+		sendArgs["channel"] = GameData.singleTon().gameChannel.ToString();
+		
+		serverUI.httpHandler.requestCertification(GameData.singleTon().username, GameData.singleTon().serverID,"/AuthServer/inner.do?" ,sendArgs);
+	}
+	
+	
+	private void InitSDKFinish(Hashtable message){
+	Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK  InitSDKFinish begin login>>>>");
+		NdCP.Instance.Login();
+	}
+	
+	private void OtherLoginEvent(Hashtable message){
+		Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>begin OtherLoginEvent  login success  ");
+		GameData.singleTon().username=	NdCP.Instance.AcccountId.ToString();
+		serverUI.httpHandler.requestList(GameData.singleTon().username);
+	}
+}

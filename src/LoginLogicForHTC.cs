@@ -1,0 +1,81 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class LoginLogicForHTC : LoginLogic
+{
+    void OnEnable()
+    {
+        Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK OnEnable");
+        NdCP.Instance.U3dNdSetScreenOrientation();
+        NdCP.Instance.LoginFinishEvent += OtherLoginEvent;
+        NdCP.Instance.InitFinishEvent += InitSDKFinish;
+
+        NdCP.Instance.LogoutCallback += GameData.singleTon().backToLogin;
+    }
+
+    void OnDisable()
+    {
+
+    }
+
+    public override void startLogin(ServerUI pServerUI)
+    {
+        Debugger.print("Start login from TongBuTui");
+        Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK uI:enterGame:startLogin");
+        base.startLogin(pServerUI);
+        this.serverUI.httpHandler.initURLsFromFile();
+        this.serverUI.inputPart.SetActive(false);
+        this.serverUI.serverPart.SetActive(true);
+        NdCP.Instance.Init("0", string.Empty);
+        NdCP.Instance.Login();
+    }
+
+    public override void startEnterWithServerOK()
+    {
+        Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK startEnterWithServerOK>>>>>>>>>>>>>");
+        PopViewManager.showWaiting(true);
+        requestCertification();
+
+    }
+
+    public override void startEnterWithServerNotOK()
+    {
+        if (!NdCP.Instance.IsLogined())
+        {
+            Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK startEnterWithServerNotOK>>>>>>>>>>>>>");
+            NdCP.Instance.Login();
+        }
+        else
+        {
+            PopViewManager.showError(true, Localization.instance.Get("Login_WaitForServerList"));
+        }
+    }
+
+    public override void requestCertification()
+    {
+        Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK  requestCertification");
+        Dictionary<string, string> d = new Dictionary<string, string>();
+        d["action"] = "inner";
+        d["method"] = "loginin";
+        d["digitalId"] = GameData.singleTon().username;
+        d["serverId"] = GameData.singleTon().serverID.ToString();
+        d["sessionStr"] = NdCP.Instance.SessionID.ToString();
+        d["logintype"] = GameData.singleTon()._logintype;
+        d["channel"] = GameData.singleTon().gameChannel.ToString();
+        this.serverUI.httpHandler.requestCertification(GameData.singleTon().username, GameData.singleTon().serverID, "/AuthServer/inner.do?", d);
+    }
+
+    void InitSDKFinish(Hashtable message)
+    {
+        Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>LoginLogicForUCSDK  InitSDKFinish begin login>>>>");
+        NdCP.Instance.Login();
+    }
+
+    void OtherLoginEvent(Hashtable message)
+    {
+        Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>begin OtherLoginEvent  login success  ");
+        GameData.singleTon().username = NdCP.Instance.AcccountId.ToString();
+        this.serverUI.httpHandler.requestList(GameData.singleTon().username);
+    }
+}

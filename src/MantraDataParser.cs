@@ -1,0 +1,9 @@
+public class MantraDataParser
+{
+}
+
+
+public class MantraUpgradeData
+{
+
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// 所有数据加载完毕后方法
+/// </summary>
+public delegate void OnDataLoadFinish();

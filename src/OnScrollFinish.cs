@@ -1,0 +1,5 @@
+using UnityEngine;
+/// <summary>
+/// Called when scroll finished.
+/// </summary>
+public delegate void OnScrollFinish (UIDraggablePanel panel);

@@ -1,0 +1,4 @@
+public class ServerChooseData {
+	public string ipAddress;
+	public int port;
+}

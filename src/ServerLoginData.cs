@@ -1,0 +1,6 @@
+public class ServerLoginData {
+	public string userName;
+	public string password;
+	
+	public long accountID;
+}

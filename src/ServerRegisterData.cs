@@ -1,0 +1,4 @@
+public class ServerRegisterData {
+	public string userName;
+	public string password;
+}

@@ -1,0 +1,8 @@
+/*
+ * Declares an empty MonoBehaviour that adds no fields or behaviour to its object.
+ */
+using UnityEngine;
+
+public class T4MPlantObjSC : MonoBehaviour {	
+
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class TreasurePrototype
+{
+	public List<TreasureData> treasures;
+}

@@ -1,0 +1,10 @@
+public class UpdateArrangeHeroDataHandler : BaseHandler {
+
+	public UpdateArrangeHeroDataHandler () : base () {
+	}
+
+	public override void handleJson (int tCmd , string tJsonData ) {
+
+		GameData.singleTon().callEvent (tCmd);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public struct UpdateHeroSoul
+{
+	public int updateCommand;
+	public PlayerHeroSoul playerHeroSoul;
+	public long playerHeroSoulIndex;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public struct UpdateItem
+{
+	public int updateCommand;
+	public PlayerItem playerItem;
+	public long playerItemIndex;
+}

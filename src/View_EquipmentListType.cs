@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum View_EquipmentListType
+{
+	Normal,
+	Choose
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum View_HeroListType
+{
+	Normal,
+	Impart,
+	Change,
+	Join
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum View_HeroShowType
+{
+	All,
+	Army,
+	Visit
+}

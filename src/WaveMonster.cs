@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct WaveMonster
+{
+	public int monsterID;
+	public string monsterName;
+}

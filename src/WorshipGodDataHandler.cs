@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class WorshipGodDataHandler : MonoBehaviour 
+{
+	
+	private void Start () 
+	{
+		
+	}
+	
+	private void Update () 
+	{
+		
+	}
+}

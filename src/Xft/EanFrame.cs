@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Xft{
+	public struct EanFrame{
+	
+		public ushort X,Y;
+		public ushort Width,Height;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum XftEventType
+{
+	CameraShake,
+	Sound,
+	Light,
+	CameraRadialBlur,
+	CameraGlow
+}
