@@ -141,7 +141,7 @@ public class ArmyMaster : MonoBehaviour {
 					locks[i].SetActive(false);
 					if(aHero.heroId!=-1) {
 						int modelID=HeroPrototype.getHeroPrototype(GameData.singleTon().heroPrototype,aHero.heroId).modelID;
-						GameObject tempObj=ResourceLoader.loadCharacterModel(modelID);
+						GameObject tempObj=ResourceLoader.loadCharacterModel(modelID, false);
 						tempObj.GetComponent<HeroStandBy>().init();
 						characters[aHero.order]=tempObj.transform;
 						characters[aHero.order].GetComponent<HeroStandBy>().changeLayerTo(19);
@@ -173,13 +173,13 @@ public class ArmyMaster : MonoBehaviour {
 				Destroy(characters[currentOrder].gameObject);
 			}
 			int modelID=HeroPrototype.getHeroPrototype(GameData.singleTon().heroPrototype,currentHeroID).modelID;
-			GameObject tempObj=ResourceLoader.loadCharacterModel(modelID);
+			GameObject tempObj=ResourceLoader.loadCharacterModel(modelID, false);
 			tempObj.GetComponent<HeroStandBy>().init();
 			characters[currentOrder]=tempObj.transform;
 			rearrangeHeros();
 		} else if(operation==2) {
 			int modelID=HeroPrototype.getHeroPrototype(GameData.singleTon().heroPrototype,GameData.singleTon().heroAddData.heroID).modelID;
-			GameObject tempObj=ResourceLoader.loadCharacterModel(modelID);
+			GameObject tempObj=ResourceLoader.loadCharacterModel(modelID, false);
 			tempObj.GetComponent<HeroStandBy>().init();
 			characters[GameData.singleTon().heroAddData.order]=tempObj.transform;
 			rearrangeHeros();

@@ -37,7 +37,7 @@ public class ArmyShower : MonoBehaviour {
 			if(aHero.heroId!=-1) {
 				Debugger.print("create show show show!!!!");
 				int modelID=HeroPrototype.getHeroPrototype(GameData.singleTon().heroPrototype,aHero.heroId).modelID;
-				GameObject tempObj=ResourceLoader.loadCharacterModel(modelID);
+				GameObject tempObj=ResourceLoader.loadCharacterModel(modelID, false);
 				tempObj.transform.localRotation=Quaternion.Euler(0,180,0);
 				tempObj.GetComponent<HeroStandBy>().init();
 				characters[aHero.order]=tempObj.transform;

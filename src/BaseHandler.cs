@@ -39,6 +39,8 @@ public class BaseHandler
 			name = "GuideGetRandomNameHandler";
 		} else if (pCmd == CommandName.GuideGetRoles) {
 			name = "GuideGetRolesHandler";
+		} else if (pCmd == CommandName.GuideFinishCG) {
+			name = "GuideChooseRoleHandler";
 		} else if (pCmd == CommandName.prototypeVersionData) {
 			name = "PrototypeVersionDataHandler";
 		} else if (pCmd == CommandName.stagePrototype) {

@@ -52,7 +52,7 @@ public class CharacterManager : MonoBehaviour
 			tOrn=Quaternion.Euler(0,180,0);
 		}
 		
-		GameObject tHeroGO=ResourceLoader.loadCharacterModel(pBattleCharacter.modelID);
+		GameObject tHeroGO=ResourceLoader.loadCharacterModel(pBattleCharacter.modelID, true);
 		tHeroGO.transform.localPosition=pPosition;
 		tHeroGO.transform.localRotation=tOrn;
 		tHeroGO.transform.parent=characterContainer.transform;

@@ -16,7 +16,7 @@ public class FlyingItem : MonoBehaviour
         itemGO.SetActive(true);
         itemIcon.gameObject.SetActive(true);
 
-        soulSign.SetActive(itemData.type == (int)ItemType.soul);
+        soulSign.SetActive(itemData.type == (int)ItemType.heroSoul);
         pieceSign.SetActive(itemData.type == (int)ItemType.piece);
 
         //将图标改为技能图标

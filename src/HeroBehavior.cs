@@ -62,7 +62,7 @@ public class HeroBehavior : MonoBehaviour
 	/**
 	 * 属性信息的指针.战斗结束后要用
 	 */
-	private BattleCharacter characterInf = null;
+	private BattleCharacter characterInf;
 
 	//描边的renderers
 	List<Renderer> toonRenderers = new List<Renderer>();

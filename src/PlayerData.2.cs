@@ -730,6 +730,11 @@ public class ActivityDemandResultDataHandler : BaseHandler
 
 public class ActivityExamAnswerAllDataHandler : BaseHandler
 {
+	public override void handleJson (int tCmd, string tJsonData)
+	{
+		GameData.singleTon ().activityExamAnswerAllData = new ActivityExamAnswerAllData();
+		GameData.singleTon().callEvent(tCmd);
+	}
 }
 
 public class ActivityExamAnswerDataHandler : BaseHandler
@@ -747,6 +752,11 @@ public class ActivityExamAnswerDataHandler : BaseHandler
 
 public class ActivityExamCheckDataHandler : BaseHandler
 {
+	public override void handleJson (int tCmd, string tJsonData)
+	{
+		GameData.singleTon ().activityExamCheckData = new ActivityExamCheckData();
+		GameData.singleTon().callEvent(tCmd);
+	}
 }
 
 public class ActivityExamCheckQuestionDataHandler : BaseHandler
@@ -762,16 +772,12 @@ public class ActivityExamCheckQuestionDataHandler : BaseHandler
 	}
 }
 
-public class ActivityExamGetRewardDataHandler : MonoBehaviour
+public class ActivityExamGetRewardDataHandler : BaseHandler
 {
-	// Use this for initialization
-	void Start ()
+	public override void handleJson (int tCmd, string tJsonData)
 	{
-	}
-	
-	// Update is called once per frame
-	void Update ()
-	{
+		GameData.singleTon ().activityExamGetRewardData = new ActivityExamGetRewardData();
+		GameData.singleTon().callEvent(tCmd);
 	}
 }
 

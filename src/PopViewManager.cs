@@ -25,7 +25,7 @@ public class PopViewManager : MonoBehaviour {
 	}
 	
 	// 显示正在等待.
-	public static void showWaiting(bool pShow)
+	public static void showWaiting(bool pShow = true)
 	{
         if (uiRoot == null)
         {
@@ -359,7 +359,7 @@ public class PopViewManager : MonoBehaviour {
 		return chatList;
 	}
 	//打开武将展示界面
-	public static View_HeroShow openView_HeroShow(int pCurIndex, View_HeroShowType pType = View_HeroShowType.Normal)
+	public static View_HeroShow openView_HeroShow(int pCurIndex, View_HeroShowType pType = View_HeroShowType.All)
 	{
 		View_HeroShow show = NGUITools.AddChild(uiRoot, Resources.Load("View_UI/View_Heroes/View_HeroShow/View_HeroShow") as GameObject).GetComponent<View_HeroShow>();
 		show.initView_HeroShow(pCurIndex, pType);

@@ -44,7 +44,7 @@ public class RollingRewardView : MonoBehaviour {
 		spriteFinalReward.spriteName = tItemData.itemIcon;
 
 		labelLevel.transform.parent.gameObject.SetActive( false );
-		if ( tItemData.type == (int)ItemType.prop || tItemData.type == (int)ItemType.skill ) {
+		if ( tItemData.type == (int)ItemType.equipment || tItemData.type == (int)ItemType.skill ) {
 			labelLevel.text = pLevel.ToString ();
 			labelLevel.transform.parent.gameObject.SetActive( true );
 		}

@@ -24,7 +24,7 @@ public class SceneManager : MonoBehaviour
 
 	void Update()
 	{
-		if(!islogin && Application.loadedLevelName == "land_0")
+		if(!islogin && Application.loadedLevelName == "land_0" && GameData.singleTon().playerData != null)
 		{
 			var jsondata = new JSONObject();
 			jsondata.AddField("roleId",GameData.singleTon().playerData.playerID);

@@ -42,7 +42,7 @@ public class Skill_100404 : Skill {
 		
 		// The player side keeps the prefab's own facing, and the other side turns it 180 degrees
 		// about Y.
-		if(master.characterTag == CharacterTag.player) rotation = Quaternion.Euler(0,0,0);
+		if(master.characterTag == (int)CharacterTag.hero) rotation = Quaternion.Euler(0,0,0);
 		else rotation = Quaternion.Euler(0,180,0);
 		
 		GameObject go = (GameObject)Instantiate(Resources.Load("Skills/Skill_100404"), pos, rotation);

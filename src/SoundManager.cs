@@ -129,7 +129,7 @@ public class SoundManager : MonoBehaviour
 			tAudioName="civilian_attack";
 
 		}
-		else if (pSoundType==CharacterSoundType.Male_Youth)
+		else if (pSoundType==CharacterSoundType.Male_Young)
 		{
 			tAudioName="youngman_attack";
 
@@ -182,7 +182,7 @@ public class SoundManager : MonoBehaviour
 			tAudioName="civilian_beaten";
 
 		}
-		else if (pSoundType==CharacterSoundType.Male_Youth)
+		else if (pSoundType==CharacterSoundType.Male_Young)
 		{
 			tAudioName="youngman_beaten";
 
@@ -235,7 +235,7 @@ public class SoundManager : MonoBehaviour
 			tAudioName="civilian_dead";
 
 		}
-		else if (pSoundType==CharacterSoundType.Male_Youth)
+		else if (pSoundType==CharacterSoundType.Male_Young)
 		{
 			tAudioName="youngman_dead";
 

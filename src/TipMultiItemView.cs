@@ -112,7 +112,7 @@ public class TipMultiItemView : BaseView, OWTableViewDelegate
 
             case ItemType.consumeItem:
             case ItemType.privilege:
-                checkView = PopViewManager.openView_ItemDetail(itemData.itemName, itemData.itemIcon, itemData.itemDescription);
+                checkView = PopViewManager.openView_ItemDetail(itemData.itemName, itemData.itemIcon, itemData.itemDescription, 0);
                 break;
         }
 

@@ -32,7 +32,7 @@ public class TopArmyShower : MonoBehaviour {
 			if(aHero.heroID!=-1) {
 				Debugger.print("create!!!!");
 				int modelID=HeroPrototype.getHeroPrototype(GameData.singleTon().heroPrototype,aHero.heroID).modelID;
-				GameObject tempObj=ResourceLoader.loadCharacterModel(modelID);
+				GameObject tempObj=ResourceLoader.loadCharacterModel(modelID, false);
 				tempObj.transform.localRotation=Quaternion.Euler(0,180,0);
 				tempObj.GetComponent<HeroStandBy>().init();
 				characters[i]=tempObj.transform;

@@ -59,10 +59,10 @@ public class View_BossPlayerRank : BaseView, PageTableViewDelegate
 				startPos.y < Screen.height * 0.15f){
 			return;
 		}
-		if(direction == FingerGestures.SwipeDirection.LEFT){
+		if(direction == FingerGestures.SwipeDirection.Left){
 			rankTable.nextPage();
 			lastButton.SetActive(true);
-		}else if(direction == FingerGestures.SwipeDirection.RIGHT){
+		}else if(direction == FingerGestures.SwipeDirection.Right){
 			rankTable.lastPage();
 			nextButton.SetActive(true);
 		}	

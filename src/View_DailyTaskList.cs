@@ -52,7 +52,7 @@ public class View_DailyTaskList : BaseView, OWTableViewDelegate
 				{
 					passTasks.Add(playerTask);
 				}
-				else if (playerTask.taskState == TaskState.none)
+				else if (playerTask.taskState == TaskState.inProcess)
 				{
 					tasks.Add(playerTask);
 				}

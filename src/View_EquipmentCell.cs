@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public enum View_EquipmentListType{
+	Normal = 0,
 	Improve = 0,
 	Choose = 1,
 }

@@ -309,7 +309,7 @@ public class View_HeroList : BaseView, PageTableViewDelegate
 
 		ObtainItem obtainItem;
 		obtainItem = new ObtainItem();
-		obtainItem.itemID = ItemPrototype.getItemDataByPrototypeIDAndType(heroData.heroID, (int)ConsumeItemType.hero).itemID;
+		obtainItem.itemID = ItemPrototype.getItemDataByPrototypeIDAndType(heroData.heroID, (int)ItemType.hero).itemID;
 		obtainItem.count = 1;
 		
 		ObtainItemMessage obtainItemMessage = new ObtainItemMessage();

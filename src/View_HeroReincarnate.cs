@@ -139,7 +139,7 @@ public class View_HeroReincarnate : BaseView
 	private void checkMaterial(int pIndex)
 	{
 		ItemData itemData = ItemPrototype.getItemDataByID(materialIDs[pIndex]);
-		BaseView view_ItemDetail = PopViewManager.openView_ItemDetail(itemData.itemName, itemData.itemIcon, itemData.itemDescription);
+		BaseView view_ItemDetail = PopViewManager.openView_ItemDetail(itemData.itemName, itemData.itemIcon, itemData.itemDescription, 0);
 		view_ItemDetail.transform.parent = this.transform;
 		view_ItemDetail.transform.localPosition = new Vector3(0.0f, 0.0f, -100.0f);
 	}

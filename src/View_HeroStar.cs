@@ -322,10 +322,10 @@ public class View_HeroStar : BaseView, OWTableViewDelegate {
 				needEXP = newMantraData.needEXP;
 			}while(currentEXP >= needEXP && newLevel < 100);
 			
-			labelAP.GetComponent<NumberRoller>().rollNumber(int.Parse(labelAP.text), newMantraData.apIncrement);
-			labelDP.GetComponent<NumberRoller>().rollNumber(int.Parse(labelDP.text), newMantraData.dpIncrement);
-			labelHP.GetComponent<NumberRoller>().rollNumber(int.Parse(labelHP.text), newMantraData.hpIncrement);
-			labelMP.GetComponent<NumberRoller>().rollNumber(int.Parse(labelMP.text), newMantraData.mpIncrement);
+			labelAP.GetComponent<NumberRoller>().rollNumber(int.Parse(labelAP.text), newMantraData.apIncrement, 0.5f);
+			labelDP.GetComponent<NumberRoller>().rollNumber(int.Parse(labelDP.text), newMantraData.dpIncrement, 0.5f);
+			labelHP.GetComponent<NumberRoller>().rollNumber(int.Parse(labelHP.text), newMantraData.hpIncrement, 0.5f);
+			labelMP.GetComponent<NumberRoller>().rollNumber(int.Parse(labelMP.text), newMantraData.mpIncrement, 0.5f);
 		}
 		
 		labelNewLevel.text = "LV." + newLevel;

@@ -66,9 +66,9 @@ public class View_MeritList : BaseView, PageTableViewDelegate
 			return;
 		}
 
-		if(direction == FingerGestures.SwipeDirection.LEFT){
+		if(direction == FingerGestures.SwipeDirection.Left){
 			meritTable.nextPage();
-		}else if(direction == FingerGestures.SwipeDirection.RIGHT){
+		}else if(direction == FingerGestures.SwipeDirection.Right){
 			meritTable.lastPage();
 		}	
 	}

@@ -173,11 +173,11 @@ public class View_SkillMultipleChoose : BaseView, PageTableViewDelegate
         }
         else if (pTab == 1)
         {
-            skillType = (int)SkillPrototype.SkillType.PACIV;
+            skillType = SkillTypeSign.skillTypeMaterial;
         }
         else if (pTab == 2)
         {
-            skillType = (int)SkillPrototype.SkillType.INITIATIVE;
+            skillType = SkillTypeSign.skillTypeBattle;
         }
         refreshSkillData();
     }
@@ -221,7 +221,7 @@ public class View_SkillMultipleChoose : BaseView, PageTableViewDelegate
         currentIndex = pIndex;
         PlayerSkill skillInfo = skills[currentIndex];
         disableTurn();
-        View_SkillDetail detail = PopViewManager.openView_SkillDetail(skillInfo.skillID, skillInfo.skillLevel);
+        View_SkillDetail detail = PopViewManager.openView_SkillDetail(skillInfo.skillID, skillInfo.skillLevel, string.Empty, string.Empty, false, false);
         // Placed 100 units further toward negative z than this view so it draws in front; its
         // closeEvent turns swiping back on.
         detail.transform.localPosition = new Vector3(0, 0, transform.localPosition.z - 100);

@@ -53,7 +53,7 @@ public class View_StageList : BaseView, OWTableViewDelegate
 	private int currentIndex = -1;
 	private int currentIndex_JingYing = -1;
 
-	private StageReward curStageReward = null;
+	private StageReward curStageReward;
 	private View_StageRewardDetailList stageRewardList = null;
 	
 	private string chapterStarCountKey = null;
@@ -565,7 +565,7 @@ public class View_StageList : BaseView, OWTableViewDelegate
 		{
 			tChest = PopViewManager.openView_EquipmentDetail(tItemData.prototypeID, 1, 0, 0, string.Empty, string.Empty, false, false);
 		}
-		else if (tItemData.type == (int)ItemType.skillBook)
+		else if (tItemData.type == (int)ItemType.skill)
 		{
 			tChest = PopViewManager.openView_SkillDetail(tItemData.prototypeID, 1, string.Empty, string.Empty, false, false);
 		}

@@ -1,15 +1,11 @@
 using UnityEngine;
 
-public class WorshipGodDataHandler : MonoBehaviour 
+public class WorshipGodDataHandler : BaseHandler 
 {
-	
-	private void Start () 
+	public override void handleJson(int tCmd, string tJsonData)
 	{
+		GameData.singleTon().worshipGodData = new WorshipGodData();
 		
-	}
-	
-	private void Update () 
-	{
-		
+		GameData.singleTon().callEvent(tCmd);
 	}
 }

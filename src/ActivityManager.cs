@@ -1,0 +1,96 @@
+using UnityEngine;
+
+/// <summary>
+/// 活动场景(ActivityScene)的管理: 按 GameData.activityIndex 显示对应的活动,
+/// 并显示各活动的提示标记. 活动数据回来时由各 handler 调用 showNotificationSigns.
+/// </summary>
+public class ActivityManager : MonoBehaviour
+{
+	// 各活动(目的地, 镇魂令, ... 拜访, 庖厨), 下标即 activityIndex
+	public GameObject[] activities;
+	// 各活动的提示标记, 与 activities 一一对应
+	public GameObject[] notificationSigns;
+
+	void Awake()
+	{
+		GameData.singleTon().currentActivityMgr = this;
+	}
+
+	void OnDestroy()
+	{
+		if (GameData.singleTon() != null && GameData.singleTon().currentActivityMgr == this)
+		{
+			GameData.singleTon().currentActivityMgr = null;
+		}
+	}
+
+	void Start()
+	{
+		chooseActivity(GameData.singleTon().activityIndex);
+		showNotificationSigns();
+	}
+
+	// 切换活动
+	public void chooseActivity(int pIndex)
+	{
+		GameData.singleTon().activityIndex = pIndex;
+		for (int i = 0; i < activities.Length; i++)
+		{
+			activities[i].SetActive(i == pIndex);
+		}
+	}
+
+	void chooseActivityByStr(string pIndexStr)
+	{
+		chooseActivity(int.Parse(pIndexStr));
+	}
+
+	public void showNotificationSigns()
+	{
+		for (int i = 0; i < activities.Length && i < notificationSigns.Length; i++)
+		{
+			notificationSigns[i].SetActive(hasNotification(activities[i]));
+		}
+	}
+
+	// 活动是否有可做的事: 与主界面任务标记的条件相同
+	bool hasNotification(GameObject pActivity)
+	{
+		GameData tData = GameData.singleTon();
+		if (pActivity.GetComponent<View_DestinationList>() != null)
+		{
+			return tData.playerTaskData != null && PlayerTaskData.hasNew(TaskShowType.dataTask);
+		}
+		if (pActivity.GetComponent<View_MeritList>() != null)
+		{
+			return tData.playerTaskData != null && PlayerTaskData.hasNew(TaskShowType.stageTask);
+		}
+		if (pActivity.GetComponent<VisitEmperorScene>() != null)
+		{
+			return tData.hasVisitTime;
+		}
+		if (pActivity.GetComponent<DeclareWarScene>() != null)
+		{
+			return tData.hasWarToDeclare;
+		}
+		if (pActivity.GetComponent<CookScene>() != null)
+		{
+			return tData.hasMoreWine;
+		}
+		if (pActivity.GetComponent<GoldTreeScene>() != null)
+		{
+			return tData.hasShakeTime;
+		}
+		if (pActivity.GetComponent<ShootRewardScene>() != null)
+		{
+			return tData.hasShootTime;
+		}
+		return false;
+	}
+
+	// 返回主城
+	void exit()
+	{
+		GameData.singleTon().currentSceneMgr.loadScene("land_0");
+	}
+}

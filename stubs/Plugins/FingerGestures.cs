@@ -1,0 +1,21 @@
+// Stand-in for the FingerGestures plug-in's static gesture events (nothing raises them here: there is no touch input).
+using UnityEngine;
+
+public class FingerGestures : MonoBehaviour
+{
+	public enum SwipeDirection { Right, Left, Up, Down }
+
+	public delegate void TapEventHandler(Vector2 fingerPos, int tapCount);
+	public delegate void SwipeEventHandler(Vector2 startPos, SwipeDirection direction, float velocity);
+	public delegate void DragBeginEventHandler(Vector2 fingerPos, Vector2 startPos);
+	public delegate void DragMoveEventHandler(Vector2 fingerPos, Vector2 delta);
+	public delegate void DragEndEventHandler(Vector2 fingerPos);
+	public delegate void PinchMoveEventHandler(Vector2 fingerPos1, Vector2 fingerPos2, float delta);
+
+	public static event TapEventHandler OnTap;
+	public static event SwipeEventHandler OnSwipe;
+	public static event DragBeginEventHandler OnDragBegin;
+	public static event DragMoveEventHandler OnDragMove;
+	public static event DragEndEventHandler OnDragEnd;
+	public static event PinchMoveEventHandler OnPinchMove;
+}
