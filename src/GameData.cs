@@ -528,7 +528,7 @@ public class GameData : MonoBehaviour, SocketClassListener
 
     public void receiveJSON(string jsonData)
     {
-        jsonDataList.Add(jsonData);
+        lock (jsonDataList) jsonDataList.Add(jsonData);
     }
 
     public void parseJsonData(string jsonData)
@@ -877,7 +877,7 @@ public class GameData : MonoBehaviour, SocketClassListener
                 }
             }
         }
-        if ((jsonDataList.Count > 0))
+        lock (jsonDataList) if ((jsonDataList.Count > 0))
         {
             parseJsonData(jsonDataList[0]);
             jsonDataList.RemoveAt(0);

@@ -15,6 +15,8 @@ namespace UnityEngine
         public static string resourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
         // set by Application.Quit
         public static bool quitRequested;
+        // keys released in the coming frame (Input.GetKeyUp); the host adds them before a tick and clears them after
+        public static List<KeyCode> keysUp = new List<KeyCode>();
 
         internal class PendingInvoke { internal MonoBehaviour owner; internal string methodName; internal float time; }
         class PendingLoad { internal string name; internal bool additive; internal int frame; internal AsyncOperation operation; }

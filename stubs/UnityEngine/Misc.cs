@@ -88,13 +88,13 @@ namespace UnityEngine
         public static int height { get { return 640; } }
     }
 
-    // no keyboard, no touches
+    // no touches; the keys released are the ones the host lists in EngineHost.keysUp
     public sealed class Input
     {
         public static bool multiTouchEnabled { get; set; }
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return new Touch[0]; } }
-        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return EngineHost.keysUp.Contains(key); }
     }
 
     public struct Touch

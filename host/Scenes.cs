@@ -1,0 +1,252 @@
+// The start: builds the objects of each scene the code loads, as the scene files held them. Each scene is built
+// under an inactive root, its fields wired, then switched on, so Awake/OnEnable see a wired scene as in the engine.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Host
+{
+    public static class Scenes
+    {
+        // the channel the start uses: its flow lets the player type an account
+        public static GameChannel channel = GameChannel.Inner;
+
+        public static void build(string pName)
+        {
+            System.Console.WriteLine("[loading " + pName + "]");
+            switch (pName)
+            {
+                case "ChooseServer": chooseServer(); break;
+                case "TransitionScene": transition(); break;
+                case "ReloginScene": relogin(); break;
+                case "Prolog": prolog(); break;
+                case "guide_info": guideInfo(); break;
+                case "land_0": land(); break;
+                default: Debug.LogError("host: no scene " + pName); break;
+            }
+        }
+
+        static void chooseServer()
+        {
+            GameObject data = new GameObject("GameData");
+            data.SetActive(false);
+            GameData gameData = data.AddComponent<GameData>();
+            gameData.currentSceneMgr = data.AddComponent<SceneManager>();
+            gameData.currentSoundMgr = data.AddComponent<SoundManager>();
+            gameData.gameChannel = channel;
+            gameData.gamePlatform = GamePlatform.Android;
+            // on the object that lives through every scene, so Back works everywhere
+            data.AddComponent<AndroidSetting>();
+            data.SetActive(true);
+
+            GameObject root = begin("ChooseServer");
+            LoginScene login = root.AddComponent<LoginScene>();
+            ServerUI serverUI = add<ServerUI>(login.chooseServerView, "ServerUI");
+            serverUI.httpHandler = serverUI.gameObject.AddComponent<HttpHandler>();
+            parent(serverUI.inputPart, serverUI.inputUser, serverUI.inputPassword);
+            parent(serverUI.serverPart, serverUI.labelServer, serverUI.labelQueue);
+            button(serverUI.inputPart, "buttonLogin", serverUI.gameObject, "sureInput");
+            button(serverUI.inputPart, "buttonRegister", serverUI.gameObject, "regid");
+            button(serverUI.serverPart, "buttonEnter", serverUI.gameObject, "enterGame");
+            parent(login.root, login.chooseServerView);
+            login.chooseServerView.SetActive(false);
+            root.SetActive(true);
+        }
+
+        static void transition()
+        {
+            GameObject root = begin("TransitionScene");
+            TransitionScene scene = root.AddComponent<TransitionScene>();
+            scene.slider = scene._slider.gameObject.AddComponent<SliderController>();
+            scene.finish.SetActive(false);
+            root.SetActive(true);
+        }
+
+        static void relogin()
+        {
+            GameObject root = begin("ReloginScene");
+            root.AddComponent<ReloginScene>();
+            root.SetActive(true);
+        }
+
+        // The opening: a CG step (GuideDialog) and the prologue battles (PrologBattle; their battle data were scene
+        // assets and are not here, so it hands on at once).
+        static void prolog()
+        {
+            GameObject root = begin("Prolog");
+            GuideScene guide = root.AddComponent<GuideScene>();
+            GameObject cg = child(root, "CG");
+            GuideDialog dialog = cg.AddComponent<GuideDialog>();
+            dialog.Strs = new string[0];
+            dialog.roleIndes = new int[0];
+            button(cg, "buttonSkip", cg, "NextStepCall");
+            GameObject battle = child(root, "PrologBattle");
+            PrologBattle prologBattle = battle.AddComponent<PrologBattle>();
+            prologBattle.prologNames = new TextAsset[0];
+            prologBattle.prologElements = new GameObject[0];
+            guide.Steps = new GameObject[] { cg, battle };
+            cg.SetActive(false);
+            battle.SetActive(false);
+            root.SetActive(true);
+        }
+
+        // Naming and choosing the role: three heroes to tap, the name input with its buttons.
+        static void guideInfo()
+        {
+            GameObject root = begin("guide_info");
+            ChooseAvatar avatar = root.AddComponent<ChooseAvatar>();
+            avatar.clickChoose = add<ClickChooseCharacter>(root, "clickChoose");
+            avatar.clickChooser = avatar.clickChoose;
+            avatar.changeCharacter = add<ClickChangeCharacter>(root, "changeCharacter");
+            avatar.heros = new HeroStandBy[3];
+            avatar.rolePanels = new GameObject[3];
+            avatar.choosedTrans = new Transform[3];
+            avatar.waitingTrans = new Transform[3];
+            for (int i = 0; i < 3; i++)
+            {
+                avatar.heros[i] = add<HeroStandBy>(avatar.characters, "hero_" + i);
+                avatar.heros[i].gameObject.AddComponent<BoxCollider>();
+                avatar.rolePanels[i] = child(root, "rolePanel_" + i);
+                avatar.rolePanels[i].SetActive(false);
+                avatar.choosedTrans[i] = child(root, "choosed_" + i).transform;
+                avatar.waitingTrans[i] = child(root, "waiting_" + i).transform;
+            }
+            GameObject nameInput = child(avatar.inputPart, "inputName");
+            nameInput.AddComponent<UIInput>();
+            nameInput.AddComponent<UILabel>();
+            button(avatar.inputPart, "buttonRandomName", root, "randomNameMessage");
+            button(avatar.inputPart, "buttonSureName", root, "sureInput");
+            button(avatar.chooseButtons, "buttonSureRole", root, "sureChooseRole");
+            parent(avatar.root, avatar.inputPart, avatar.chooseButtons);
+            root.SetActive(true);
+        }
+
+        // The main map: TopManager with its panels; FunctionManager's buttons and signs; the chapters of the stage
+        // prototype as LevelElements; the army seats.
+        static void land()
+        {
+            GameObject root = begin("land_0");
+            TopManager top = root.AddComponent<TopManager>();
+            FunctionManager func = add<FunctionManager>(top.root, "FunctionManager");
+            func.functionButtons = children(func.gameObject, "functionButton", 3);
+            func.battleSigns = children(func.gameObject, "battleSign", 5);
+            func.notificationSigns = children(func.gameObject, "notificationSign", 12);
+            top.funcMgr = func;
+            top.playerInfor = add<PlayerInforPanel>(top.root, "PlayerInforPanel");
+
+            func.mapDragCom = add<MapDragComponent>(root, "MapDragComponent");
+            func.levelClickerCom = add<LevelClicker>(root, "LevelClicker");
+            func.clicks = func.levelClickerCom;
+            func.treas = add<TreasureClicker>(root, "TreasureClicker");
+            func.clickPlayCom = add<ClickPlayAnimation>(root, "ClickPlayAnimation");
+
+            ChapterChoose chapters = add<ChapterChoose>(top.mapElements, "ChapterChoose");
+            chapters.funcMgr = func;
+            chapters.mapDragCom = func.mapDragCom;
+            chapters.levelClicker = func.levelClickerCom;
+            chapters.quickButtons = children(chapters.gameObject, "quickButton", 5);
+            parent(func.map, chapters.levelContainer);
+            // a function element reads the chapter of its own index too, so there are no more of them than chapters
+            int count = GameData.singleTon().stagePrototype.chapters.Count;
+            for (int i = 1; i <= count + System.Math.Min(5, count); i++)
+            {
+                GameObject level = child(chapters.levelContainer.gameObject, (i <= count ? "level" + i.ToString("00") : "function" + (i - count).ToString("00")));
+                level.AddComponent<Animation>();
+                level.AddComponent<LevelElement>();
+                add<BoxCollider>(level, "collider");
+            }
+            func.chapterChooser = chapters;
+            top.chapterChooser = chapters;
+            top.mapElements.SetActive(false);
+
+            ArmyShower army = add<ArmyShower>(root, "ArmyShower");
+            army.clickPlay = func.clickPlayCom;
+            army.seatsManager = add<SeatsManager>(army.gameObject, "SeatsManager");
+            army.seatsManager.seatsForOne = seats(army.seatsManager, 1);
+            army.seatsManager.seatsForTwo = seats(army.seatsManager, 2);
+            army.seatsManager.seatsForFour = seats(army.seatsManager, 4);
+            army.seatsManager.seatsForSix = seats(army.seatsManager, 6);
+            army.seatsManager.seatsForEight = seats(army.seatsManager, 8);
+            top.armyShower = army;
+            characterModels();
+
+            Scene scene = add<Scene>(root, "Scene");
+            scene.LightMapTexttures = new Texture2D[0];
+            scene.topman = top;
+            root.SetActive(true);
+        }
+
+        // The character prefabs hold HeroStandBy and an Animation, as the code expects of them. A model id the mapper
+        // does not know gives one of its stand-by figures at random, so it is asked a few times.
+        static void characterModels()
+        {
+            foreach (HeroData hero in GameData.singleTon().heroPrototype.heros)
+            {
+                for (int i = 0; i < 40; i++)
+                {
+                    GameObject model = (GameObject)Resources.Load("Characters/" + NounMapper.getModelNameByID(hero.modelID, false));
+                    if (model.GetComponent<HeroStandBy>() == null)
+                    {
+                        model.AddComponent<Animation>();
+                        model.AddComponent<HeroStandBy>();
+                    }
+                }
+            }
+        }
+
+        // ---- helpers ----
+
+        static GameObject begin(string pName)
+        {
+            GameObject root = new GameObject(pName);
+            root.SetActive(false);
+            return root;
+        }
+
+        static GameObject child(GameObject pParent, string pName)
+        {
+            GameObject g = new GameObject(pName);
+            g.transform.parent = pParent.transform;
+            return g;
+        }
+
+        static T add<T>(GameObject pParent, string pName) where T : Component
+        {
+            return child(pParent, pName).AddComponent<T>();
+        }
+
+        static GameObject[] children(GameObject pParent, string pName, int pCount)
+        {
+            GameObject[] list = new GameObject[pCount];
+            for (int i = 0; i < pCount; i++)
+            {
+                list[i] = child(pParent, pName + "_" + i);
+            }
+            return list;
+        }
+
+        static Transform[] seats(SeatsManager pManager, int pCount)
+        {
+            Transform[] list = new Transform[pCount];
+            for (int i = 0; i < pCount; i++)
+            {
+                list[i] = child(pManager.gameObject, "seat" + pCount + "_" + i).transform;
+            }
+            return list;
+        }
+
+        static void button(GameObject pParent, string pName, GameObject pTarget, string pFunction)
+        {
+            UIButtonMessage message = add<UIButtonMessage>(pParent, pName);
+            message.target = pTarget;
+            message.functionName = pFunction;
+        }
+
+        static void parent(GameObject pParent, params object[] pChildren)
+        {
+            foreach (object c in pChildren)
+            {
+                (c is GameObject g ? g.transform : ((Component)c).transform).parent = pParent.transform;
+            }
+        }
+    }
+}

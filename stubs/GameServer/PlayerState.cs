@@ -1,0 +1,256 @@
+// Stand-in for the game server's player records: one player per account, kept in memory, made from
+// data/player.json (start values) and the prototype tables.
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServerStandIn
+{
+    public class Hero
+    {
+        public long pkid;
+        public int heroId;
+        public int grade = 1;
+        public int exp;
+        public int expSum;
+        public int reincarnLevel;
+        public int potential;
+        public int breakThroughCount;
+        /// <summary>Seat in the army (0 = the leading hero), -1 when not in the army.</summary>
+        public int order = -1;
+    }
+
+    public class Equip
+    {
+        public long id;
+        public int equipId;
+        /// <summary>The hero (prototype id) wearing it, 0 when none.</summary>
+        public int heroId;
+        public int grade = 1;
+        public int refineLevel;
+        public int refineValue;
+        public int cosumeSilver;
+    }
+
+    public class HeroSkill
+    {
+        public long id;
+        public int skillId;
+        public int heroId;
+        public int grade = 1;
+        public int isInnate;
+        public int position;
+    }
+
+    public class Item
+    {
+        public long pkid;
+        public int itemId;
+        public int count;
+    }
+
+    public class StageProgress
+    {
+        public int stageId;
+        public int starCount;
+        public int clgCount;
+    }
+
+    public class Mail
+    {
+        public long mailId;
+        public int mailType = 1;
+        public int funcType;
+        public string title = "";
+        public string content = "";
+        public string itemList = "";
+        public bool obtained;
+        public string sendTime = "";
+    }
+
+    public class PlayerState
+    {
+        public string account;
+        public long playerId;
+        public string name = "";
+        public bool cgDone;
+        public bool hasRole;
+        public int roleHeroId;
+
+        public int level = 1;
+        public int vipLevel;
+        public int prestige;
+        public int morale;
+        public int gold;
+        public int silver;
+        public int order;
+        public int maxOrder;
+        public int energy;
+        public int maxEnergy;
+        public int skillPoint;
+        public int beastToken;
+        public int arenaCount;
+        public int jungong;
+        public bool firstCharge;
+        public long lastRecover;
+        public int mantraLevel = 1;
+        public int mantraExp;
+
+        public List<Hero> heroes = new List<Hero>();
+        public List<Equip> equips = new List<Equip>();
+        public List<HeroSkill> skills = new List<HeroSkill>();
+        public List<Item> items = new List<Item>();
+        /// <summary>Hero prototype id → soul count.</summary>
+        public SortedDictionary<int, int> souls = new SortedDictionary<int, int>();
+        /// <summary>Skill id → the count of each of its 8 pieces.</summary>
+        public SortedDictionary<int, int[]> pieces = new SortedDictionary<int, int[]>();
+        public List<StageProgress> stages = new List<StageProgress>();
+        public List<Mail> mails = new List<Mail>();
+        public List<int> boughtGifts = new List<int>();
+
+        private long nextId = 1;
+
+        public long newId()
+        {
+            return nextId++;
+        }
+
+        /// <summary>The guide modules done, in order: CG (10100), name (10200), role (10300).</summary>
+        public JsonArray completedGuides()
+        {
+            JsonArray list = new JsonArray();
+            if (cgDone)
+            {
+                list.Add(10100);
+            }
+            if (cgDone && name.Length > 0)
+            {
+                list.Add(10200);
+            }
+            if (cgDone && name.Length > 0 && hasRole)
+            {
+                list.Add(10300);
+            }
+            return list;
+        }
+
+        public static PlayerState create(Server pServer, string pAccount)
+        {
+            JsonObject setup = pServer.data.table("player");
+            JsonObject start = setup["start"].AsObject();
+            PlayerState player = new PlayerState();
+            player.account = pAccount;
+            player.playerId = pServer.nextPlayerId++;
+            player.level = Session.readInt(start, "level", 1);
+            player.vipLevel = Session.readInt(start, "vipLevel");
+            player.gold = Session.readInt(start, "gold");
+            player.silver = Session.readInt(start, "silver");
+            player.order = Session.readInt(start, "order");
+            player.maxOrder = Session.readInt(start, "maxOrder");
+            player.energy = Session.readInt(start, "energy");
+            player.maxEnergy = Session.readInt(start, "maxEnergy");
+            player.skillPoint = Session.readInt(start, "skillPoint");
+            player.beastToken = Session.readInt(start, "beastToken");
+            player.arenaCount = Session.readInt(start, "arenaCount");
+            player.jungong = Session.readInt(start, "jungong");
+            player.morale = Session.readInt(start, "morale");
+            player.lastRecover = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+
+            foreach (JsonNode node in setup["startItems"].AsArray())
+            {
+                player.addItem(Session.readInt(node.AsObject(), "itemId"), Session.readInt(node.AsObject(), "count"));
+            }
+            foreach (JsonNode node in setup["startSouls"].AsArray())
+            {
+                player.souls[Session.readInt(node.AsObject(), "heroId")] = Session.readInt(node.AsObject(), "soulCount");
+            }
+            foreach (JsonNode node in setup["startPieces"].AsArray())
+            {
+                int[] counts = new int[8];
+                JsonArray countList = node["counts"].AsArray();
+                for (int i = 0; i < counts.Length && i < countList.Count; i++)
+                {
+                    counts[i] = (int)countList[i];
+                }
+                player.pieces[Session.readInt(node.AsObject(), "skillId")] = counts;
+            }
+            // the first normal stage of the first chapter is open
+            JsonObject firstChapter = pServer.data.prototypeList(4000, "chapters")[0].AsObject();
+            int firstStage = int.MaxValue;
+            foreach (JsonNode stage in firstChapter["stages"].AsArray())
+            {
+                if (Session.readInt(stage.AsObject(), "stage_stype") == 1)
+                {
+                    firstStage = Math.Min(firstStage, Session.readInt(stage.AsObject(), "id"));
+                }
+            }
+            player.stages.Add(new StageProgress { stageId = firstStage });
+
+            JsonObject welcome = setup["welcomeMail"].AsObject();
+            player.mails.Add(new Mail
+            {
+                mailId = player.newId(),
+                title = Session.readString(welcome, "title"),
+                content = Session.readString(welcome, "content"),
+                sendTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
+            });
+            return player;
+        }
+
+        /// <summary>Makes the chosen role: the leading hero with its talent skill and the start equipment.</summary>
+        public void createRole(Server pServer, int pHeroId)
+        {
+            hasRole = true;
+            roleHeroId = pHeroId;
+            Hero hero = addHero(pServer, pHeroId);
+            hero.order = 0;
+            foreach (JsonNode node in pServer.data.table("player")["roleEquips"].AsArray())
+            {
+                equips.Add(new Equip { id = newId(), equipId = (int)node, heroId = pHeroId });
+            }
+            foreach (JsonNode node in pServer.data.table("player")["startHeroes"].AsArray())
+            {
+                addHero(pServer, (int)node);
+            }
+        }
+
+        /// <summary>Adds a hero out of the army, with its talent skill.</summary>
+        public Hero addHero(Server pServer, int pHeroId)
+        {
+            Hero hero = new Hero { pkid = newId(), heroId = pHeroId };
+            heroes.Add(hero);
+            JsonObject proto = pServer.data.find(4001, "heros", "id", pHeroId);
+            int talent = proto == null ? 0 : Session.readInt(proto, "defaultSkillId");
+            if (talent != 0)
+            {
+                skills.Add(new HeroSkill { id = newId(), skillId = talent, heroId = pHeroId, isInnate = 1 });
+            }
+            return hero;
+        }
+
+        public void addItem(int pItemId, int pCount)
+        {
+            foreach (Item item in items)
+            {
+                if (item.itemId == pItemId)
+                {
+                    item.count += pCount;
+                    return;
+                }
+            }
+            items.Add(new Item { pkid = newId(), itemId = pItemId, count = pCount });
+        }
+
+        public Hero findHero(int pHeroId)
+        {
+            foreach (Hero hero in heroes)
+            {
+                if (hero.heroId == pHeroId)
+                {
+                    return hero;
+                }
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// One run of the program as the host starts it: the stand-in servers in-process on free ports, a data folder of its
+// own, the first scene "ChooseServer"; taps and screens go through the host's own commands.
+public class GameSession : IDisposable
+{
+    public Server server;
+    public string dataPath;
+    public readonly List<string> serverLog = new List<string>();
+    bool ownsServer;
+
+    // pServer and pDataPath: a returning player, against the same servers and with the same saved data
+    public GameSession(Server pServer = null, string pDataPath = null)
+    {
+        EngineHost.reset();
+        dataPath = pDataPath ?? Directory.CreateTempSubdirectory("game").FullName;
+        EngineHost.persistentDataPath = dataPath;
+        Server.log = pLine => { lock (serverLog) serverLog.Add(pLine); };
+        ownsServer = pServer == null;
+        if (ownsServer)
+        {
+            Settings settings = Settings.loadDefault();
+            settings.httpPort = 0;
+            settings.socketPort = 0;
+            pServer = Host.Program.start(settings);
+        }
+        server = pServer;
+        EngineHost.sceneLoader = Host.Scenes.build;
+        Application.LoadLevel("ChooseServer");
+    }
+
+    public void tap(string pName, string pMethod = null, string pArg = null)
+    {
+        Host.Program.tap(pName, pMethod, pArg);
+    }
+
+    public void type(string pName, string pText)
+    {
+        Host.Program.type(pName, pText);
+    }
+
+    public string screen()
+    {
+        return string.Join("\n", Host.Program.screen());
+    }
+
+    // Runs frames until the condition holds; false after pSeconds of real time.
+    public bool runUntil(Func<bool> pCondition, double pSeconds = 20)
+    {
+        DateTime end = DateTime.Now.AddSeconds(pSeconds);
+        while (DateTime.Now < end)
+        {
+            EngineHost.tick(1f / 45f);
+            if (pCondition())
+            {
+                return true;
+            }
+            Thread.Sleep(1);
+        }
+        return false;
+    }
+
+    public void waitFor(string pText, double pSeconds = 20)
+    {
+        Assert.True(runUntil(() => screen().Contains(pText), pSeconds), "not shown: " + pText + "\n" + screen());
+    }
+
+    public bool served(string pLogPart)
+    {
+        lock (serverLog)
+        {
+            return serverLog.Exists(pLine => pLine.Contains(pLogPart));
+        }
+    }
+
+    // Sign in with a typed account and enter the open server (jobs 1-4).
+    public void enter(string pAccount)
+    {
+        waitFor("buttonLogin");
+        // the login logic fills the input in ServerUI's Start, a frame after the view shows
+        runUntil(() => false, 0.1);
+        type("inputUser", pAccount);
+        type("inputPassword", "secret");
+        tap("buttonLogin");
+        waitFor("server_2");
+        tap("buttonEnter");
+    }
+
+    // A new player's way to land_0: the prologue, a name, a role (jobs 11-12).
+    public void newPlayer(string pAccount, string pName)
+    {
+        enter(pAccount);
+        waitFor("buttonSkip");
+        tap("buttonSkip");
+        waitFor("buttonSureName");
+        type("inputName", pName);
+        tap("buttonSureName");
+        runUntil(() => GameData.singleTon().playerData != null || served("3056"), 10);
+        tap("hero_0");
+        tap("buttonSureRole");
+        waitFor("playerName: " + pName);
+    }
+
+    public void Dispose()
+    {
+        // as GameData does when a newer one replaces it
+        GameData.singleTon()?.closeConnection();
+        GuideMananger.Instance.Clean();
+        NdCP.Instance.CleanUp();
+        EngineHost.reset();
+        if (ownsServer)
+        {
+            server.stop();
+        }
+    }
+}
