@@ -70,7 +70,7 @@ public class GameSession : IDisposable
 
     public void waitFor(string pText, double pSeconds = 20)
     {
-        Assert.True(runUntil(() => screen().Contains(pText), pSeconds), "not shown: " + pText + "\n" + screen());
+        Assert.True(runUntil(() => screen().Contains(pText), pSeconds), "not shown: " + pText + "\n" + screen() + "\n" + string.Join("\n", serverLog));
     }
 
     public bool served(string pLogPart)
@@ -81,8 +81,8 @@ public class GameSession : IDisposable
         }
     }
 
-    // Sign in with a typed account and enter the open server (jobs 1-4).
-    public void enter(string pAccount)
+    // Sign in with a typed account: the server list shows (jobs 1-2).
+    public void signIn(string pAccount)
     {
         waitFor("buttonLogin");
         // the login logic fills the input in ServerUI's Start, a frame after the view shows
@@ -91,6 +91,12 @@ public class GameSession : IDisposable
         type("inputPassword", "secret");
         tap("buttonLogin");
         waitFor("server_2");
+    }
+
+    // ... and enter the open server, chosen first (jobs 3-4).
+    public void enter(string pAccount)
+    {
+        signIn(pAccount);
         tap("buttonEnter");
     }
 
@@ -101,12 +107,20 @@ public class GameSession : IDisposable
         waitFor("buttonSkip");
         tap("buttonSkip");
         waitFor("buttonSureName");
+        // the roles to choose from come first (ChooseAvatar.Start)
+        Assert.True(runUntil(() => GameData.singleTon().roles != null));
         type("inputName", pName);
         tap("buttonSureName");
-        runUntil(() => GameData.singleTon().playerData != null || served("3056"), 10);
-        tap("hero_0");
+        nameTaken();
+        tap("hero_1");
         tap("buttonSureRole");
         waitFor("playerName: " + pName);
+    }
+
+    // The name is taken when its input goes; then the heroes can be chosen.
+    public void nameTaken()
+    {
+        Assert.True(runUntil(() => !screen().Contains("inputName")), screen());
     }
 
     public void Dispose()

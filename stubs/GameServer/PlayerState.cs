@@ -68,6 +68,14 @@ namespace GameServerStandIn
         public string sendTime = "";
     }
 
+    public class Wine
+    {
+        public int level;
+        public int exp;
+        /// <summary>When it was made (unix ms).</summary>
+        public long time;
+    }
+
     public class PlayerState
     {
         public string account;
@@ -107,6 +115,28 @@ namespace GameServerStandIn
         public List<StageProgress> stages = new List<StageProgress>();
         public List<Mail> mails = new List<Mail>();
         public List<int> boughtGifts = new List<int>();
+
+        // what the check commands report (5090, 12000-12090, 20000); the daily counts start again each day
+        public long createdAt;
+        public string today = "";
+        public int loginDays;
+        public int loginRewardsTaken;
+        public int visitCount;
+        /// <summary>The start (unix ms) of the war window the player declared in, 0 when none.</summary>
+        public long declaredWarAt;
+        public int goldTreeShakes;
+        /// <summary>The draws left today of each archery mode (1, 2, 3).</summary>
+        public int[] shootLeft = new int[3];
+        public List<Wine> wines = new List<Wine>();
+        public int recruitLowFree;
+        /// <summary>When (unix ms) the next free recruit of each kind comes; 0 = now.</summary>
+        public long recruitLowFreeAt;
+        public long recruitMiddleFreeAt;
+        public long recruitHighFreeAt;
+        public bool recruitMiddleDone;
+        public bool recruitHighDone;
+        /// <summary>All gold ever recharged (the VIP experience); no payment is served, so it stays 0.</summary>
+        public int goldExp;
 
         private long nextId = 1;
 
@@ -155,6 +185,11 @@ namespace GameServerStandIn
             player.jungong = Session.readInt(start, "jungong");
             player.morale = Session.readInt(start, "morale");
             player.lastRecover = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            player.createdAt = player.lastRecover;
+            foreach (JsonNode node in pServer.data.table("activity")["cook"]["startWines"].AsArray())
+            {
+                player.wines.Add(new Wine { level = Session.readInt(node.AsObject(), "level"), exp = Session.readInt(node.AsObject(), "exp"), time = player.createdAt });
+            }
 
             foreach (JsonNode node in setup["startItems"].AsArray())
             {
@@ -195,6 +230,26 @@ namespace GameServerStandIn
                 sendTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
             });
             return player;
+        }
+
+        /// <summary>On login: counts a new login day and starts the daily counts again when the date changed.</summary>
+        public void startDay(Server pServer)
+        {
+            string date = DateTime.Now.ToString("yyyy-MM-dd");
+            if (date == today)
+            {
+                return;
+            }
+            today = date;
+            loginDays++;
+            visitCount = 0;
+            goldTreeShakes = 0;
+            JsonArray modes = pServer.data.table("activity")["shootReward"]["modes"].AsArray();
+            for (int i = 0; i < shootLeft.Length && i < modes.Count; i++)
+            {
+                shootLeft[i] = Session.readInt(modes[i].AsObject(), "dailyCount");
+            }
+            recruitLowFree = Session.readInt(pServer.data.table("recruit"), "lowFreePerDay");
         }
 
         /// <summary>Makes the chosen role: the leading hero with its talent skill and the start equipment.</summary>

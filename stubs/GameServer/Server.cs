@@ -119,6 +119,26 @@ namespace GameServerStandIn
             return player;
         }
 
+        /// <summary>Kicks every other live connection of pSession's account (a newer login takes the account over).</summary>
+        public void kickOthers(Session pSession)
+        {
+            List<Session> others = new List<Session>();
+            lock (sessions)
+            {
+                foreach (Session session in sessions)
+                {
+                    if (session != pSession && session.player != null && session.player.account == pSession.player.account)
+                    {
+                        others.Add(session);
+                    }
+                }
+            }
+            foreach (Session session in others)
+            {
+                session.kick("This account has logged in elsewhere.");
+            }
+        }
+
         public static JsonObject error(int pCodeState, string pMessage)
         {
             return new JsonObject { ["codeState"] = pCodeState, ["errorMsg"] = pMessage };

@@ -59,6 +59,23 @@ namespace GameServerStandIn
             client.Close();
         }
 
+        /// <summary>Sends cmd 99 {message} and closes the connection two seconds later, so that the client
+        /// shows the message (and goes back to login) before it sees the connection end.</summary>
+        public void kick(string pMessage)
+        {
+            Server.write("game -> 99 kick" + (player != null ? " (" + player.account + ")" : ""));
+            player = null;
+            try
+            {
+                send(new JsonObject { ["cmd"] = 99, ["codeState"] = Server.ok, ["message"] = pMessage });
+            }
+            catch (Exception)
+            {
+                // the connection is gone already
+            }
+            System.Threading.Tasks.Task.Delay(2000).ContinueWith(pTask => close());
+        }
+
         public void run()
         {
             try

@@ -5,7 +5,8 @@ namespace GameServerStandIn
 {
     public static class Login
     {
-        /// <summary>3000 {channel, digitalId, serverId} → {isopen}; then pushes the guide state (3050).</summary>
+        /// <summary>3000 {channel, digitalId, serverId} → {isopen}; then pushes the guide state (3050). An older
+        /// connection of the same account is kicked (cmd 99) and closed.</summary>
         [Command(3000)]
         static JsonObject login(Session pSession, JsonObject pRequest)
         {
@@ -15,6 +16,8 @@ namespace GameServerStandIn
                 return Server.error(Server.failed, "no account (digitalId) given");
             }
             pSession.player = pSession.server.getPlayer(account);
+            pSession.player.startDay(pSession.server);
+            pSession.server.kickOthers(pSession);
             pSession.push(3050, new JsonObject { ["completeds"] = pSession.player.completedGuides() });
             return new JsonObject { ["isopen"] = pSession.server.settings.isopen };
         }

@@ -72,7 +72,7 @@ namespace GameServerStandIn
 
         /// <summary>5005: the heroes with their base attributes.</summary>
         [Command(5005)]
-        static JsonObject heroes(Session pSession, JsonObject pRequest)
+        internal static JsonObject heroes(Session pSession, JsonObject pRequest)
         {
             if (pSession.player == null)
             {
@@ -117,7 +117,7 @@ namespace GameServerStandIn
 
         /// <summary>6000: equipment.</summary>
         [Command(6000)]
-        static JsonObject equipment(Session pSession, JsonObject pRequest)
+        internal static JsonObject equipment(Session pSession, JsonObject pRequest)
         {
             if (pSession.player == null)
             {
@@ -135,7 +135,7 @@ namespace GameServerStandIn
 
         /// <summary>7000: skills.</summary>
         [Command(7000)]
-        static JsonObject skills(Session pSession, JsonObject pRequest)
+        internal static JsonObject skills(Session pSession, JsonObject pRequest)
         {
             if (pSession.player == null)
             {

@@ -1,0 +1,202 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// From the start to the main map (issue 4, jobs 1-13 of the session and the tutorial), as a player taps through it.
+public class StartTests
+{
+    [Fact]
+    public void typedAccountIsKeptAndOfferedAgainAtTheNextStart()
+    {
+        using (GameSession first = new GameSession())
+        {
+            first.enter("cid");
+            first.waitFor("[scene Prolog]");
+            using (GameSession second = new GameSession(first.server, first.dataPath))
+            {
+                second.waitFor("inputUser: cid");
+                Assert.Contains("inputPassword: secret", second.screen());
+            }
+        }
+    }
+
+    [Fact]
+    public void serverListShowsTheServersNewestFirstAndEnterGoesToTheGameServerItNames()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.signIn("dan");
+            string screen = session.screen();
+            Assert.True(screen.IndexOf("server_2: Server 2 (open)") < screen.IndexOf("server_1: Server 1 (not open)"), screen);
+            session.tap("buttonEnter");
+            session.waitFor("[scene Prolog]");
+            Assert.Equal("127.0.0.1", GameData.singleTon().ipAdd);
+            Assert.Equal(session.server.socketPort, GameData.singleTon().port);
+        }
+    }
+
+    [Fact]
+    public void aServerThatIsNotOpenShowsItsMessageAndIsNotEntered()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.signIn("eve");
+            session.tap("server_1");
+            session.tap("buttonEnter");
+            session.waitFor("errorLabel: Login_WaitForServerList");
+            session.runUntil(() => false, 0.3);
+            Assert.Equal("ChooseServer", Application.loadedLevelName);
+            Assert.False(session.served("game <- 3000"));
+        }
+    }
+
+    [Fact]
+    public void newPlayerPassesPrologueAndCreatesTheCharacterThenSeesTheMainMap()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.enter("fay");
+            session.waitFor("buttonSkip");
+            session.tap("buttonSkip");
+            session.waitFor("buttonRandomName");
+            Assert.True(session.served("game <- 3052"), "the end of the CG was not reported");
+            session.tap("buttonRandomName");
+            Assert.True(session.runUntil(() => GameData.singleTon().RandomName != null && GameData.singleTon().RandomName.Length > 0));
+            session.type("inputName", "Fay");
+            session.tap("buttonSureName");
+            session.nameTaken();
+            session.tap("hero_1");
+            session.tap("buttonSureRole");
+            session.waitFor("playerName: Fay");
+            string screen = session.screen();
+            Assert.Contains("playerLevel: LV.1", screen);
+            Assert.Contains("gold: ", screen);
+            foreach (int cmd in new[] { 3010, 3011, 9000, 5005, 5010, 6000, 7000, 7007, 8000, 14000, 22000, 5000, 8002 })
+            {
+                Assert.True(session.served("game <- " + cmd + " codeState 1"), cmd + " not loaded");
+            }
+        }
+    }
+
+    [Fact]
+    public void returningPlayerGoesStraightToTheMainMap()
+    {
+        using (GameSession first = new GameSession())
+        {
+            first.newPlayer("gus", "Gus");
+            using (GameSession second = new GameSession(first.server, first.dataPath))
+            {
+                second.enter("gus");
+                second.waitFor("playerName: Gus");
+                Assert.False(second.served("game <- 3052"));
+                Assert.False(second.served("game <- 3054"));
+            }
+        }
+    }
+
+    [Fact]
+    public void guideStepPushedAtLoginShowsItsCoverView()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.newPlayer("hal", "Hal");
+            session.waitFor("view   10401(Clone)");
+        }
+    }
+
+    [Fact]
+    public void levelUpPushIsKeptForTheTipAfterTheBattle()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.newPlayer("ivy", "Ivy");
+            GameData.singleTon().receiveJSON("{\"cmd\":3012,\"codeState\":1,\"newLevel\":2,\"gold\":5,\"silver\":100,\"heroSlot\":1}");
+            session.runUntil(() => GameData.singleTon().upgradeLevelData != null);
+            Assert.Equal(2, GameData.singleTon().upgradeLevelData.Level);
+            Assert.True(GuideMananger.Instance.isShowUpgradeLvTipView);
+        }
+    }
+
+    [Fact]
+    public void heartbeatFindsADroppedConnectionAndReconnectLogsInAgain()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.newPlayer("jon", "Jon");
+            Assert.True(session.runUntil(() => session.served("game <- 3001")), "no heartbeat");
+            GameData.singleTon().closeConnection();
+            session.waitFor("ReconnectionView", 40);
+            session.serverLog.Clear();
+            session.tap("ReconnectionView(Clone)", "reconnect");
+            Assert.True(session.runUntil(() => session.served("game <- 3002 codeState 1 (jon_secret)")), string.Join("\n", session.serverLog));
+            Assert.True(session.served("game <- 3000 codeState 1 (jon_secret)"));
+            session.waitFor("playerName: Jon");
+        }
+    }
+
+    // the same account on another device
+    class OtherDevice : SocketClassListener
+    {
+        public volatile bool connected;
+        public void receiveJSON(string pJson) { }
+        public void finishConnection() { connected = true; }
+        public void failedConnection() { }
+        public void timeOut() { }
+    }
+
+    [Fact]
+    public void loggingInElsewhereKicksThePlayerBackToLogin()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.newPlayer("max", "Max");
+            OtherDevice device = new OtherDevice();
+            SocketClass other = new SocketClass(device);
+            other.connect("127.0.0.1", session.server.socketPort);
+            Assert.True(session.runUntil(() => device.connected));
+            JSONObject login = new JSONObject();
+            login.AddField("cmd", CommandName.loginData);
+            login.AddField("digitalId", GameData.singleTon().username);
+            other.sendData(login);
+            session.waitFor("errorLabel: This account has logged in elsewhere.");
+            session.tap("ErrorView(Clone)", "closeView");
+            session.waitFor("[scene ChooseServer]");
+            other.close();
+        }
+    }
+
+    [Fact]
+    public void mainMapReportsTheRoleToTheSdk()
+    {
+        StringWriter log = new StringWriter();
+        TextWriter old = Console.Error;
+        Console.SetError(log);
+        try
+        {
+            using (GameSession session = new GameSession())
+            {
+                session.newPlayer("kim", "Kim");
+                session.runUntil(() => log.ToString().Contains("loginGameRole"), 5);
+            }
+        }
+        finally
+        {
+            Console.SetError(old);
+        }
+        Assert.Contains("\"roleName\":\"Kim\"", log.ToString());
+    }
+
+    [Fact]
+    public void androidBackExitsTheGame()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.newPlayer("lea", "Lea");
+            EngineHost.keysUp.Add(KeyCode.Escape);
+            session.runUntil(() => EngineHost.quitRequested, 2);
+            EngineHost.keysUp.Clear();
+            Assert.True(EngineHost.quitRequested);
+        }
+    }
+}
