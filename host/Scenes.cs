@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Host
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         // the channel the start uses: its flow lets the player type an account
         public static GameChannel channel = GameChannel.Inner;

@@ -56,6 +56,10 @@ public class PlayerDataRequester
 		{
 			updateCmd = CommandName.updateTaskData;
 		}
+		else if(pCmd == CommandName.arrangeData)
+		{
+			updateCmd = CommandName.updateArrangeHeroData;
+		}
 
 		if(!GameData.singleTon().hasLogined)
 		{

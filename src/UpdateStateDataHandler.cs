@@ -14,11 +14,14 @@ public class UpdateStateDataHandler : BaseHandler {
 		foreach (int tState in GameData.singleTon().updateStateData.updateStates) {
 			int tCommand = 0;
 			switch(tState){
+			case 0:tCommand = CommandName.playerData;break;
 			case 1:tCommand = CommandName.playerEquipmentData;break;
 			case 2:tCommand = CommandName.playerSkillData;break;
+			case 3:tCommand = CommandName.playerPieceData;break;
 			case 4:tCommand = CommandName.playerHeroData;break;
 			case 5:tCommand = CommandName.playerHeroSoulData;break;
 			case 6:tCommand = CommandName.playerItemData;break;
+			case 7:tCommand = CommandName.arrangeData;break;
 			case 8:tCommand = CommandName.playerStageData;break;
 					case 22:tCommand = CommandName.playerTaskData;break;
 		   }

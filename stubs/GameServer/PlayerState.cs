@@ -76,7 +76,7 @@ namespace GameServerStandIn
         public long time;
     }
 
-    public class PlayerState
+    public partial class PlayerState
     {
         public string account;
         public long playerId;
