@@ -60,7 +60,7 @@ public class StartTests
             session.waitFor("buttonSkip");
             session.tap("buttonSkip");
             session.waitFor("buttonRandomName");
-            Assert.True(session.served("game <- 3052"), "the end of the CG was not reported");
+            Assert.True(session.runUntil(() => session.served("game <- 3052")), "the end of the CG was not reported");
             session.tap("buttonRandomName");
             Assert.True(session.runUntil(() => GameData.singleTon().RandomName != null && GameData.singleTon().RandomName.Length > 0));
             session.type("inputName", "Fay");

@@ -38,7 +38,7 @@ namespace GameServerStandIn
             return new JsonObject { ["heros"] = pSession.server.data.table("player")["roles"].DeepClone() };
         }
 
-        /// <summary>3054 {heroId}: creates the role; pushes 13000 for the new heroes, equipment and skills.</summary>
+        /// <summary>3054 {heroId}: creates the role.</summary>
         [Command(3054)]
         static JsonObject chooseRole(Session pSession, JsonObject pRequest)
         {
@@ -62,7 +62,6 @@ namespace GameServerStandIn
                 return Server.error(Server.failed, "hero " + heroId + " is not a role to choose");
             }
             player.createRole(pSession.server, heroId);
-            Update.pushStates(pSession, Update.heroState, Update.equipmentState, Update.skillState);
             return new JsonObject();
         }
 
