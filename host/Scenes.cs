@@ -21,6 +21,11 @@ namespace Host
                 case "Prolog": prolog(); break;
                 case "guide_info": guideInfo(); break;
                 case "land_0": land(); break;
+                case "scene_01": case "scene_02": case "scene_03": case "scene_04": battleScene(pName); break;
+                case "BossScene": bossScene(); break;
+                case "CheckScene": checkScene(); break;
+                case "qiujiang": recruitScene(); break;
+                case "ActivityScene": activity(); break;
                 default: Debug.LogError("host: no scene " + pName); break;
             }
         }
@@ -138,6 +143,9 @@ namespace Host
             func.clicks = func.levelClickerCom;
             func.treas = add<TreasureClicker>(root, "TreasureClicker");
             func.clickPlayCom = add<ClickPlayAnimation>(root, "ClickPlayAnimation");
+            landSocial(root, func);
+            armyBoard(func);
+            gearViews();
 
             ChapterChoose chapters = add<ChapterChoose>(top.mapElements, "ChapterChoose");
             chapters.funcMgr = func;
@@ -168,6 +176,8 @@ namespace Host
             army.seatsManager.seatsForEight = seats(army.seatsManager, 8);
             top.armyShower = army;
             characterModels();
+            shopPrefabs();
+            battlePrefabs();
 
             Scene scene = add<Scene>(root, "Scene");
             scene.LightMapTexttures = new Texture2D[0];

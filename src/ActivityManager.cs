@@ -6,13 +6,15 @@ using UnityEngine;
 /// </summary>
 public class ActivityManager : MonoBehaviour
 {
-	// 各活动(目的地, 镇魂令, ... 拜访, 庖厨), 下标即 activityIndex
+	public GameObject root;
+	// 各活动(目的地, 镇魂令, 摇钱树, 索要, 拜访, 宣战, 庖厨, 联姻), 下标即 activityIndex
 	public GameObject[] activities;
 	// 各活动的提示标记, 与 activities 一一对应
 	public GameObject[] notificationSigns;
 
 	void Awake()
 	{
+		PopViewManager.uiRoot = root;
 		GameData.singleTon().currentActivityMgr = this;
 	}
 

@@ -387,6 +387,8 @@ public class BaseHandler
 			name = "RechargeOrderIDDataHandle";
 		} else if (pCmd == CommandName.RechargeVerify) {
 			name = "RechargeVerifyOrderDataHandle";
+		} else if (pCmd == CommandName.RechargeOrderCallback || pCmd == CommandName.RechargeCanelOrder) {
+			name = "VIPInfoDataHandle";
 		} else if (pCmd == CommandName.TipMessgae) {
 			name = "TipMessagevHandler";
 		}

@@ -485,7 +485,7 @@ public class PopViewManager : MonoBehaviour {
 	public static void openVisitEmperor()
 	{
 		GameData.singleTon().cleanUpBattleState();
-		GameData.singleTon().activityIndex = 5;
+		GameData.singleTon().activityIndex = 4;
 		GameData.singleTon().currentSceneMgr.loadScene("ActivityScene");
 	}
 	public static void openDeclareWar()

@@ -24,6 +24,7 @@ public class TreasureManager : MonoBehaviour {
         }
         for (int i = 0; i < GameData.singleTon().activityCaravanCheckData.caravanCount; i++)
         {
+            treasures[i].clickEvent -= takeTreasure;
             treasures[i].clickEvent += takeTreasure;
             treasures[i].createOne();
         }

@@ -267,6 +267,7 @@ namespace GameServerStandIn
             {
                 addHero(pServer, (int)node);
             }
+            giveStartGear(pServer);
         }
 
         /// <summary>Adds a hero out of the army, with its talent skill.</summary>

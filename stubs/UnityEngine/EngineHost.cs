@@ -276,6 +276,13 @@ namespace UnityEngine
                     object v = f.GetValue(pFrom);
                     if (f.FieldType.IsValueType || f.FieldType == typeof(string)) f.SetValue(pTo, v);
                     else if (v is Object o) f.SetValue(pTo, pMap.TryGetValue(o, out object mapped) ? mapped : o);
+                    else if (v is Array a && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
+                    {
+                        // a serialized array of objects: a new array, its references remapped like the fields
+                        Array copy = Array.CreateInstance(f.FieldType.GetElementType(), a.Length);
+                        for (int i = 0; i < a.Length; i++) copy.SetValue(a.GetValue(i) is Object e && pMap.TryGetValue(e, out object m) ? m : a.GetValue(i), i);
+                        f.SetValue(pTo, copy);
+                    }
                 }
         }
 

@@ -1,6 +1,8 @@
 // Stand-in for the game server: the activity checks read on the main map (12000, 12010, 12020, 12070,
-// 12080, 12090), from the player's state and data/activity.json; the executions are not served.
+// 12080, 12090) and the social activities' executions (12001, 12011, 12012, 12021, 12081-12084, 12091,
+// 12100, 12101, 12110), from the player's state and data/activity.json, data/social.json.
 using System;
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
 namespace GameServerStandIn
@@ -59,6 +61,7 @@ namespace GameServerStandIn
             DateTime now = DateTime.Now;
             DateTime start, end;
             dailyWindow(table(pSession, "declareWar"), now, out start, out end);
+            Caravan.push(pSession);
             if (start > now)
             {
                 return new JsonObject { ["state"] = 1101, ["nextBeginTime"] = millisecondsUntil(start) };
@@ -191,6 +194,304 @@ namespace GameServerStandIn
                 ["modeData"] = modes,
                 ["viewData"] = views
             };
+        }
+    
+        private static JsonObject social(Session pSession, string pName)
+        {
+            return pSession.server.data.table("social")[pName].AsObject();
+        }
+
+        private static readonly Random random = new Random();
+
+        /// <summary>12001 → as 12000: declares war in the open window (1102 after), else an error.</summary>
+        [Command(12001)]
+        static JsonObject declareWar(Session pSession, JsonObject pRequest)
+        {
+            if (pSession.player == null)
+            {
+                return notLoggedIn();
+            }
+            DateTime start, end;
+            dailyWindow(table(pSession, "declareWar"), DateTime.Now, out start, out end);
+            long startMs = new DateTimeOffset(start).ToUnixTimeMilliseconds();
+            if (start > DateTime.Now || pSession.player.declaredWarAt == startMs)
+            {
+                return Server.error(Server.failed, "no war to declare now");
+            }
+            pSession.player.declaredWarAt = startMs;
+            return declareWarCheck(pSession, pRequest);
+        }
+
+        /// <summary>12012 → as 12010: one visit more, which restores energy (push 1000).</summary>
+        [Command(12012)]
+        static JsonObject visitEmperor(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            if (p == null)
+            {
+                return notLoggedIn();
+            }
+            if (p.visitCount >= Session.readInt(table(pSession, "visitEmperor"), "maxVisit"))
+            {
+                return Server.error(Server.failed, "no visit left today");
+            }
+            p.visitCount++;
+            p.energy += Session.readInt(social(pSession, "visitEmperor"), "energy");
+            pSession.push(1000, new JsonObject { ["jl"] = p.order, ["tl"] = p.energy, ["lastRecover"] = p.lastRecover });
+            return visitEmperorCheck(pSession, pRequest);
+        }
+
+        /// <summary>12011: retrieves missed visits; none are ever missed here (no state 1112), so an error.</summary>
+        [Command(12011)]
+        static JsonObject retrieveVisit(Session pSession, JsonObject pRequest)
+        {
+            return pSession.player == null ? notLoggedIn() : Server.error(Server.failed, "no missed visit to retrieve");
+        }
+
+        /// <summary>12021 {heroId, level, mode} → as 12020: a wine of that level gives its exp (mode times) to the hero.</summary>
+        [Command(12021)]
+        static JsonObject cook(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            if (p == null)
+            {
+                return notLoggedIn();
+            }
+            Hero hero = p.findHero(Session.readInt(pRequest, "heroId"));
+            Wine wine = p.wines.Find(w => w.level == Session.readInt(pRequest, "level"));
+            if (hero == null || wine == null)
+            {
+                return Server.error(Server.failed, "no such hero or wine");
+            }
+            int gain = wine.exp * Math.Max(1, Session.readInt(pRequest, "mode", 1));
+            hero.exp += gain;
+            hero.expSum += gain;
+            p.wines.Remove(wine);
+            Update.pushStates(pSession, Update.heroState);
+            return cookCheck(pSession, pRequest);
+        }
+
+        /// <summary>12081 → 12080's fields and {reward}: one shake for the cost gives back gold.</summary>
+        [Command(12081)]
+        static JsonObject shakeTree(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            if (p == null)
+            {
+                return notLoggedIn();
+            }
+            JsonObject tree = table(pSession, "goldTree");
+            int cost = Session.readInt(tree, "cost");
+            if (p.goldTreeShakes >= Session.readInt(tree, "dailyCount"))
+            {
+                return Server.error(Server.failed, "no shake left today");
+            }
+            if (p.gold < cost)
+            {
+                return Server.error(Server.failed, "not enough gold");
+            }
+            int reward = cost * random.Next(1, 4);
+            p.gold += reward - cost;
+            p.goldTreeShakes++;
+            Update.pushStates(pSession, 0);
+            JsonObject answer = goldTreeCheck(pSession, pRequest);
+            answer["reward"] = reward;
+            return answer;
+        }
+
+        private static JsonObject demandResult(PlayerState p, JsonObject pDemand)
+        {
+            return new JsonObject
+            {
+                ["askTimes"] = p.demandTimes,
+                ["free_times"] = p.demandFreeTimes,
+                ["cost"] = Session.readInt(pDemand, "cost"),
+                ["win"] = p.demandWin,
+                ["gifts"] = p.demandGifts,
+                ["rewards"] = Session.readInt(pDemand, "contribution")
+            };
+        }
+
+        /// <summary>Rolls the demand's number and multiple; the contribution follows the multiple (push 1001).</summary>
+        private static JsonObject rollDemand(Session pSession, PlayerState p, JsonObject pDemand)
+        {
+            int before = p.demandGifts;
+            p.demandWin = random.Next(1, 10);
+            p.demandGifts = random.Next(1, 4);
+            p.jungong += Session.readInt(pDemand, "contribution") * (p.demandGifts - before);
+            pSession.push(1001, new JsonObject { ["militaryExploit"] = p.jungong, ["militaryExploitLastRecoverTime"] = 0 });
+            return demandResult(p, pDemand);
+        }
+
+        /// <summary>12082 → {type (1 = a result open), askTimes, nextLevel, nextTimes} and the open result.</summary>
+        [Command(12082)]
+        static JsonObject demandCheck(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            if (p == null)
+            {
+                return notLoggedIn();
+            }
+            p.startSocialDay(pSession.server);
+            JsonObject answer = demandResult(p, social(pSession, "demand"));
+            answer["type"] = p.demandWin > 0 ? 1 : 0;
+            answer["nextLevel"] = 0;
+            answer["nextTimes"] = 0;
+            return answer;
+        }
+
+        /// <summary>12083: a demand (one of the day's times, from level minLevel) gives a result.</summary>
+        [Command(12083)]
+        static JsonObject demand(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            if (p == null)
+            {
+                return notLoggedIn();
+            }
+            p.startSocialDay(pSession.server);
+            JsonObject d = social(pSession, "demand");
+            if (p.level < Session.readInt(d, "minLevel") || p.demandTimes <= 0)
+            {
+                return Server.error(Server.failed, p.demandTimes <= 0 ? "no demand left today" : "level too low");
+            }
+            p.demandTimes--;
+            p.demandGifts = 0;
+            return rollDemand(pSession, p, d);
+        }
+
+        /// <summary>12084: rolls the open result again, free or for the cost in gold.</summary>
+        [Command(12084)]
+        static JsonObject demandChange(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            if (p == null)
+            {
+                return notLoggedIn();
+            }
+            JsonObject d = social(pSession, "demand");
+            if (p.demandWin == 0)
+            {
+                return Server.error(Server.failed, "no demand result to change");
+            }
+            if (p.demandFreeTimes > 0)
+            {
+                p.demandFreeTimes--;
+            }
+            else if (p.gold < Session.readInt(d, "cost"))
+            {
+                return Server.error(Server.failed, "not enough gold");
+            }
+            else
+            {
+                p.gold -= Session.readInt(d, "cost");
+                Update.pushStates(pSession, 0);
+            }
+            return rollDemand(pSession, p, d);
+        }
+
+        /// <summary>12101 → {times, nextLevel, nextTimes, doubledcost, killcost}.</summary>
+        [Command(12101)]
+        static JsonObject marryCheck(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            if (p == null)
+            {
+                return notLoggedIn();
+            }
+            p.startSocialDay(pSession.server);
+            JsonObject m = social(pSession, "marry");
+            return new JsonObject
+            {
+                ["times"] = p.marryTimes,
+                ["nextLevel"] = 0,
+                ["nextTimes"] = 0,
+                ["doubledcost"] = Session.readInt(m, "doubledCost"),
+                ["killcost"] = Session.readInt(m, "killCost")
+            };
+        }
+
+        /// <summary>12100 {ids (skills paid), doubled, kill} → {times, result (1 right), addPoint, cosumeIds}: a guess
+        /// (sure when killed for gold) gives skill points, twice when doubled for gold.</summary>
+        [Command(12100)]
+        static JsonObject marry(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            if (p == null)
+            {
+                return notLoggedIn();
+            }
+            p.startSocialDay(pSession.server);
+            JsonObject m = social(pSession, "marry");
+            bool doubled = Session.readString(pRequest, "doubled") == "true" || Session.readString(pRequest, "doubled") == "1";
+            bool kill = Session.readString(pRequest, "kill") == "true" || Session.readString(pRequest, "kill") == "1";
+            int cost = (doubled ? Session.readInt(m, "doubledCost") : 0) + (kill ? Session.readInt(m, "killCost") : 0);
+            JsonArray ids = pRequest["ids"] as JsonArray ?? new JsonArray();
+            List<HeroSkill> paid = new List<HeroSkill>();
+            foreach (JsonNode id in ids)
+            {
+                HeroSkill skill = p.skills.Find(s => s.id == (long)id && s.heroId == 0);
+                if (skill == null)
+                {
+                    return Server.error(Server.failed, "no such free skill " + id);
+                }
+                paid.Add(skill);
+            }
+            if (p.marryTimes <= 0 || p.gold < cost)
+            {
+                return Server.error(Server.failed, p.marryTimes <= 0 ? "no marriage left today" : "not enough gold");
+            }
+            p.marryTimes--;
+            p.gold -= cost;
+            p.skills.RemoveAll(paid.Contains);
+            bool right = kill || random.Next(2) == 0;
+            int points = right ? Session.readInt(m, "skillPoint") * (doubled ? 2 : 1) : 0;
+            p.skillPoint += points;
+            Update.pushStates(pSession, 0, Update.skillState);
+            return new JsonObject { ["times"] = p.marryTimes, ["result"] = right ? 1 : 0, ["addPoint"] = points, ["cosumeIds"] = ids.DeepClone() };
+        }
+
+        /// <summary>12091 {mode} → {}: one draw for its cost; the prize (8007) goes out before the answer.</summary>
+        [Command(12091)]
+        static JsonObject shoot(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            if (p == null)
+            {
+                return notLoggedIn();
+            }
+            int index = Session.readInt(pRequest, "mode") - 1;
+            JsonArray modes = table(pSession, "shootReward")["modes"].AsArray();
+            if (index < 0 || index >= modes.Count || p.shootLeft[index] <= 0)
+            {
+                return Server.error(Server.failed, "no draw left in this mode");
+            }
+            JsonObject mode = modes[index].AsObject();
+            int cost = Session.readInt(mode, "costCount");
+            bool silver = Session.readInt(mode, "costType") == 1;
+            if ((silver ? p.silver : p.gold) < cost)
+            {
+                return Server.error(Server.failed, silver ? "not enough silver" : "not enough gold");
+            }
+            if (silver) p.silver -= cost; else p.gold -= cost;
+            p.shootLeft[index]--;
+            JsonArray items = mode["rewardItems"].AsArray();
+            int itemId = (int)items[random.Next(items.Count)];
+            p.socialRewards(pSession, new JsonArray { new JsonObject { ["itemId"] = itemId, ["count"] = itemId <= 2 ? 100 : 1 } }, true);
+            Update.pushStates(pSession, 0);
+            return new JsonObject();
+        }
+
+        /// <summary>12110 → {title, content, subcontents: [{subcontent, items: [{itemId, itemtype, count}]}]}: the prize pool.</summary>
+        [Command(12110)]
+        static JsonObject prizePool(Session pSession, JsonObject pRequest)
+        {
+            if (pSession.player == null)
+            {
+                return notLoggedIn();
+            }
+            JsonObject t = social(pSession, "tipMessage");
+            return new JsonObject { ["title"] = t["title"].DeepClone(), ["content"] = t["content"].DeepClone(), ["subcontents"] = t["pools"].DeepClone() };
         }
     }
 }

@@ -40,6 +40,8 @@ namespace GameServerStandIn
             {
                 return Server.error(Server.failed, "no role yet");
             }
+            Announce.pushBoard(pSession);
+            SignIn.pushCheck(pSession);
             return new JsonObject();
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for the game server: the player data loaded on entering the map (3010, 3011, 9000, 5005,
-// 5010, 6000, 7000, 7007, 8000, 14000, 22000, 5000, 8002), derived from the player's state.
+// 5010, 6000, 7000, 7007, 8000, 14000, 5000, 8002; 22000 in Task.cs), derived from the player's state.
 using System;
 using System.Text.Json.Nodes;
 
@@ -93,7 +93,7 @@ namespace GameServerStandIn
                     ["potential"] = h.potential,
                     ["isTraining"] = 0,
                     ["breakThroughCount"] = h.breakThroughCount,
-                    ["attr"] = baseAttribute(pSession.server, h)
+                    ["attr"] = HeroGrowth.attribute(pSession, h)
                 });
             }
             return new JsonObject { ["heros"] = list };
@@ -227,38 +227,9 @@ namespace GameServerStandIn
             return new JsonObject { ["mailDatas"] = list };
         }
 
-        /// <summary>22000: the open tasks of the task table (4024) that start a chain and fit the level.</summary>
-        [Command(22000)]
-        static JsonObject tasks(Session pSession, JsonObject pRequest)
-        {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
-            JsonArray list = new JsonArray();
-            foreach (JsonNode node in pSession.server.data.prototypeList(4024, "taskData"))
-            {
-                JsonObject task = node.AsObject();
-                if (Session.readInt(task, "parentId") != 0 || Session.readInt(task, "openLevel") > pSession.player.level)
-                {
-                    continue;
-                }
-                list.Add(new JsonObject
-                {
-                    ["state"] = 0,
-                    ["taskId"] = Session.readInt(task, "taskId"),
-                    ["taskType"] = Session.readInt(task, "taskType"),
-                    ["param"] = 0,
-                    ["taskParam"] = Session.readInt(task, "taskCond"),
-                    ["rewards"] = task["rewardItems"].DeepClone()
-                });
-            }
-            return new JsonObject { ["completeds"] = new JsonArray(), ["receiveds"] = new JsonArray(), ["taskDataList"] = list };
-        }
-
         /// <summary>5000: the army, seat by seat, with each hero's equipment, skills and final attributes.</summary>
         [Command(5000)]
-        static JsonObject arrange(Session pSession, JsonObject pRequest)
+        internal static JsonObject arrange(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
             if (p == null)
@@ -273,7 +244,7 @@ namespace GameServerStandIn
                     continue;
                 }
                 JsonArray equips = new JsonArray();
-                JsonObject attr = baseAttribute(pSession.server, h);
+                JsonObject attr = HeroGrowth.attribute(pSession, h);
                 foreach (Equip e in p.equips)
                 {
                     if (e.heroId == h.heroId)
@@ -304,6 +275,11 @@ namespace GameServerStandIn
                     ["relationIds"] = new JsonArray(),
                     ["attr"] = attr
                 });
+            }
+            // the open seats no hero takes yet
+            for (int order = p.army().Count; order < p.openSeats(pSession.server); order++)
+            {
+                list.Add(new JsonObject { ["pkid"] = 0, ["heroId"] = -1, ["order"] = order });
             }
             return new JsonObject { ["heros"] = list };
         }
@@ -344,7 +320,7 @@ namespace GameServerStandIn
         }
 
         // equipment type 0 adds attack, 1 defence, 2 health (the client's value signs)
-        private static void addEquipValue(Server pServer, Equip pEquip, JsonObject pAttr)
+        internal static void addEquipValue(Server pServer, Equip pEquip, JsonObject pAttr)
         {
             JsonObject proto = pServer.data.find(4002, "equips", "id", pEquip.equipId);
             if (proto == null)
@@ -366,7 +342,7 @@ namespace GameServerStandIn
             {
                 ["id"] = pEquip.id,
                 ["equipId"] = pEquip.equipId,
-                ["heroId"] = pEquip.heroId,
+                ["heroId"] = pEquip.heroId == 0 ? -1 : pEquip.heroId,
                 ["grade"] = pEquip.grade,
                 ["refineLevel"] = pEquip.refineLevel,
                 ["refineValue"] = pEquip.refineValue
@@ -379,7 +355,7 @@ namespace GameServerStandIn
             {
                 ["id"] = pSkill.id,
                 ["skillId"] = pSkill.skillId,
-                ["heroId"] = pSkill.heroId,
+                ["heroId"] = pSkill.heroId == 0 ? -1 : pSkill.heroId,
                 ["grade"] = pSkill.grade,
                 ["isInnate"] = pSkill.isInnate,
                 ["position"] = pSkill.position

@@ -58,7 +58,14 @@ namespace GameServerStandIn
         [Command(13003)]
         static JsonObject heroes(Session pSession, JsonObject pRequest)
         {
-            return changed(Player.heroes(pSession, pRequest), "heros", "updateHeros");
+            JsonObject answer = changed(Player.heroes(pSession, pRequest), "heros", "updateHeros");
+            // the heroes gone (decomposed, given up) since the last update
+            foreach (long pkid in pSession.player == null ? new System.Collections.Generic.List<long>() : pSession.player.heroesGone)
+            {
+                answer["updateHeros"].AsArray().Add(new JsonObject { ["updateState"] = -1, ["pkid"] = pkid });
+            }
+            pSession.player?.heroesGone.Clear();
+            return answer;
         }
     }
 }

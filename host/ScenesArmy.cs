@@ -1,0 +1,313 @@
+// The start, army part: the arrangement board of land_0 (ArmyMaster with its eight seats) and the roll to it, the
+// hero views' prefabs, the recruit scene "qiujiang" and CheckScene's seats, as the scene and prefab files held them.
+using UnityEngine;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        // The board: eight seats, each with its seat buttons (addHeroButton taps ArrangeSeat.addHero), locks, labels
+        // and signs; the faders carry a renderer for their material. Drags are not played: the seat to move is
+        // chosen with `tap ArmyMaster openHeroDetail <seat>` and moved with `tap ArmyMaster switchSeat <seat>`.
+        static void armyBoard(FunctionManager pFunc)
+        {
+            ArmyMaster army = add<ArmyMaster>(pFunc.gameObject, "ArmyMaster");
+            army.funcMgr = pFunc;
+            heroViews();
+            heroShowView();
+            heroStarView();
+            heroCheckView();
+            armyRoll();
+            pFunc.armyMaster = army;
+            army.dragTapCom = add<ArmyDragTapComponent>(army.gameObject, "dragTap");
+            army.seats = new Transform[8];
+            army.opButtons = new ArrangeSeat[8];
+            army.locks = children(army.lockContainer, "lock", 8);
+            army.openLabels = children(army.openLabelContainer, "openLabel", 8);
+            army.checkSigns = children(army.checkSignContainer, "checkSign", 8);
+            for (int i = 0; i < 8; i++)
+            {
+                army.seats[i] = child(army.gameObject, "armySeat_" + i).transform;
+                ArrangeSeat seat = add<ArrangeSeat>(army.gameObject, "arrangeSeat_" + i);
+                UIButtonMessage message = seat.addHeroButton.AddComponent<UIButtonMessage>();
+                message.target = seat.gameObject;
+                message.functionName = "addHero";
+                seat.gameObject.SetActive(false);
+                army.opButtons[i] = seat;
+            }
+            army.numberLabel.gameObject.transform.parent = army.numberPart.transform;
+            army.seatSign = fader(army.gameObject, "seatSign");
+            army.maskFader = fader(army.gameObject, "maskFader");
+            army.effectFader = fader(army.gameObject, "effectFader");
+            army.boardAniCom.gameObject.SetActive(false);
+            army.returnBtn.AddComponent<UIButtonMessage>().target = army.gameObject;
+            army.returnBtn.GetComponent<UIButtonMessage>().functionName = "hideBoard";
+            foreach (GameObject g in new[] { army.returnBtn, army.numberPart, army.lockContainer, army.openLabelContainer, army.checkSignContainer })
+            {
+                g.SetActive(false);
+            }
+        }
+
+        // Recruiting: three modes (`tap qiujiang recruit <0|1|2>`), their free counts, prices and times; the
+        // result with its buttons (goOnBoard, recruitAgain) and the way back (buttonBack).
+        static void recruitScene()
+        {
+            GameObject root = begin("qiujiang");
+            RecruitScene scene = root.AddComponent<RecruitScene>();
+            foreach (UILabel gold in new[] { scene.lowGold, scene.mediumGold, scene.highGold })
+            {
+                gold.transform.parent = child(scene.bottom, gold.name + "Price").transform;
+            }
+            parent(scene.bottom, scene.lowfreeCount, scene.mediumFreeCount, scene.highFreeCount, scene.lowTime, scene.mediumTime, scene.highTime);
+            scene.stars = children(scene.result, "star", 5);
+            scene.characters = new TweenPosition[3];
+            for (int i = 0; i < 3; i++)
+            {
+                scene.characters[i] = add<TweenPosition>(root, "character_" + i);
+            }
+            parent(scene.result, scene.resultLabel, scene.nameLabel, scene.JoinButton);
+            UIButtonMessage join = scene.JoinButton.gameObject.AddComponent<UIButtonMessage>();
+            join.target = root;
+            join.functionName = "goOnBoard";
+            button(scene.result, "buttonRecruitAgain", root, "recruitAgain");
+            button(scene.backButtonTrans.gameObject, "buttonBack", root, "backToMainScene");
+            scene.result.SetActive(false);
+            // the recruited hero acts: its prefab names its clips
+            foreach (HeroData hero in GameData.singleTon().heroPrototype.heros)
+            {
+                HeroStandBy model = armyPrefab<HeroStandBy>("Characters/" + NounMapper.getModelNameByID(hero.modelID, false));
+                if (model != null && model.actionName == null)
+                {
+                    model.idleName = "idle";
+                    model.actionName = "show";
+                }
+            }
+            root.SetActive(true);
+        }
+
+        // CheckScene's seats: the other player's army (TopArmyShower); `tap TopArmyShower checkHero <seat>` opens a hero.
+        static void checkArmy(GameObject pRoot)
+        {
+            TopArmyShower army = add<TopArmyShower>(pRoot, "TopArmyShower");
+            army.clickPlay = add<ClickPlayAnimation>(pRoot, "ClickPlayAnimation");
+            army.seatsManager = add<SeatsManager>(army.gameObject, "SeatsManager");
+            army.seatsManager.seatsForOne = seats(army.seatsManager, 1);
+            army.seatsManager.seatsForTwo = seats(army.seatsManager, 2);
+            army.seatsManager.seatsForFour = seats(army.seatsManager, 4);
+            army.seatsManager.seatsForSix = seats(army.seatsManager, 6);
+            army.seatsManager.seatsForEight = seats(army.seatsManager, 8);
+        }
+
+        // The roll to the army (TopManager.rollArrange): its prefab "Others/RollRight" holds the ReelCamerist, whose
+        // scroll tween ends the roll.
+        static void armyRoll()
+        {
+            GameObject roll = (GameObject)Resources.Load("Others/RollRight");
+            if (roll.GetComponent<ReelCamerist>() != null)
+            {
+                return;
+            }
+            ReelCamerist reel = roll.AddComponent<ReelCamerist>();
+            reel.fader = armyPart(roll, "fader").AddComponent<ColorFader>();
+            reel.fader.gameObject.AddComponent<MeshRenderer>();
+            reel.fader.colorName = "_TintColor";
+            reel.scrollTweenPos.eventReceiver = roll;
+            reel.scrollTweenPos.callWhenFinished = "rollOver";
+        }
+
+        // The hero views' placeholder prefabs, as their inspectors wired them: the list's page table and tabs, the
+        // cells' star and seat signs and buttons.
+        static void heroViews()
+        {
+            View_HeroList list = armyPrefab<View_HeroList>("View_UI/View_Heroes/View_HeroList/View_HeroList");
+            if (list.heroTable == null)
+            {
+                list.heroTable = armyPart<PageTableView>(list.gameObject, "heroTable");
+                list.tabView = armyTabs(list.gameObject, 2);
+                list.nullCells = armyParts(list.gameObject, "nullCell", 4);
+            }
+            View_HeroCell cell = armyPrefab<View_HeroCell>("View_UI/View_Heroes/View_HeroList/View_HeroCell");
+            if (cell.starSign == null)
+            {
+                cell.starSign = armyStars(cell.gameObject);
+                cell.positionSign = armyPart<PositionSignView>(cell.gameObject, "positionSign");
+                cell.positionSign.positionSigns = armyParts(cell.positionSign.gameObject, "positionSign", 8);
+                cell.checkButton.target = cell.gameObject;
+                cell.checkButton.functionName = "check";
+                UIButtonMessage choose = armyPart<UIButtonMessage>(cell.gameObject, "chooseButton");
+                choose.target = cell.gameObject;
+                choose.functionName = "choose";
+            }
+            View_HeroImpart impart = armyPrefab<View_HeroImpart>("View_UI/View_Heroes/View_HeroImprove/View_HeroImpart");
+            if (impart.targetStarSign == null)
+            {
+                impart.targetStarSign = armyStars(impart.targetHero);
+                impart.sourceStarSign = armyStars(impart.sourceHero);
+                parent(impart.toLevelPart, impart.toLevel);
+            }
+            View_HeroMultipleChoose multiple = armyPrefab<View_HeroMultipleChoose>("View_UI/View_Heroes/View_HeroMultipleChoose/View_HeroMultipleChoose");
+            if (multiple.heroTable == null)
+            {
+                multiple.heroTable = armyPart<PageTableView>(multiple.gameObject, "heroTable");
+                View_HeroMultipleCell multipleCell = armyPrefab<View_HeroMultipleCell>("View_UI/View_Heroes/View_HeroMultipleChoose/View_HeroMultipleCell");
+                multipleCell.starSign = armyStars(multipleCell.gameObject);
+                multipleCell.positionSign = armyPart<PositionSignView>(multipleCell.gameObject, "positionSign");
+                multipleCell.positionSign.positionSigns = armyParts(multipleCell.positionSign.gameObject, "positionSign", 8);
+                multipleCell.gameObject.AddComponent<UIButtonMessage>().functionName = "choose";
+            }
+            View_HeroSoulCell soulCell = armyPrefab<View_HeroSoulCell>("View_UI/View_Heroes/View_HeroList/View_HeroSoulCell");
+            if (soulCell.starSign == null)
+            {
+                soulCell.starSign = armyStars(soulCell.gameObject);
+                UIButtonMessage message = soulCell.chooseButton.gameObject.AddComponent<UIButtonMessage>();
+                message.target = soulCell.gameObject;
+                message.functionName = "choose";
+            }
+        }
+
+        // The hero show: its tabs (0 detail, 1 relations, 2 train, 3 reincarnate), the train and reincarnate parts,
+        // equipment and skill slots (three each), the signs.
+        static void heroShowView()
+        {
+            View_HeroShow show = armyPrefab<View_HeroShow>("View_UI/View_Heroes/View_HeroShow/View_HeroShow");
+            if (show == null || show.tabView != null)
+            {
+                return;
+            }
+            show.tabView = armyTabs(show.gameObject, 4);
+            show.starSign = armyStars(show.gameObject);
+            show.positionSign = armyPart<PositionSignView>(show.gameObject, "positionSign");
+            show.positionSign.positionSigns = armyParts(show.positionSign.gameObject, "positionSign", 8);
+            show.reincarnateSigns = armyParts(show.gameObject, "reincarnateSign", 5);
+            show.relationNameLabels = new UILabel[3];
+            show.relationDetailLabels = new UILabel[3];
+            for (int i = 0; i < 3; i++)
+            {
+                show.relationNameLabels[i] = armyPart<UILabel>(show.relationPart, "relationName_" + i);
+                show.relationDetailLabels[i] = armyPart<UILabel>(show.relationPart, "relationDetail_" + i);
+            }
+            show.heroTrainView = armyPart<View_HeroTrain>(show.heroTrainPart, "heroTrainView");
+            show.heroReincarnateView = armyPart<View_HeroReincarnate>(show.heroReincarnatePart, "heroReincarnateView");
+            show.heroReincarnateView.reincarnateMats = new View_ReincarnateMat[4];
+            for (int i = 0; i < 4; i++)
+            {
+                show.heroReincarnateView.reincarnateMats[i] = armyPart<View_ReincarnateMat>(show.heroReincarnateView.gameObject, "reincarnateMat_" + i);
+            }
+            show.heroReincarnateView.specialSkillLocks = armyParts(show.heroReincarnateView.gameObject, "specialSkillLock", 3);
+            show.equipmentSlots = new EquipmentSlot[3];
+            show.skillSlots = new SkillSlot[3];
+            for (int i = 0; i < 3; i++)
+            {
+                show.equipmentSlots[i] = armyPart<EquipmentSlot>(show.equipmentTable, "equipmentSlot_" + i);
+                show.skillSlots[i] = armyPart<SkillSlot>(show.skillTable, "skillSlot_" + i);
+            }
+            show.equipGuides = armyParts(show.gameObject, "equipGuide", 5);
+            show.swipeTip.gameObject.AddComponent<UILabel>();
+        }
+
+        // Another player's hero (View_HeroCheck, opened from the seats of CheckScene): as the hero show, without growth.
+        static void heroCheckView()
+        {
+            View_HeroCheck check = armyPrefab<View_HeroCheck>("View_UI/View_Heroes/View_HeroShow/View_HeroCheck");
+            if (check == null || check.tabView != null)
+            {
+                return;
+            }
+            check.tabView = armyTabs(check.gameObject, 2);
+            check.starSign = armyStars(check.gameObject);
+            check.positionSign = armyPart<PositionSignView>(check.gameObject, "positionSign");
+            check.positionSign.positionSigns = armyParts(check.positionSign.gameObject, "positionSign", 8);
+            check.relationNameLabels = new UILabel[3];
+            check.relationDetailLabels = new UILabel[3];
+            check.equipmentSlots = new EquipmentSlot[3];
+            check.skillSlots = new SkillSlot[3];
+            for (int i = 0; i < 3; i++)
+            {
+                check.relationNameLabels[i] = armyPart<UILabel>(check.relationPart, "relationName_" + i);
+                check.relationDetailLabels[i] = armyPart<UILabel>(check.relationPart, "relationDetail_" + i);
+                check.equipmentSlots[i] = armyPart<EquipmentSlot>(check.gameObject, "equipmentSlot_" + i);
+                check.skillSlots[i] = armyPart<SkillSlot>(check.gameObject, "skillSlot_" + i);
+            }
+            check.swipeTip.gameObject.AddComponent<UILabel>();
+        }
+
+        // The hero stars: the hero and soul tables (tab 0, 1), the numbers that roll, the experience bar; a cell is
+        // given up by tapping it (View_HeroStarCell(Clone)).
+        static void heroStarView()
+        {
+            View_HeroStar star = armyPrefab<View_HeroStar>("View_UI/View_HeroStar/View_HeroStar");
+            if (star == null || star.heroTable != null)
+            {
+                return;
+            }
+            star.tabs = new UIImageButton[] { armyPart<UIImageButton>(star.gameObject, "tab_0"), armyPart<UIImageButton>(star.gameObject, "tab_1") };
+            star.heroTable = armyPart<OWTableView>(star.gameObject, "heroTable");
+            star.heroSoulTable = armyPart<OWTableView>(star.gameObject, "heroSoulTable");
+            foreach (UILabel label in new[] { star.labelAP, star.labelDP, star.labelHP, star.labelMP })
+            {
+                label.text = "0";
+                label.gameObject.AddComponent<NumberRoller>();
+            }
+            star.sliderEXP.gameObject.AddComponent<SliderController>();
+            parent(star.toLevelPart, star.labelNewLevel);
+            View_HeroStarCell cell = armyPrefab<View_HeroStarCell>("View_UI/View_HeroStar/View_HeroStarCell");
+            cell.gameObject.AddComponent<UIButtonMessage>().functionName = "click";
+        }
+
+        // A part of a prefab: like the prefab, an object outside the scene (a placeholder of a path of its own).
+        static int armyPartCount;
+
+        static GameObject armyPart(GameObject pParent, string pName)
+        {
+            GameObject g = (GameObject)Resources.Load("host/part" + (armyPartCount++) + "/" + pName);
+            g.transform.parent = pParent.transform;
+            return g;
+        }
+
+        static T armyPart<T>(GameObject pParent, string pName) where T : Component
+        {
+            return armyPart(pParent, pName).AddComponent<T>();
+        }
+
+        static GameObject[] armyParts(GameObject pParent, string pName, int pCount)
+        {
+            GameObject[] list = new GameObject[pCount];
+            for (int i = 0; i < pCount; i++)
+            {
+                list[i] = armyPart(pParent, pName + "_" + i);
+            }
+            return list;
+        }
+
+        static T armyPrefab<T>(string pPath) where T : Component
+        {
+            return ((GameObject)Resources.Load(pPath)).GetComponent<T>();
+        }
+
+        static StarSignView armyStars(GameObject pParent)
+        {
+            StarSignView view = armyPart<StarSignView>(pParent, "starSign");
+            view.stars = armyParts(view.gameObject, "star", 5);
+            return view;
+        }
+
+        // a tab row (tab_<i>); a tab is chosen with `tap tabView chooseTab <i>`
+        static TabView armyTabs(GameObject pParent, int pCount)
+        {
+            TabView view = armyPart<TabView>(pParent, "tabView");
+            view.tabs = new UIImageButton[pCount];
+            for (int i = 0; i < pCount; i++)
+            {
+                view.tabs[i] = armyPart<UIImageButton>(view.gameObject, "tab_" + i);
+            }
+            return view;
+        }
+
+        static TintColorFader fader(GameObject pParent, string pName)
+        {
+            GameObject g = child(pParent, pName);
+            g.AddComponent<MeshRenderer>();
+            return g.AddComponent<TintColorFader>();
+        }
+    }
+}

@@ -1,0 +1,353 @@
+// The start, battle part: the battle scenes (the stage scenes scene_01..03 and the arena's scene_04, each a
+// GameLogic scene) and the prefabs the battles load, prepared as the scene files and prefabs held them.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        // ---- land_0 views of the battles ----
+
+        // The stage list: its difficulty tabs, its stage table, the drop icons; the cells' choose button.
+        static void battlePrefabs()
+        {
+            View_StageList list = battlePrefab<View_StageList>("View_UI/View_Battles/View_Stage/View_StageList/View_StageList");
+            if (list.tabView == null)
+            {
+                list.tabView = add<TabView>(list.gameObject, "tabView");
+                list.tabView.tabs = new UIImageButton[] { add<UIImageButton>(list.tabView.gameObject, "tab_0"), add<UIImageButton>(list.tabView.gameObject, "tab_1") };
+                list.stageTable = add<OWTableView>(list.gameObject, "stageTable");
+                list.spriteItemIcons = new UISprite[3];
+                for (int i = 0; i < 3; i++)
+                {
+                    list.spriteItemIcons[i] = add<UISprite>(child(list.rewardPart, "item_" + i), "icon");
+                }
+                list.starBar.gameObject.AddComponent<SliderController>();
+                list.labelStarCount.gameObject.AddComponent<NumberRoller>();
+            }
+            View_ArenaList arena = battlePrefab<View_ArenaList>("View_UI/View_Battles/View_Arena/View_ArenaList");
+            if (arena.arenaTable == null)
+            {
+                arena.arenaTable = add<OWTableView>(arena.gameObject, "arenaTable");
+            }
+            View_Sweep sweep = battlePrefab<View_Sweep>("View_UI/View_Battles/View_Stage/View_Sweep/View_Sweep");
+            if (sweep.sliderSweep == null)
+            {
+                sweep.sliderSweep = slider(sweep.gameObject, "sliderSweep");
+                foreach (UILabel label in new[] { sweep.labelPrestige, sweep.labelMoney, sweep.labelExp })
+                {
+                    label.gameObject.AddComponent<NumberRoller>();
+                }
+                buttonOn(sweep.startButton, sweep.gameObject, "excuteSweep");
+                buttonOn(sweep.stopButton, sweep.gameObject, "stopSweep");
+                sweep.stopButton.SetActive(false);
+            }
+            View_StageCell cell = battlePrefab<View_StageCell>("View_UI/View_Battles/View_Stage/View_StageList/View_StageCell");
+            if (cell.stars == null)
+            {
+                cell.stars = children(cell.gameObject, "star", 3);
+            }
+        }
+
+        // the cached placeholder prefab of a path, its component
+        static T battlePrefab<T>(string pPath) where T : Component
+        {
+            return ((GameObject)Resources.Load(pPath)).GetComponent<T>();
+        }
+
+        // ---- the battle scenes ----
+
+        // A GameLogic scene: the talk part (ConversationCom) shown first, then the fight part (GameLogic with its
+        // character and skill managers, cameras, the seats of both sides) with its UI (GameUI, WinBoard, FailBoard).
+        static void battleScene(string pName)
+        {
+            battleModels();
+            GameObject root = begin(pName);
+            GameObject logicObject = child(root, "GameLogic");
+            GameLogic logic = logicObject.AddComponent<GameLogic>();
+            parent(root, logic.otherCameras, logic.gamePlayElements, logic.gamePlayUI, logic.conversationElements, logic.conversationUI,
+                logic.stateShowers, logic.effectContainer, logic.jumpTextContainer);
+            logicObject.transform.parent = logic.gamePlayElements.transform;
+            CharacterManager characters = logicObject.AddComponent<CharacterManager>();
+            SkillManager skills = logicObject.AddComponent<SkillManager>();
+            parent(logic.gamePlayElements, characters.characterContainer);
+
+            // cameras: the main one (with the camera manager and its animations), the skill camera found by name
+            GameObject mainCamera = logic.mainCameraTrans.gameObject;
+            mainCamera.transform.parent = logic.gamePlayElements.transform;
+            mainCamera.AddComponent<Animation>();
+            logic.mainCam = mainCamera.AddComponent<Camera>();
+            logic.camMgr = mainCamera.AddComponent<CameraManager>();
+            logic.camMgr.myCamera = logic.mainCam;
+            logic.mainCamPushAni = mainCamera.AddComponent<Animation>();
+            logic.mainCamShakeAni = logic.mainCamPushAni;
+            characters.camTrans = mainCamera.transform;
+            GameObject special = child(logic.otherCameras, "SpecialCam");
+            logic.specialCam = special.AddComponent<Camera>();
+            logic.specialCam.enabled = false;
+            logic.enterCamera = movingCamera(logic.otherCameras, "enterCamera");
+            logic.heroCamera = movingCamera(logic.otherCameras, "heroCamera");
+            logic.enemyCamera = movingCamera(logic.otherCameras, "enemyCamera");
+            logic.finalCamera = movingCamera(logic.otherCameras, "finalCamera");
+            logic.fixCam.enabled = false;
+            skills.skillNameCam.enabled = false;
+            logic.mfader = logic.mask.gameObject.AddComponent<MaskFader>();
+            logic.camerist = add<Camerist>(logic.gamePlayElements, "camerist");
+            GameObject pad = child(logic.gamePlayElements, "numberPadFader");
+            pad.AddComponent<MeshRenderer>();
+            logic.numberPadFader = pad.AddComponent<TintColorFader>();
+            logic.startBoard.SetActive(false);
+            logic.heroTrans = seats(logic.gamePlayElements, "heroSeat", -3);
+            logic.enemyTrans = seats(logic.gamePlayElements, "enemySeat", 3);
+            logic.heroDuelTrans = seats(logic.gamePlayElements, "heroDuelSeat", -6);
+            logic.enemyDuelTrans = seats(logic.gamePlayElements, "enemyDuelSeat", 6);
+
+            logic.gameUI = add<GameUI>(logic.gamePlayUI, "GameUI");
+            gameUI(logic.gameUI, logicObject);
+
+            ConversationCom talk = add<ConversationCom>(logic.conversationUI, "ConversationCom");
+            talk.otherCameras = logic.otherCameras;
+            talk.gamePlayElements = logic.gamePlayElements;
+            talk.gamePlayUI = logic.gamePlayUI;
+            talk.conversationElements = logic.conversationElements;
+            talk.conversationUI = logic.conversationUI;
+            talk.skipBtn = talk.gameObject.AddComponent<UIButtonMessage>();
+            talk.skipBtn.target = talk.gameObject;
+            logic.conversationCom = talk;
+            parent(logic.conversationElements, talk.heroPos, talk.enemyPos);
+
+            logic.gamePlayElements.SetActive(false);
+            logic.otherCameras.SetActive(false);
+            logic.gamePlayUI.SetActive(false);
+            root.SetActive(true);
+        }
+
+        static MovingCamera movingCamera(GameObject pParent, string pName)
+        {
+            GameObject g = child(pParent, pName);
+            g.AddComponent<Camera>().enabled = false;
+            MovingCamera moving = g.AddComponent<MovingCamera>();
+            moving.axis = "x";
+            moving.movingAmount = 30f;
+            return moving;
+        }
+
+        // eight seats in a row at x = pX
+        static Transform[] seats(GameObject pParent, string pName, float pX)
+        {
+            Transform[] list = new Transform[8];
+            for (int i = 0; i < 8; i++)
+            {
+                list[i] = child(pParent, pName + "_" + i).transform;
+                list[i].position = new Vector3(pX - (i % 2) * 2f, 0f, (i / 2) * 2f - 3f);
+            }
+            return list;
+        }
+
+        // The fight's UI: rounds, both sides' boards, bars, the skip and speed buttons, the result boards.
+        static void gameUI(GameUI pUI, GameObject pLogic)
+        {
+            pUI.roundStars = children(pUI.informationPart, "roundStar", 3);
+            pUI.heroInf = playerInf(pUI.informationPart, "heroInf");
+            pUI.enemyInf = playerInf(pUI.informationPart, "enemyInf");
+            pUI.heroBar = slider(pUI.bars, "heroBar");
+            pUI.enemyBar = slider(pUI.bars, "enemyBar");
+            pUI.bars.SetActive(false);
+            buttonOn(pUI.skipButton, pLogic, "skip");
+            parent(pUI.speedButtons, pUI.speed1, pUI.speed2);
+            buttonOn(pUI.speed1, pLogic, "changeSpeed");
+            buttonOn(pUI.speed2, pLogic, "changeSpeed");
+
+            WinBoard win = add<WinBoard>(pUI.gameObject, "WinBoard");
+            win.stars = children(win.normalRewardPart, "star", 3);
+            win.foodStars = children(win.foodRewardPart, "foodStar", 3);
+            win.personalInfs = new PersonalResultInf[8];
+            for (int i = 0; i < 8; i++)
+            {
+                win.personalInfs[i] = add<PersonalResultInf>(win.gameObject, "personalInf_" + i);
+                win.personalInfs[i].expBar.gameObject.AddComponent<SliderController>();
+                win.personalInfs[i].gameObject.SetActive(false);
+            }
+            win.prestigeLabel.gameObject.AddComponent<NumberRoller>();
+            win.fortuneLabel.gameObject.AddComponent<NumberRoller>();
+            win.prestigeBar.gameObject.AddComponent<SliderController>();
+            parent(win.buttons, win.upgradeButton, win.keepGoingButton, win.keepFightingButton, win.exitButton, win.goOnButton, win.replayButton);
+            buttonOn(win.keepGoingButton, pLogic, "keepGoing");
+            buttonOn(win.keepFightingButton, pLogic, "keepFighting");
+            buttonOn(win.exitButton, pLogic, "backToScene");
+            buttonOn(win.goOnButton, pLogic, "backToScene");
+            buttonOn(win.replayButton, pLogic, "replay");
+            foreach (GameObject g in new[] { win.word, win.firstAllStarSign, win.rewardPart, win.foodRewardPart, win.normalRewardPart, win.buttons })
+            {
+                g.SetActive(false);
+            }
+            pUI.winBoard = win;
+            win.gameObject.SetActive(false);
+
+            FailBoard fail = add<FailBoard>(pUI.gameObject, "FailBoard");
+            fail.prestigeLabel.gameObject.AddComponent<NumberRoller>();
+            fail.goldLabel.gameObject.AddComponent<NumberRoller>();
+            fail.prestigeBar.gameObject.AddComponent<SliderController>();
+            parent(fail.buttons, fail.Level2_4Buttons, fail.Level5_6Buttons, fail.Level7_12Buttons, fail.LevelAfter12Buttons);
+            foreach (GameObject g in new[] { fail.Level2_4Buttons, fail.Level5_6Buttons, fail.Level7_12Buttons, fail.LevelAfter12Buttons })
+            {
+                button(g, "failExit", pLogic, "backToScene");
+                button(g, "failReplay", pLogic, "replay");
+            }
+            foreach (GameObject g in new[] { fail.word, fail.foodRewardPart, fail.normalRewardPart, fail.buttons })
+            {
+                g.SetActive(false);
+            }
+            pUI.faiBoard = fail;
+            fail.gameObject.SetActive(false);
+        }
+
+        static PlayerInf playerInf(GameObject pParent, string pName)
+        {
+            PlayerInf inf = add<PlayerInf>(pParent, pName);
+            inf.heroIcons = new UISprite[8];
+            inf.iconTweenPoses = new TweenPosition[8];
+            for (int i = 0; i < 8; i++)
+            {
+                inf.heroIcons[i] = add<UISprite>(inf.gameObject, "heroIcon_" + i);
+                inf.iconTweenPoses[i] = inf.heroIcons[i].gameObject.AddComponent<TweenPosition>();
+            }
+            inf.deadSigns = children(inf.gameObject, "deadSign", 8);
+            inf.hpBar = slider(inf.gameObject, "hpBar");
+            return inf;
+        }
+
+        static SliderController slider(GameObject pParent, string pName)
+        {
+            GameObject g = child(pParent, pName);
+            g.AddComponent<UISlider>();
+            return g.AddComponent<SliderController>();
+        }
+
+        // a button on an existing object: its UIButtonMessage sends pFunction to pTarget
+        static void buttonOn(GameObject pButton, GameObject pTarget, string pFunction)
+        {
+            UIButtonMessage message = pButton.AddComponent<UIButtonMessage>();
+            message.target = pTarget;
+            message.functionName = pFunction;
+        }
+
+        // The battle figures (HeroBehavior with its animations, a DropBlood for the damage numbers), the state
+        // shower over each, the damage text, and the skill effects, which carry the EffectManager that times the hit.
+        static void battleModels()
+        {
+            // an id the mapper does not know gives one of its stand-by figures at random, so id 0 is asked often
+            for (int id = 0; id <= 212; id++)
+            {
+                for (int i = 0; i < (id == 0 ? 80 : 1); i++)
+                {
+                    GameObject model = (GameObject)Resources.Load("Characters/" + NounMapper.getModelNameByID(id, true));
+                    if (model.GetComponent<HeroBehavior>() == null)
+                    {
+                        model.AddComponent<Animation>();
+                        HeroBehavior hero = model.AddComponent<HeroBehavior>();
+                        hero.dbCom = add<DropBlood>(model, "dropBlood");
+                        hero.runAnimation = "run";
+                        hero.attackAnimation = "attack";
+                        hero.stayAniamtion = "stay";
+                        hero.beatenAnimation = "beaten";
+                        hero.victoryAnimation = "victory";
+                        hero.skillAnimation = "skill";
+                        hero.dieAnimation = "die";
+                        hero.dodgeAnimation = "dodge";
+                        hero.skillTime = 2f;
+                    }
+                    GameObject stand = (GameObject)Resources.Load("Characters/" + NounMapper.getModelNameByID(id, false));
+                    if (stand.GetComponent<HeroStandBy>() == null)
+                    {
+                        stand.AddComponent<Animation>();
+                        stand.AddComponent<HeroStandBy>();
+                    }
+                }
+            }
+            CharacterStateShower shower = battlePrefab<CharacterStateShower>("UI/Others/CharacterStateShower");
+            if (shower.healthBar == null)
+            {
+                shower.healthBar = slider(shower.gameObject, "healthBar");
+            }
+            JumpText jump = battlePrefab<JumpText>("UI/Others/JumpText");
+            if (jump.GetComponent<TweenPosition>() == null)
+            {
+                jump.gameObject.AddComponent<TweenPosition>();
+            }
+            for (int id = 1000; id <= 100504; id = id == 1000 ? 100001 : id + 1)
+            {
+                if (id == 1000 || NounMapper.getSkillNameByID(id) == "Skill_" + id)
+                {
+                    GameObject effect = (GameObject)Resources.Load("Skills/Skill_" + id);
+                    if (effect.GetComponent<EffectManager>() == null)
+                    {
+                        effect.AddComponent<EffectManager>();
+                    }
+                }
+            }
+        }
+    
+        // The world boss: the start, ready and fight parts with their timers and buttons, the damage ranking view,
+        // and BossGameLogic with its seats, characters and the boss figure (MonsterBehavior).
+        static void bossScene()
+        {
+            battleModels();
+            GameObject root = begin("BossScene");
+            BossScene scene = root.AddComponent<BossScene>();
+            parent(scene.root, scene.startPart, scene.readyPart, scene.fightPart, scene.rankButton, scene.rtRankButton);
+            scene.openTimer = add<TimerCounter>(scene.startPart, "openTimer");
+            scene.lastTimeTimer = add<TimerCounter>(scene.fightPart, "lastTimeTimer");
+            scene.recoverTimer = add<TimerCounter>(scene.fightPart, "recoverTimer");
+            parent(scene.fightPart, scene.battleButton, scene.recoverPart, scene.inspireButton.gameObject, scene.sliderBossHPBar.gameObject);
+            scene.sliderBossHPBar.gameObject.AddComponent<SliderController>();
+            scene.labelInspireCost.transform.parent = child(scene.inspireButton.gameObject, "inspireCost").transform;
+            buttonOn(scene.battleButton, root, "enterBossGame");
+            buttonOn(scene.inspireButton.gameObject, root, "inspire");
+            buttonOn(scene.rankButton, root, "openPlayerRank");
+            buttonOn(scene.rtRankButton, root, "openPlayerRTRank");
+            button(scene.readyPart, "buttonFightDetail", root, "checkFightDetail");
+            button(scene.root, "buttonShop", root, "openBossTokenShop");
+            button(scene.root, "buttonBack", root, "backToMainScene");
+            scene.rtRankView = add<View_BossRTPlayerRank>(scene.root, "rtRankView");
+            scene.rtRankView.rankTable = add<OWTableView>(scene.rtRankView.gameObject, "rankTable");
+            scene.rtRankView.gameObject.SetActive(false);
+
+            BossGameLogic logic = add<BossGameLogic>(root, "BossGameLogic");
+            scene.bossGameLogic = logic;
+            logic.characterMgr = add<CharacterManager>(logic.gameObject, "characterMgr");
+            logic.characterMgr.camTrans = logic.camTrans;
+            GameObject camera = logic.camTrans.gameObject;
+            camera.AddComponent<Camera>();
+            logic.heroTrans = seats(logic.gameObject, "heroSeat", -3);
+            logic.heroDBCom = add<DropBlood>(logic.gameObject, "heroDBCom");
+            foreach (string name in new[] { "QingLong", "BaiHu", "ZhuQue", "XuanWu" })
+            {
+                GameObject monster = (GameObject)Resources.Load("Monsters/" + name + "_Battle");
+                if (monster.GetComponent<MonsterBehavior>() == null)
+                {
+                    MonsterBehavior behavior = monster.AddComponent<MonsterBehavior>();
+                    behavior.aniCom = monster.AddComponent<Animation>();
+                    behavior.dbCom = add<DropBlood>(monster, "dbCom");
+                    behavior.attackAnimation = "attack";
+                    behavior.stayAniamtion = "stay";
+                    behavior.beatenAnimation = "beaten";
+                    behavior.dieAnimation = "die";
+                }
+            }
+            root.SetActive(true);
+        }
+    
+        // Another player's look (3020's answer): name, level, VIP, the first hero's icon, and the way back.
+        static void checkScene()
+        {
+            GameObject root = begin("CheckScene");
+            CheckTopPlayer check = root.AddComponent<CheckTopPlayer>();
+            parent(check.root, check.playerIcon, check.playerName, check.playerLevel, check.playerVIP);
+            button(check.root, "buttonReturn", root, "returnToArena");
+            checkArmy(root);
+            root.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,148 @@
+// The social area's scene parts: the ActivityScene (the activities ActivityManager switches by activityIndex) and
+// what land_0 holds for it: the caravans on the map, the archery draw panel, the prize-pool panel, the notices.
+using UnityEngine;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        // ActivityScene: activities in the order of GameData.activityIndex: 0 destination, 1 merit, 2 gold tree,
+        // 3 demand, 4 visit emperor, 5 declare war, 6 cook, 7 marry; each starts inactive, ActivityManager shows one.
+        static void activity()
+        {
+            GameObject root = begin("ActivityScene");
+            ActivityManager manager = root.AddComponent<ActivityManager>();
+            manager.root = root;
+            manager.activities = new GameObject[]
+            {
+                child(root, "View_DestinationList"), child(root, "View_MeritList"), child(root, "GoldTreeScene"), child(root, "DemandScene"),
+                child(root, "VisitEmperorScene"), child(root, "DeclareWarScene"), child(root, "CookScene"), child(root, "MarryScene")
+            };
+            manager.notificationSigns = children(root, "activitySign", manager.activities.Length);
+            foreach (GameObject a in manager.activities)
+            {
+                a.SetActive(false);
+            }
+            manager.activities[0].AddComponent<View_DestinationList>();
+            manager.activities[1].AddComponent<View_MeritList>();
+            manager.activities[2].AddComponent<GoldTreeScene>();
+            DemandScene demand = manager.activities[3].AddComponent<DemandScene>();
+            demand.multiSign = children(demand.gameObject, "multiSign", 3);
+            demand.rewards = new View_BanditCell[5];
+            for (int i = 0; i < demand.rewards.Length; i++)
+            {
+                demand.rewards[i] = add<View_BanditCell>(demand.gameObject, "reward_" + i);
+            }
+            manager.activities[4].AddComponent<VisitEmperorScene>();
+            manager.activities[5].AddComponent<DeclareWarScene>();
+            CookScene cook = manager.activities[6].AddComponent<CookScene>();
+            cook.wineTable = add<OWTableView>(cook.gameObject, "wineTable");
+            cook.starSign = add<StarSignView>(cook.gameObject, "starSign");
+            cook.starSign.stars = children(cook.starSign.gameObject, "star", 5);
+            cook.chooseButton = add<UIImageButton>(cook.gameObject, "chooseButton");
+            cook.chooseButton.gameObject.AddComponent<UIButtonMessage>().functionName = "showHeroBoard";
+            cook.armyHeroPositions = new Transform[8];
+            for (int i = 0; i < 8; i++)
+            {
+                cook.armyHeroPositions[i] = child(cook.gameObject, "heroPosition_" + i).transform;
+            }
+            MarryScene marry = manager.activities[7].AddComponent<MarryScene>();
+            marry.skills = children(marry.gameObject, "skill", 3);
+            marry.skillIcons = new UISprite[3];
+            marry.skillLevels = new UILabel[3];
+            for (int i = 0; i < 3; i++)
+            {
+                marry.skillIcons[i] = marry.skills[i].AddComponent<UISprite>();
+                marry.skillLevels[i] = add<UILabel>(marry.skills[i], "skillLevel_" + i);
+            }
+            root.SetActive(true);
+        }
+
+        // land_0's social parts: two caravans (a land one and a water one) under TreasureManager, whose prefabs patrol
+        // and take taps; the archery draw panel behind FM.ShootRewardUI; AddMoneySrc (the prize pool) on FM.AddMoneyObj
+        // with its tabs; the scrolling notices; and the tables and tabs of the item tip, announcement and chat prefabs.
+        static void landSocial(GameObject pRoot, FunctionManager pFunc)
+        {
+            TreasureManager treasures = add<TreasureManager>(pRoot, "TreasureManager");
+            treasures.treasures = new TreasureElement[2];
+            for (int i = 0; i < treasures.treasures.Length; i++)
+            {
+                treasures.treasures[i] = add<TreasureElement>(treasures.treasureContainer.gameObject, "treasure_" + i);
+                treasures.treasures[i].index = i;
+                treasures.treasures[i].landform = i == 0 ? Landform.land : Landform.water;
+            }
+            foreach (string path in new string[] { "Treasure/treasure_carriage", "Treasure/treasure_ship" })
+            {
+                GameObject model = (GameObject)Resources.Load(path);
+                if (model.GetComponent<PatrolMoving>() == null)
+                {
+                    model.AddComponent<PatrolMoving>();
+                    model.AddComponent<BoxCollider>();
+                }
+            }
+
+            ShootRewardScene shoot = pFunc.ShootRewardUI.AddComponent<ShootRewardScene>();
+            shoot.spriteRewards = new UISprite[8];
+            for (int i = 0; i < shoot.spriteRewards.Length; i++)
+            {
+                shoot.spriteRewards[i] = add<UISprite>(shoot.gameObject, "reward_" + i);
+            }
+            shoot.tabView = add<TabView>(shoot.gameObject, "tabView");
+            shoot.tabView.tabs = new UIImageButton[3];
+            for (int i = 0; i < 3; i++)
+            {
+                shoot.tabView.tabs[i] = add<UIImageButton>(shoot.tabView.gameObject, "tab_" + i);
+            }
+            shoot.rollingRewardView = add<RollingRewardView>(shoot.gameObject, "rollingRewardView");
+            shoot.rollingRewardView.spriteRewards1 = new UISprite[0];
+            shoot.rollingRewardView.spriteRewards2 = new UISprite[0];
+            pFunc.ShootRewardUI.SetActive(false);
+
+            AddMoneySrc money = pFunc.AddMoneyObj.AddComponent<AddMoneySrc>();
+            money.Tagobjs = children(money.gameObject, "tag", 4);
+            foreach (GameObject tag in money.Tagobjs)
+            {
+                Tabscr tab = tag.AddComponent<Tabscr>();
+                tab.Objs = children(tag, "item", 4);
+                tab.Poss = new GameObject[4];
+                tab.Nums = new UILabel[4];
+                tab.Names = new UILabel[4];
+                for (int i = 0; i < 4; i++)
+                {
+                    tab.Poss[i] = add<UISprite>(tab.Objs[i], "icon").gameObject;
+                    tab.Nums[i] = add<UILabel>(tab.Objs[i], "count");
+                    tab.Names[i] = add<UILabel>(tab.Objs[i], "name");
+                }
+            }
+            money.Bnts = children(money.gameObject, "bnt", 4);
+
+            add<View_Notice>(pRoot, "View_Notice");
+            socialTipView();
+            View_AnnounceList board = ((GameObject)Resources.Load("View_UI/View_Announce/View_AnnounceList")).GetComponent<View_AnnounceList>();
+            if (board.boardTable == null)
+            {
+                board.boardTable = add<OWTableView>(board.gameObject, "boardTable");
+            }
+            View_ChatList chat = ((GameObject)Resources.Load("View_UI/View_Chat/View_ChatList")).GetComponent<View_ChatList>();
+            if (chat.chatTable == null)
+            {
+                chat.chatTable = add<OWTableView>(chat.gameObject, "chatTable");
+                chat.tabView = add<TabView>(chat.gameObject, "tabView");
+                chat.tabView.tabs = new UIImageButton[] { add<UIImageButton>(chat.tabView.gameObject, "tab_0") };
+                chat.cdBar = add<UISlider>(chat.gameObject, "cdBar");
+                chat.cdBar.gameObject.AddComponent<SliderController>();
+            }
+        }
+
+        // The item tip (8007 and the rewards) lists the items in a table, with four empty cells to show.
+        static void socialTipView()
+        {
+            TipMultiItemView tip = ((GameObject)Resources.Load("UI/PopViews/TipViews/TipMultiItemView")).GetComponent<TipMultiItemView>();
+            if (tip.itemTable == null)
+            {
+                tip.itemTable = add<OWTableView>(tip.gameObject, "itemTable");
+                tip.nullCells = children(tip.gameObject, "nullCell", 4);
+            }
+        }
+    }
+}

@@ -1,0 +1,187 @@
+// Stand-in for the game server: skills (7002 equip, 7003 take off, 7004 change, 7005 upgrade, 7012 recycle), from
+// the player's state and the skill table (4003: each level's upgradeNeed and recyclReturn in skill points). Position 0
+// is a hero's talent skill; a change to what a hero uses pushes the arrangement (5000) and 13000.
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServerStandIn
+{
+    public static class Skill
+    {
+        /// <summary>The skill's row of its level in the skill table, or null.</summary>
+        private static JsonObject level(Session pSession, HeroSkill pSkill, int pGrade)
+        {
+            JsonObject proto = pSession.server.data.find(4003, "skills", "id", pSkill.skillId);
+            if (proto == null)
+            {
+                return null;
+            }
+            foreach (JsonNode node in proto["valueList"].AsArray())
+            {
+                if (Session.readInt(node.AsObject(), "level") == pGrade)
+                {
+                    return node.AsObject();
+                }
+            }
+            return null;
+        }
+
+        private static void pushUsed(Session pSession)
+        {
+            pSession.push(5000, Player.arrange(pSession, new JsonObject()));
+            Update.pushStates(pSession, Update.skillState);
+        }
+
+        /// <summary>The spare skill and the army hero of the request, and the seat (1, 2); an error text when not met.</summary>
+        private static string check(Session pSession, JsonObject pRequest, out Hero pHero, out HeroSkill pSkill, out int pPosition)
+        {
+            PlayerState p = pSession.player;
+            pHero = p == null ? null : p.findHero(Session.readInt(pRequest, "heroId"));
+            pSkill = p == null ? null : p.findSkill(Session.readLong(pRequest, "id"));
+            pPosition = Session.readInt(pRequest, "position");
+            if (pHero == null || pHero.order < 0 || pSkill == null || pSkill.heroId != 0)
+            {
+                return "no such spare skill or hero in the army";
+            }
+            if (pPosition < 1 || pPosition > 2)
+            {
+                return "no such skill seat";
+            }
+            int heroId = pHero.heroId;
+            int skillId = pSkill.skillId;
+            int position = pPosition;
+            if (p.skills.Exists(s => s.heroId == heroId && s.skillId == skillId && s.position != position))
+            {
+                return "the hero has that skill already";
+            }
+            return null;
+        }
+
+        /// <summary>7002 {heroId, id, position} → {}: a spare skill put in a free seat of the hero.</summary>
+        [Command(7002)]
+        static JsonObject add(Session pSession, JsonObject pRequest)
+        {
+            Hero hero;
+            HeroSkill skill;
+            int position;
+            string error = check(pSession, pRequest, out hero, out skill, out position);
+            if (error == null && pSession.player.skills.Exists(s => s.heroId == hero.heroId && s.position == position))
+            {
+                error = "the seat is taken";
+            }
+            if (error != null)
+            {
+                return Server.error(Server.failed, error);
+            }
+            skill.heroId = hero.heroId;
+            skill.position = position;
+            pushUsed(pSession);
+            return new JsonObject();
+        }
+
+        /// <summary>7004 {heroId, id, position} → {}: the skill in that seat of the hero swapped for a spare one.</summary>
+        [Command(7004)]
+        static JsonObject change(Session pSession, JsonObject pRequest)
+        {
+            Hero hero;
+            HeroSkill skill;
+            int position;
+            string error = check(pSession, pRequest, out hero, out skill, out position);
+            HeroSkill old = error == null ? pSession.player.skills.Find(s => s.heroId == hero.heroId && s.position == position) : null;
+            if (error == null && old == null)
+            {
+                error = "no skill in that seat";
+            }
+            if (error != null)
+            {
+                return Server.error(Server.failed, error);
+            }
+            old.heroId = 0;
+            old.position = 0;
+            skill.heroId = hero.heroId;
+            skill.position = position;
+            pushUsed(pSession);
+            return new JsonObject();
+        }
+
+        /// <summary>7003 {heroId, skillPkid} → {}: a skill taken off (not a talent).</summary>
+        [Command(7003)]
+        static JsonObject unload(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            HeroSkill skill = p == null ? null : p.findSkill(Session.readLong(pRequest, "skillPkid"));
+            if (skill == null || skill.heroId != Session.readInt(pRequest, "heroId") || skill.isInnate == 1)
+            {
+                return Server.error(Server.failed, "no such skill on the hero");
+            }
+            skill.heroId = 0;
+            skill.position = 0;
+            pushUsed(pSession);
+            return new JsonObject();
+        }
+
+        /// <summary>7005 {pkid} → {pkid, grade, cosumePoint}: one level up for the level's upgradeNeed in skill points.</summary>
+        [Command(7005)]
+        static JsonObject upgrade(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            HeroSkill skill = p == null ? null : p.findSkill(Session.readLong(pRequest, "pkid"));
+            if (skill == null)
+            {
+                return Server.error(Server.failed, "no such skill");
+            }
+            JsonObject now = level(pSession, skill, skill.grade);
+            if (now == null || level(pSession, skill, skill.grade + 1) == null)
+            {
+                return Server.error(Server.failed, "the skill is at its highest level");
+            }
+            int cost = Session.readInt(now, "upgradeNeed");
+            if (p.skillPoint < cost)
+            {
+                return Server.error(Server.failed, "not enough skill points");
+            }
+            p.skillPoint -= cost;
+            skill.grade++;
+            if (skill.heroId != 0)
+            {
+                pSession.push(5000, Player.arrange(pSession, new JsonObject()));
+            }
+            Update.pushStates(pSession, 0, Update.skillState);
+            return new JsonObject { ["pkid"] = skill.id, ["grade"] = skill.grade, ["cosumePoint"] = cost };
+        }
+
+        /// <summary>7012 {ids} → {addPoint, cosumeIds}: spare skills turned into the skill points of their level.</summary>
+        [Command(7012)]
+        static JsonObject recycle(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            JsonArray ids = pRequest["ids"] as JsonArray;
+            if (p == null || ids == null || ids.Count == 0)
+            {
+                return Server.error(Server.failed, "nothing to recycle");
+            }
+            List<HeroSkill> used = new List<HeroSkill>();
+            foreach (JsonNode node in ids)
+            {
+                HeroSkill skill = p.findSkill((long)node);
+                if (skill == null || skill.heroId != 0 || skill.isInnate == 1 || used.Contains(skill))
+                {
+                    return Server.error(Server.failed, "only spare skills can be recycled");
+                }
+                used.Add(skill);
+            }
+            int points = 0;
+            JsonArray consumed = new JsonArray();
+            foreach (HeroSkill skill in used)
+            {
+                JsonObject row = level(pSession, skill, skill.grade);
+                points += row == null ? 0 : Session.readInt(row, "recyclReturn");
+                consumed.Add(skill.id);
+                p.skills.Remove(skill);
+            }
+            p.skillPoint += points;
+            Update.pushStates(pSession, 0, Update.skillState);
+            return new JsonObject { ["addPoint"] = points, ["cosumeIds"] = consumed };
+        }
+    }
+}

@@ -1,0 +1,295 @@
+using System;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+// The army area (jobs 14-22): arranging the army, the hero views, training, impart, compose and breach, decompose,
+// recruiting and the hero stars, as a player taps through them.
+public class ArmyTests
+{
+    // A new player on the main map; pSetup changes the stand-in's player first (test-only setup, before the login).
+    // pExtraHero: a hero the player has besides the start ones.
+    static GameSession onMap(string pAccount, Action<PlayerState> pSetup = null, int pExtraHero = 0)
+    {
+        GameSession session = new GameSession();
+        PlayerState player = session.server.getPlayer(pAccount + "_secret");
+        lock (session.server.stateLock)
+        {
+            if (pExtraHero != 0)
+            {
+                player.addHero(session.server, pExtraHero);
+            }
+            pSetup?.Invoke(player);
+        }
+        session.newPlayer(pAccount, "P" + pAccount);
+        return session;
+    }
+
+    static PlayerState player(GameSession pSession, string pAccount)
+    {
+        return pSession.server.getPlayer(pAccount + "_secret");
+    }
+
+    // the hero in the seat, as the client's arrangement has it (-1: an open seat, 0: none)
+    static int inSeat(int pOrder)
+    {
+        return ArrangeData.getArrangeHeroByOrder(pOrder).heroId;
+    }
+
+    [Fact]
+    public void aHeroJoinsTheOpenSeatAndSwapsSeatsWithTheLeader()
+    {
+        using (GameSession s = onMap("arr"))
+        {
+            s.tap("FunctionManager", "openBoard");
+            s.waitFor("numberLabel: 1 / 2");
+            s.tap("addHeroButton");
+            s.waitFor("labelFunction: HeroList_Join");
+            Assert.Contains("labelName: Spearman", s.screen());
+            s.tap("chooseButton");
+            s.waitFor("numberLabel: 2 / 2");
+            Assert.Equal(1004, inSeat(1));
+            s.tap("ArmyMaster", "openHeroDetail", "1");
+            s.waitFor("labelLeftFunction: HeroList_Change");
+            s.tap("View_HeroDetail(Clone)", "closeView");
+            s.tap("ArmyMaster", "switchSeat", "0");
+            Assert.True(s.runUntil(() => inSeat(0) == 1004), s.screen());
+            Assert.Equal(0, player(s, "arr").findHero(1004).order);
+        }
+    }
+
+    [Fact]
+    public void aHeroOutOfTheArmyReplacesTheOneInTheSeatAndTakesItsEquipment()
+    {
+        using (GameSession s = onMap("rep"))
+        {
+            s.tap("FunctionManager", "openBoard");
+            s.waitFor("numberLabel: 1 / 2");
+            s.tap("ArmyMaster", "openHeroDetail", "0");
+            s.waitFor("labelLeftFunction: HeroList_Change");
+            s.tap("View_HeroDetail(Clone)", "clickLeft");
+            s.waitFor("labelFunction: HeroList_Change");
+            s.tap("chooseButton");
+            Assert.True(s.runUntil(() => inSeat(0) == 1004), s.screen());
+            PlayerState p = player(s, "rep");
+            Assert.Equal(-1, p.findHero(p.roleHeroId).order);
+            Assert.DoesNotContain(p.equips, e => e.heroId == p.roleHeroId);
+            Assert.Equal(3, p.equips.FindAll(e => e.heroId == 1004).Count);
+        }
+    }
+
+    [Fact]
+    public void theHeroShowShowsTheLeadingHeroWithItsArmyAttributes()
+    {
+        using (GameSession s = onMap("show"))
+        {
+            s.tap("FunctionManager", "openHeroDetail", "0");
+            s.waitFor("labelPower:");
+            string screen = s.screen();
+            Assert.Contains("labelName: Archer Captain", screen);
+            Assert.Contains("labelLevel: LV.1", screen);
+            Assert.Contains("labelAP: " + ArrangeData.getHeroAttribute(1002).ap, screen);
+        }
+    }
+
+    [Fact]
+    public void anotherPlayersHeroIsShownFromTheSeatsOfHisArmy()
+    {
+        using (GameSession s = onMap("chk"))
+        {
+            s.tap("FunctionManager", "openArenaListView");
+            s.waitFor("nameLabel: Young Pine");
+            s.tap("View_ArenaList(Clone)", "checkTopPlayer", "0");
+            s.waitFor("[scene CheckScene]");
+            Assert.True(s.runUntil(() => GameObject.Find("TopArmyShower") != null));
+            s.tap("TopArmyShower", "checkHero", "0");
+            s.waitFor("View_HeroCheck(Clone)");
+            int heroId = CheckPlayerData.getTopPlayerHeroByOrder(0).heroID;
+            Assert.Contains("labelName: " + HeroPrototype.getHeroPrototype(GameData.singleTon().heroPrototype, heroId).heroName, s.screen());
+        }
+    }
+
+    [Fact]
+    public void aFreeRecruitAddsTheHeroAndShowsItThenTheNextCostsGold()
+    {
+        using (GameSession s = onMap("rec", p => p.gold = 50))
+        {
+            s.tap("FunctionManager", "openHeroRecruitView");
+            s.waitFor("mediumFreeCount: 1");
+            s.tap("qiujiang", "recruit", "1");
+            s.waitFor("resultLabel: HeroRecruit_");
+            PlayerState p = player(s, "rec");
+            int heroId = GameData.singleTon().heroRecruitExcuteData.heroID;
+            Assert.Contains("nameLabel: " + HeroPrototype.getHeroPrototype(GameData.singleTon().heroPrototype, heroId).heroName, s.screen());
+            Assert.NotNull(p.findHero(heroId));
+            Assert.Equal(50, p.gold);
+            s.tap("buttonRecruitAgain");
+            s.waitFor("mediumFreeCount: 0");
+            s.tap("qiujiang", "recruit", "1");
+            s.waitFor("not enough gold");
+            Assert.Equal(50, p.gold);
+        }
+    }
+
+    [Fact]
+    public void givingUpSoulsRaisesTheHeroStars()
+    {
+        using (GameSession s = onMap("star"))
+        {
+            s.tap("FunctionManager", "openHeroStarView");
+            s.waitFor("labelCount: 5");
+            s.tap("View_HeroStarCell(Clone)");
+            s.tap("View_HeroStarCell(Clone)");
+            s.waitFor("labelEXP: 80 / 100");
+            s.tap("View_HeroStar(Clone)", "recycle");
+            Assert.True(s.runUntil(() => s.served("game <- 3031 codeState 1") && s.served("game <- 13004")));
+            s.waitFor("labelCount: 3");
+            Assert.Equal(80, player(s, "star").mantraExp);
+        }
+    }
+
+    [Fact]
+    public void aTrainingOfferedForContributionIsAcceptedIntoTheHerosAttributes()
+    {
+        using (GameSession s = onMap("trn", p => { p.level = 8; p.jungong = 100; }))
+        {
+            PlayerState p = player(s, "trn");
+            Hero hero = p.findHero(p.roleHeroId);
+            hero.potential = 5;
+            s.tap("FunctionManager", "openHeroTrain", "0");
+            s.waitFor("bApLabel:");
+            s.tap("heroTrainView", "normalTrainOne");
+            Assert.True(s.runUntil(() => s.served("game <- 5007 codeState 1") && GameObject.Find("makeSureButtons") != null), s.screen());
+            int ap = GameData.singleTon().heroTrainResultData.trainAttribute.apChanged;
+            int before = PlayerHeroData.getPlayerHeroData(GameData.singleTon().playerHeroData, hero.heroId).baseAttribute.ap;
+            Assert.Equal(90, p.jungong);
+            s.tap("heroTrainView", "accept");
+            s.waitFor("potentialLabel: 4");
+            Assert.Contains("bApLabel: " + (before + ap), s.screen());
+            Assert.Equal(ap, p.trained[hero.pkid][0]);
+        }
+    }
+
+    [Fact]
+    public void trainingWithoutPotentialIsRefusedAndCostsNothing()
+    {
+        using (GameSession s = onMap("trp", p => { p.level = 8; p.jungong = 100; }))
+        {
+            s.tap("FunctionManager", "openHeroTrain", "0");
+            s.waitFor("bApLabel:");
+            s.tap("heroTrainView", "normalTrainOne");
+            s.waitFor("not enough potential");
+            Assert.Equal(100, player(s, "trp").jungong);
+        }
+    }
+
+    [Fact]
+    public void soulsComposeANewHeroAndBreachAnOwnedOne()
+    {
+        using (GameSession s = onMap("soul", p => { p.souls[1005] = 45; p.souls[1004] = 12; }))
+        {
+            PlayerState p = player(s, "soul");
+            s.tap("FunctionManager", "openView_HeroListSoul");
+            s.waitFor("labelName: Cavalier");
+            s.tap("View_HeroList(Clone)", "chooseHero", "0");
+            Assert.True(s.runUntil(() => s.served("game <- 5006 codeState 1") && GameObject.Find("TipMultiItemView(Clone)") != null), s.screen());
+            Assert.NotNull(p.findHero(1005));
+            Assert.Equal(5, p.soulCount(1005));
+            s.waitFor("labelNumber: 5");
+            s.tap("View_HeroList(Clone)", "chooseHero", "1");
+            Assert.True(s.runUntil(() => s.served("game <- 5009 codeState 1")));
+            Assert.Equal(1, p.findHero(1004).breakThroughCount);
+            Assert.Equal(10, p.findHero(1004).potential);
+            Assert.Equal(2, p.soulCount(1004));
+        }
+    }
+
+    [Fact]
+    public void impartPassesAHerosExperienceToAnotherAndTheSourceIsGone()
+    {
+        using (GameSession s = onMap("imp", p => { Hero h = p.findHero(1006); h.grade = 3; h.exp = 10; h.expSum = 400; }, 1006))
+        {
+            PlayerState p = player(s, "imp");
+            s.tap("FunctionManager", "openView_HeroList");
+            s.waitFor("labelName: Shield Guard");
+            int target = GameData.singleTon().playerHeroData.playerHeroes.FindIndex(h => h.heroID == p.roleHeroId);
+            s.tap("View_HeroList(Clone)", "chooseHero", target.ToString());
+            s.waitFor("targetHeroName:");
+            s.tap("View_HeroImpart(Clone)", "openHeroList");
+            Assert.True(s.runUntil(() => impartList() != null), s.screen());
+            impartList().SendMessage("chooseHero", 0);
+            s.waitFor("labelAvailableEXP: 320");
+            s.tap("View_HeroImpart(Clone)", "clickImpart80");
+            Assert.True(s.runUntil(() => s.served("game <- 5012 codeState 1") && s.screen().Contains("targetHeroLevel: LV.3")), s.screen());
+            Assert.Null(p.findHero(1006));
+            Assert.Equal(320, p.findHero(p.roleHeroId).expSum);
+        }
+    }
+
+    [Fact]
+    public void aDecomposedHeroIsGoneAndLeavesItsSouls()
+    {
+        using (GameSession s = onMap("dec", p => p.level = 25, 1001))
+        {
+            s.tap("FunctionManager", "openView_HeroList");
+            s.waitFor("labelName: Blade Captain");
+            s.tap("View_HeroList(Clone)", "decompose");
+            s.waitFor("View_HeroMultipleCell(Clone)");
+            s.tap("View_HeroMultipleCell(Clone)");
+            s.waitFor("labelMessage:");
+            s.tap("TipChooseView(Clone)", "sure");
+            Assert.True(s.runUntil(() => s.served("game <- 5015 codeState 1") && !s.screen().Contains("labelName: Blade Captain")), s.screen());
+            Assert.Null(player(s, "dec").findHero(1001));
+            Assert.Equal(5, player(s, "dec").soulCount(1001));
+        }
+    }
+
+    [Fact]
+    public void aReincarnationUsesTheCardsAndRunesAndRaisesTheHero()
+    {
+        using (GameSession s = onMap("rei", p => { p.level = 25; p.addItem(9016001, 1); p.addItem(9013001, 10); p.addItem(9014001, 5); p.addItem(9015001, 2); }))
+        {
+            PlayerState p = player(s, "rei");
+            p.findHero(p.roleHeroId).grade = 30;
+            s.tap("FunctionManager", "openHeroDetail", "0");
+            s.waitFor("labelPower:");
+            View_HeroShow show = GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>();
+            show.tabView.setChoosedTab(3);
+            s.waitFor("labelNewAP:");
+            string newAP = GameData.singleTon().heroReincarnateCheckData.newAttribute.ap.ToString();
+            s.tap("heroReincarnateView", "executeReincarnate");
+            Assert.True(s.runUntil(() => s.served("game <- 5017 codeState 1") && s.screen().Contains("labelOldAP: " + newAP)), s.screen());
+            Assert.Equal(1, p.findHero(p.roleHeroId).reincarnLevel);
+            Assert.Equal(1, p.items.Find(i => i.itemId == 9015001).count);
+            Assert.Null(p.items.Find(i => i.itemId == 9016001));
+        }
+    }
+
+    [Fact]
+    public void aReincarnationBelowTheHerosLevelIsRefused()
+    {
+        using (GameSession s = onMap("rel", p => p.level = 25))
+        {
+            s.tap("FunctionManager", "openHeroDetail", "0");
+            s.waitFor("labelPower:");
+            GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(3);
+            s.waitFor("labelNewAP:");
+            s.tap("heroReincarnateView", "executeReincarnate");
+            s.waitFor("the hero's level is too low");
+            Assert.Equal(0, player(s, "rel").findHero(player(s, "rel").roleHeroId).reincarnLevel);
+        }
+    }
+
+    static GameObject impartList()
+    {
+        foreach (GameObject g in EngineHost.allObjects())
+        {
+            View_HeroList list = g.GetComponent<View_HeroList>();
+            if (list != null && list.title.activeSelf)
+            {
+                return list.gameObject;
+            }
+        }
+        return null;
+    }
+}

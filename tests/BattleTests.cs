@@ -1,0 +1,119 @@
+using System;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+// Stages, battles and PvP (jobs 32-38), as a player taps through them from the main map.
+public class BattleTests
+{
+    // A new player on the main map with the first chapter's stage list open.
+    static GameSession stageList(string pAccount, Action<PlayerState> pSetup = null)
+    {
+        GameSession session = new GameSession();
+        pSetup?.Invoke(session.server.getPlayer(pAccount + "_secret"));
+        session.newPlayer(pAccount, pAccount.ToUpper());
+        session.tap("level01", "chooseMe");
+        session.waitFor("labelChapterName: Chapter 1");
+        return session;
+    }
+
+    [Fact]
+    public void stageFightIsPlayedToTheWinBoardAndBackOnTheMapTheRewardsShow()
+    {
+        using (GameSession session = stageList("sid"))
+        {
+            session.tap("View_StageList(Clone)", "fight");
+            session.waitFor("[scene scene_03]");
+            session.waitFor("button exitButton", 60);
+            session.waitFor("fortuneLabel: 200");
+            Assert.Contains("expLabel: EXP + 12", session.screen());
+            session.tap("exitButton");
+            session.waitFor("playerExp: 12/120");
+            Assert.Contains("money: 10200", session.screen());
+            Assert.Contains("playerOrder: 9/10", session.screen());
+            Assert.Equal(3, GameData.singleTon().playerStageData.playerStages.Find(s => s.stageID == 101).starLevel);
+            Assert.True(PlayerStageData.isStageTaken(102));
+        }
+    }
+
+    [Fact]
+    public void arenaFightAgainstTheLowestRivalIsWonForContributionAndTheLadderPlacesSwap()
+    {
+        using (GameSession session = stageList("ara"))
+        {
+            session.tap("View_StageList(Clone)", "closeView");
+            session.tap("FunctionManager", "openArenaListView");
+            session.waitFor("nameLabel: Young Pine");
+            Assert.Contains("rankLabel: 8", session.screen());
+            // the seventh listed: the top ten first, then the places around the player's
+            session.tap("View_ArenaList(Clone)", "fightPlayer", "6");
+            session.waitFor("[scene scene_04]");
+            session.waitFor("button exitButton", 60);
+            session.waitFor("fortuneLabel: 20");
+            session.tap("exitButton");
+            session.waitFor("playerEnergy: 58/60");
+            Assert.Equal(7, Arena.ladder(session.server).IndexOf(GameData.singleTon().playerData.playerID) + 1);
+            Assert.Equal(20, session.server.getPlayer("ara_secret").jungong);
+        }
+    }
+
+    [Fact]
+    public void sweepOfAThreeStarStageGivesItsRewardsWithoutAFightAndCountsDown()
+    {
+        using (GameSession session = stageList("swe", p => p.stages[0].starCount = 3))
+        {
+            session.tap("View_StageList(Clone)", "sweep");
+            session.waitFor("labelSweepCount: 10/10");
+            session.tap("startButton");
+            session.waitFor("labelSweepCount: 9/10");
+            session.tap("stopButton");
+            session.waitFor("labelMoney: 200");
+            Assert.Contains("playerOrder: 9/10", session.screen());
+            Assert.Equal(1, session.server.getPlayer("swe_secret").stages[0].clgCount);
+        }
+    }
+
+    [Fact]
+    public void aStageWithNoChallengesLeftOffersTheResetWhichNeedsGold()
+    {
+        using (GameSession session = stageList("ful", p => { p.stages[0].clgCount = 10; p.gold = 5; }))
+        {
+            session.tap("View_StageList(Clone)", "fight");
+            session.waitFor("view   BuyStageChallengeTipView");
+            session.tap("BuyStageChallengeTipView(Clone)", "OnConfirm");
+            session.waitFor("errorLabel: not enough gold");
+            Assert.False(session.served("game <- 2000 "));
+            session.server.getPlayer("ful_secret").gold = 50;
+            session.tap("BuyStageChallengeTipView(Clone)", "OnConfirm");
+            session.waitFor("labelCount: 0/10");
+            Assert.Equal(40, session.server.getPlayer("ful_secret").gold);
+        }
+    }
+
+    [Fact]
+    public void bossFightWhileTheBossIsOutHitsItForTokensAndRanksThePlayer()
+    {
+        using (GameSession session = stageList("bos"))
+        {
+            // the boss is out from the start of this hour for two hours
+            session.server.data.table("boss")["openHours"] = new System.Text.Json.Nodes.JsonArray(DateTime.Now.Hour);
+            session.server.data.table("boss")["openMinutes"] = 120;
+            session.tap("View_StageList(Clone)", "closeView");
+            session.tap("FunctionManager", "openBoss");
+            session.waitFor("[scene BossScene]");
+            session.waitFor("button buttonFightDetail");
+            session.tap("buttonFightDetail");
+            session.waitFor("button battleButton");
+            session.tap("inspireButton");
+            session.waitFor("labelGold: 90");
+            session.tap("battleButton");
+            session.waitFor("labelRecoverTimer", 60);
+            Assert.Contains("labelBossToken: 4", session.screen());
+            session.tap("rtRankButton");
+            session.tap("rtRankView", "requestData");
+            session.waitFor("labelName: BOS");
+            Assert.Equal(GameData.singleTon().bossRTPlayerRankData.myDamage, GameData.singleTon().bossRTPlayerRankData.totalDamage);
+            Assert.True(GameData.singleTon().bossRTPlayerRankData.myDamage > 0);
+        }
+    }
+}

@@ -1,0 +1,172 @@
+using System;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+// The shop area (jobs 39-47): items, the shop, VIP packs, fast buys, recharge, tasks, glories, daily sign-in and the
+// cumulative-login reward, as a player taps through them.
+public class ShopTests
+{
+    // A new player on the main map, the recharge list come; pSetup changes the stand-in's player (test-only setup).
+    static GameSession onMap(string pAccount, Action<PlayerState> pSetup = null)
+    {
+        GameSession session = new GameSession();
+        session.newPlayer(pAccount, "P" + pAccount);
+        Assert.True(session.runUntil(() => GameData.singleTon().rechargeData != null));
+        pSetup?.Invoke(player(session, pAccount));
+        return session;
+    }
+
+    static PlayerState player(GameSession pSession, string pAccount)
+    {
+        return pSession.server.getPlayer(pAccount + "_secret");
+    }
+
+    [Fact]
+    public void usingAnOrderCardAddsItsOrdersAndTakesTheCard()
+    {
+        using (GameSession s = onMap("itma"))
+        {
+            s.tap("FunctionManager", "openView_ItemList");
+            s.waitFor("labelName: Order Card");
+            s.tap("View_ItemCell(Clone)", "choose");
+            s.waitFor("fortuneLabel: +5");
+            s.waitFor("playerOrder: 15/10");
+            s.waitFor("labelCount: 1");
+            Assert.Equal(1, player(s, "itma").items.Find(pItem => pItem.itemId == 10001).count);
+        }
+    }
+
+    [Fact]
+    public void theShopSellsItemsForGoldAndAGiftPackOnce()
+    {
+        using (GameSession s = onMap("shpa"))
+        {
+            s.tap("FunctionManager", "openShopList");
+            s.waitFor("Treasure Key X1  25");
+            s.tap("View_ShopList(Clone)", "buy", "2");
+            s.waitFor("labelTotalPrice");
+            s.tap("TipShopCountView(Clone)", "modifyNum", "1");
+            s.tap("TipShopCountView(Clone)", "sure");
+            s.waitFor("labelGold: 50");
+            Assert.Equal(2, player(s, "shpa").items.Find(pItem => pItem.itemId == 10003).count);
+            s.tap("View_ShopList(Clone)", "chooseTab", "1");
+            s.waitFor("Novice Pack X5  20  LV.1");
+            s.tap("View_ShopList(Clone)", "buy", "0");
+            s.waitFor("Novice Pack X5  20  √");
+            Assert.Equal(30, player(s, "shpa").gold);
+        }
+    }
+
+    [Fact]
+    public void aVipPackNeedsItsVipLevelAndThenIsBoughtOnce()
+    {
+        using (GameSession s = onMap("vipa"))
+        {
+            s.tap("FunctionManager", "openVIP");
+            s.waitFor("InfoTitle: VIP1");
+            VIPContextItem pack = GameObject.Find("Item0").GetComponent<VIPContextItem>();
+            Assert.True(pack.BuyButton.gameObject.activeSelf);
+            s.tap("Item0", "BuyVIPPackgeAction");
+            s.waitFor("errorLabel: this pack can't be bought");
+            player(s, "vipa").vipLevel = 1;
+            s.tap("Item0", "BuyVIPPackgeAction");
+            s.waitFor("gold: 50");
+            Assert.False(pack.BuyButton.gameObject.activeSelf);
+            Assert.Equal(5000 + 10000, player(s, "vipa").silver);
+        }
+    }
+
+    [Fact]
+    public void fastBuyingEnergySpendsGoldAndWithoutGoldOffersRecharge()
+    {
+        using (GameSession s = onMap("fsta"))
+        {
+            s.tap("FunctionManager", "openBuyEnergy");
+            s.tap("BuyEnergyTipView(Clone)", "OnConfirm");
+            s.waitFor("playerEnergy: 120/60");
+            s.waitFor("gold: 80");
+            player(s, "fsta").gold = 10;
+            s.tap("FunctionManager", "openBuyOrder");
+            s.tap("BuyOrderTipView(Clone)", "OnConfirm");
+            s.waitFor("Fortune_NotEnoughGoldAndEarn");
+            Assert.Equal(10, player(s, "fsta").order);
+        }
+    }
+
+    [Fact]
+    public void aRechargeIsNeverPaidItsOrderIsCancelledAndNoGoldIsGiven()
+    {
+        using (GameSession s = onMap("paya"))
+        {
+            s.tap("FunctionManager", "openCharge");
+            s.waitFor("300 gold  300+30  30");
+            s.tap("Recharge(Clone)", "buy", "1");
+            s.waitFor("errorLabel: Not paid: the order is cancelled.");
+            s.runUntil(() => false, 0.3);
+            PlayerState p = player(s, "paya");
+            Assert.Equal(3, p.orders[0].orderState);
+            Assert.Equal(100, p.gold);
+            Assert.Equal(0, p.goldExp);
+            Assert.Contains("gold: 100", s.screen());
+        }
+    }
+
+    [Fact]
+    public void anAccomplishedDailyTaskGivesItsRewardOnce()
+    {
+        using (GameSession s = onMap("tska"))
+        {
+            player(s, "tska").taskProgress[7201] = 1;
+            s.tap("FunctionManager", "openView_DailyTaskList");
+            s.waitFor("labelName: Daily Drill");
+            s.tap("View_DailyTaskList(Clone)", "take", "0");
+            Assert.True(s.runUntil(() => PlayerTaskData.isTaskTaken(7201)), s.screen());
+            Assert.Equal(2, player(s, "tska").items.Find(pItem => pItem.itemId == 10002).count);
+            s.tap("View_DailyTaskList(Clone)", "take", "0");
+            s.waitFor("errorLabel: the reward is taken");
+        }
+    }
+
+    [Fact]
+    public void theGloryListShowsTheGloriesEarned()
+    {
+        using (GameSession s = onMap("glra"))
+        {
+            player(s, "glra").glories[6012] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            s.tap("FunctionManager", "openDetail");
+            s.waitFor("labelName: Valour 2");
+            Assert.Contains("labelName: Wisdom 1", s.screen());
+        }
+    }
+
+    [Fact]
+    public void theDailySignInGivesTheDaysRewardOnce()
+    {
+        using (GameSession s = onMap("sgna"))
+        {
+            Assert.NotNull(GameData.singleTon().activitySignInCheckData);
+            s.tap("land_0", "showSignIn");
+            s.waitFor("labelTotalCount: 0/5");
+            s.tap("View_SignInList(Clone)", "signIn");
+            s.waitFor("money: 12000");
+            Assert.Null(GameObject.Find("signInButton"));
+            Assert.True(player(s, "sgna").signedInToday());
+        }
+    }
+
+    [Fact]
+    public void theLoginRewardOfADayIsTakenOnce()
+    {
+        using (GameSession s = onMap("lgna"))
+        {
+            s.tap("FunctionManager", "openLoginReward");
+            s.waitFor("√ Day 1");
+            s.tap("View_LoginRewardList(Clone)", "take");
+            s.waitFor("money: 11000");
+            Assert.True(s.runUntil(() => GameObject.Find("takeButton") == null), s.screen());
+            Assert.False(GameData.singleTon().hasLoginReward);
+            Assert.Equal(1, player(s, "lgna").loginRewardsTaken);
+        }
+    }
+}

@@ -1,0 +1,289 @@
+using System;
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+// The social area (jobs 48-62): caravans, the activities of the ActivityScene, the archery draw, the quiz, the prize
+// pool, chat, mail, announcements and notices, settings and the server's pushes, as a player taps through them.
+public class SocialTests
+{
+    // A new player on the main map; pSetup changes the stand-in's player there (test-only setup).
+    static GameSession onMap(string pAccount, Action<PlayerState> pSetup = null)
+    {
+        GameSession session = new GameSession();
+        session.newPlayer(pAccount, "P" + pAccount);
+        pSetup?.Invoke(session.server.getPlayer(pAccount + "_secret"));
+        return session;
+    }
+
+    static PlayerState player(GameSession pSession, string pAccount)
+    {
+        return pSession.server.getPlayer(pAccount + "_secret");
+    }
+
+    static bool active(string pName)
+    {
+        return GameObject.Find(pName) != null;
+    }
+
+    [Fact]
+    public void aCaravanTappedOnTheMapGivesItsSilverAndLeavesTheOther()
+    {
+        using (GameSession s = onMap("cara"))
+        {
+            s.waitFor("treasure_ship(Clone)");
+            Transform carriage = GameObject.Find("treasure_carriage(Clone)").transform;
+            float x = carriage.localPosition.x;
+            Assert.True(s.runUntil(() => carriage.localPosition.x != x), "the caravan does not move");
+            s.tap("treasure_0", "clickTreasure");
+            s.waitFor("money: 12000");
+            Assert.True(s.runUntil(() => !s.screen().Contains("treasure_ship(Clone)")), s.screen());
+            Assert.Contains("labelTitle: GetItem_Get", s.screen());
+            Assert.Equal(1, player(s, "cara").caravansLeft);
+        }
+    }
+
+    // each caravan push re-arms the caravans; a tap still takes one caravan, not one per push
+    [Fact]
+    public void aSecondCaravanTapTakesOnlyTheSecondCaravan()
+    {
+        using (GameSession s = onMap("car2"))
+        {
+            s.waitFor("treasure_ship(Clone)");
+            s.tap("treasure_0", "clickTreasure");
+            s.waitFor("money: 12000");
+            Assert.True(s.runUntil(() => !s.screen().Contains("treasure_ship(Clone)")));
+            s.tap("treasure_0", "clickTreasure");
+            s.waitFor("money: 14000");
+            s.runUntil(() => false, 0.5);
+            Assert.DoesNotContain("errorLabel", s.screen());
+            Assert.Equal(2, s.serverLog.FindAll(pLine => pLine.Contains("game <- 12041 codeState 1")).Count);
+        }
+    }
+
+    [Fact]
+    public void visitingTheEmperorOpensItsOwnActivityAndRestoresEnergy()
+    {
+        using (GameSession s = onMap("visi"))
+        {
+            s.tap("FunctionManager", "openVisitEmperor");
+            s.waitFor("labelCount:");
+            Assert.False(active("DeclareWarScene"));
+            s.tap("VisitEmperorScene", "visit");
+            s.waitFor("labelDoneCount:");
+            Assert.True(s.runUntil(() => GameData.singleTon().energyRefreshMessage != null && GameData.singleTon().energyRefreshMessage.energy == 80));
+            Assert.Equal(1, player(s, "visi").visitCount);
+        }
+    }
+
+    [Fact]
+    public void declaringWarOpensTheDeclareWarActivityNotTheVisit()
+    {
+        using (GameSession s = onMap("decl"))
+        {
+            s.tap("FunctionManager", "openDeclareWar");
+            Assert.True(s.runUntil(() => active("DeclareWarScene") && GameData.singleTon().activityDeclareWarCheckData != null && s.served("game <- 12000")));
+            Assert.False(active("VisitEmperorScene"));
+            // the war window is daily (data/activity.json), so what a declaration does depends on the hour
+            bool open = GameData.singleTon().activityDeclareWarCheckData.state == 1103;
+            Assert.True(active(open ? "declarePart" : "notYetPart"));
+            s.tap("DeclareWarScene", "declare");
+            if (open)
+            {
+                Assert.True(s.runUntil(() => active("donePart")));
+            }
+            else
+            {
+                s.waitFor("errorLabel: no war to declare now");
+            }
+        }
+    }
+
+    [Fact]
+    public void cookingAWineGivesItsExpToTheChosenHeroAndUsesTheWine()
+    {
+        using (GameSession s = onMap("cook"))
+        {
+            s.tap("FunctionManager", "openCook");
+            Assert.True(s.runUntil(() => active("CookScene") && GameData.singleTon().activityCookCheckData != null));
+            s.tap("CookScene", "chooseHero", "0");
+            s.tap("CookScene", "excuteCook", "1");
+            s.waitFor("labelEXP: 500/");
+            Assert.Single(GameData.singleTon().activityCookCheckData.wines);
+        }
+    }
+
+    [Fact]
+    public void shakingTheGoldTreeCostsGoldAndGivesTheRewardShown()
+    {
+        using (GameSession s = onMap("tree"))
+        {
+            s.tap("FunctionManager", "openCook");
+            Assert.True(s.runUntil(() => active("ActivityScene")));
+            s.tap("ActivityScene", "chooseActivityByStr", "2");
+            s.waitFor("labelChance: 10/10");
+            s.tap("GoldTreeScene", "shakeTree");
+            s.waitFor("labelChance: 9/10");
+            int reward = GameData.singleTon().activityGoldTreeExecuteData.rewardGold;
+            Assert.Contains("fortuneLabel: +" + reward, s.screen());
+            Assert.Equal(100 - 20 + reward, player(s, "tree").gold);
+        }
+    }
+
+    [Fact]
+    public void shakingTheGoldTreeWithoutGoldShowsTheErrorAndChangesNothing()
+    {
+        using (GameSession s = onMap("poor", p => p.gold = 10))
+        {
+            s.tap("FunctionManager", "openCook");
+            Assert.True(s.runUntil(() => active("ActivityScene")));
+            s.tap("ActivityScene", "chooseActivityByStr", "2");
+            s.waitFor("labelChance: 10/10");
+            s.tap("GoldTreeScene", "shakeTree");
+            s.waitFor("errorLabel: not enough gold");
+            Assert.Equal(0, player(s, "poor").goldTreeShakes);
+        }
+    }
+
+    [Fact]
+    public void aDemandFromLevelTenGivesContributionAndBelowItIsRefused()
+    {
+        using (GameSession s = onMap("dema"))
+        {
+            s.tap("FunctionManager", "openCook");
+            Assert.True(s.runUntil(() => active("ActivityScene")));
+            s.tap("ActivityScene", "chooseActivityByStr", "3");
+            s.waitFor("labelContribution: 0");
+            s.tap("DemandScene", "executeDemand");
+            s.waitFor("errorLabel: level too low");
+            player(s, "dema").level = 10;
+            s.tap("DemandScene", "executeDemand");
+            Assert.True(s.runUntil(() => GameData.singleTon().activityDemandExecuteData != null));
+            ActivityDemandExecuteData result = GameData.singleTon().activityDemandExecuteData;
+            Assert.Equal(result.gainedContribution * result.multiple, player(s, "dema").jungong);
+            Assert.True(s.runUntil(() => GameData.singleTon().contributionRefreshMessage != null && GameData.singleTon().contributionRefreshMessage.contribution == player(s, "dema").jungong));
+        }
+    }
+
+    [Fact]
+    public void marryingByTheSureCardCostsItsGoldAndGivesSkillPoints()
+    {
+        using (GameSession s = onMap("marr"))
+        {
+            s.tap("FunctionManager", "openCook");
+            Assert.True(s.runUntil(() => active("ActivityScene")));
+            s.tap("ActivityScene", "chooseActivityByStr", "7");
+            Assert.True(s.runUntil(() => GameData.singleTon().activityMarryCheckData != null));
+            s.tap("MarryScene", "executeMarry", "2");
+            Assert.True(s.runUntil(() => GameData.singleTon().activityMarryExecuteData != null));
+            Assert.True(GameData.singleTon().activityMarryExecuteData.isRight);
+            Assert.Equal(50, player(s, "marr").gold);
+            Assert.Equal(5, player(s, "marr").skillPoint);
+        }
+    }
+
+    [Fact]
+    public void anArcheryDrawCostsItsSilverAndShowsThePrize()
+    {
+        using (GameSession s = onMap("arch"))
+        {
+            s.tap("FunctionManager", "openShootReward");
+            s.waitFor("labelCost: 5000");
+            s.tap("ShootRewardUI", "shootOne");
+            s.waitFor("view   TipMultiItemView");
+            Assert.Equal(9, player(s, "arch").shootLeft[0]);
+            Assert.True(player(s, "arch").silver <= 10000 - 5000 + 100);
+        }
+    }
+
+    [Fact]
+    public void theQuizCountsRightAnswersAndItsSilverIsTakenOnlyWhenAllAreAnswered()
+    {
+        using (GameSession s = onMap("quiz"))
+        {
+            ActivityExamDataRequester.requestActivityExamCheckQuestionData();
+            Assert.True(s.runUntil(() => GameData.singleTon().activityExamCheckQuestionData != null));
+            Assert.Equal("How many seats has a full army?", GameData.singleTon().activityExamCheckQuestionData.question);
+            ActivityExamDataRequester.requestActivityExamGetRewardData();
+            s.waitFor("errorLabel: questions left");
+            ActivityExamDataRequester.requestActivityExamAnswerData(1, 3);
+            Assert.True(s.runUntil(() => GameData.singleTon().activityExamAnswerData != null));
+            Assert.Equal(1, GameData.singleTon().activityExamAnswerData.result);
+            ActivityExamDataRequester.requestActivityExamAnswerAllData();
+            ActivityExamDataRequester.requestActivityExamGetRewardData();
+            s.waitFor("money: 10500");
+        }
+    }
+
+    [Fact]
+    public void thePrizePoolShowsItsTitleAndItems()
+    {
+        using (GameSession s = onMap("pool"))
+        {
+            s.tap("FunctionManager", "AddMoney");
+            s.waitFor("TipMsg: Prize pool");
+            Assert.Contains("Tab_msg: First recharge", s.screen());
+            Assert.Contains("name: Order Card", s.screen());
+        }
+    }
+
+    [Fact]
+    public void aChatMessageSentShowsInTheListWithItsSender()
+    {
+        using (GameSession s = onMap("chat"))
+        {
+            s.tap("FunctionManager", "openView_ChatList");
+            s.waitFor("inputContent");
+            s.type("inputContent", "Hello all");
+            s.tap("View_ChatList(Clone)", "sendContent");
+            s.waitFor("[Pchat]");
+            Assert.Contains("Hello all", s.screen());
+        }
+    }
+
+    [Fact]
+    public void feedbackIsThankedByAMailWhoseSilverIsTakenOnce()
+    {
+        using (GameSession s = onMap("mail"))
+        {
+            s.tap("FunctionManager", "openSettingView");
+            s.type("inputFeedBack", "Nice game");
+            s.tap("View_Settings(Clone)", "sureFeedBack");
+            Assert.True(s.runUntil(() => GameData.singleTon().mailNotifyData != null && GameData.singleTon().mailNotifyData.unReadCount == 1));
+            s.tap("View_Settings(Clone)", "closeView");
+            s.tap("FunctionManager", "openMailView");
+            s.waitFor("Thank you");
+            s.tap("View_MailList(Clone)", "chooseMail", "0");
+            s.tap("View_MailList(Clone)", "take");
+            s.waitFor("money: 11000");
+            Assert.True(player(s, "mail").mails[0].obtained);
+        }
+    }
+
+    [Fact]
+    public void aCdKeyGivesItsItemsOnceAndIsRefusedTheSecondTime()
+    {
+        using (GameSession s = onMap("cdky"))
+        {
+            s.tap("FunctionManager", "openSettingView");
+            s.type("inputCDKey", "welcome");
+            s.tap("View_Settings(Clone)", "sureCDKey");
+            s.waitFor("gold: 150");
+            s.waitFor("labelItemName: Order Card");
+            s.type("inputCDKey", "welcome");
+            s.tap("View_Settings(Clone)", "sureCDKey");
+            s.waitFor("errorLabel: code already used");
+            Assert.Equal(150, player(s, "cdky").gold);
+        }
+    }
+
+    [Fact]
+    public void theNoticesScrollOnTheMapAndTheBoardCameOnEntering()
+    {
+        using (GameSession s = onMap("noti"))
+        {
+            s.waitFor("labelNotice: Caravans cross the map twice a day.");
+            Assert.Equal("Welcome", GameData.singleTon().announceBoardData.boardItems[0].title);
+        }
+    }
+}
