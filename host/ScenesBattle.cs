@@ -1,5 +1,6 @@
 // The start, battle part: the battle scenes (the stage scenes scene_01..03 and the arena's scene_04, each a
-// GameLogic scene) and the prefabs the battles load, prepared as the scene files and prefabs held them.
+// GameLogic scene; BossScene; CheckScene) and the prefabs the battles and their land_0 views load, prepared as the
+// scene files and prefabs held them.
 using System.Collections.Generic;
 using UnityEngine;
 

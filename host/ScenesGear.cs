@@ -57,7 +57,8 @@ namespace Host
             View_TreasureHunt hunt = gearPrefab<View_TreasureHunt>("View_UI/View_Battles/View_TreasureHunt/View_TreasureHunt");
             hunt.skillTable = gearPart<OWTableView>(hunt.gameObject, "skillTable");
             gearBlink(hunt.spriteSkillIcon.gameObject);
-            hunt.mixButton = hunt.mixSprite.gameObject.AddComponent<UIButtonMessage>();
+            // the mix button is its sprite
+            hunt.mixSprite = hunt.mixButton.gameObject.AddComponent<UISprite>();
             hunt.mixButton.target = hunt.gameObject;
             hunt.mixButton.functionName = "mix";
             hunt.pieceCellPosFor3 = pieceSeats(hunt.pieceCellsFor3, 3);

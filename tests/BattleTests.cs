@@ -37,6 +37,42 @@ public class BattleTests
     }
 
     [Fact]
+    public void aReplayPlaysTheSameFightAgainWithoutAskingTheServer()
+    {
+        using (GameSession session = stageList("rep", p => p.level = 2))
+        {
+            session.tap("View_StageList(Clone)", "fight");
+            session.waitFor("button replayButton", 60);
+            session.tap("replayButton");
+            session.waitFor("[scene TransitionScene]");
+            session.waitFor("button exitButton", 60);
+            lock (session.serverLog)
+            {
+                Assert.Single(session.serverLog.FindAll(l => l.Contains("game <- 2000 ")));
+            }
+            Assert.Equal(1, session.server.getPlayer("rep_secret").stages[0].clgCount);
+        }
+    }
+
+    [Fact]
+    public void aLostStageFightShowsTheFailBoardAndOpensNothing()
+    {
+        using (GameSession session = stageList("los"))
+        {
+            session.server.data.table("battle")["stageEnemies"]["ap"] = 5000;
+            session.tap("View_StageList(Clone)", "fight");
+            session.waitFor("button failExit", 60);
+            session.tap("failExit");
+            session.waitFor("playerOrder: 9/10");
+            Assert.Contains("playerExp: 0/120", session.screen());
+            StageProgress first = session.server.getPlayer("los_secret").stages[0];
+            Assert.Equal(0, first.starCount);
+            Assert.Equal(1, first.clgCount);
+            Assert.False(PlayerStageData.isStageTaken(102));
+        }
+    }
+
+    [Fact]
     public void arenaFightAgainstTheLowestRivalIsWonForContributionAndTheLadderPlacesSwap()
     {
         using (GameSession session = stageList("ara"))
@@ -54,6 +90,23 @@ public class BattleTests
             session.waitFor("playerEnergy: 58/60");
             Assert.Equal(7, Arena.ladder(session.server).IndexOf(GameData.singleTon().playerData.playerID) + 1);
             Assert.Equal(20, session.server.getPlayer("ara_secret").jungong);
+        }
+    }
+
+    [Fact]
+    public void theArenasBestIsCheckedInTheCheckSceneAndTheWayBackLeadsToTheMap()
+    {
+        using (GameSession session = stageList("chk"))
+        {
+            session.tap("View_StageList(Clone)", "closeView");
+            session.tap("FunctionManager", "openArenaListView");
+            session.waitFor("nameLabel: Iron Wall");
+            session.tap("View_ArenaList(Clone)", "checkTopPlayer", "0");
+            session.waitFor("[scene CheckScene]");
+            session.waitFor("playerName: Iron Wall");
+            Assert.Contains("playerLevel: LV.30", session.screen());
+            session.tap("buttonReturn");
+            session.waitFor("playerName: CHK");
         }
     }
 

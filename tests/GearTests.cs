@@ -46,7 +46,7 @@ public class GearTests
             waitServed(session, "game <- 6004 codeState 1");
             PlayerState p = state(session, "eqa");
             Equip blade = p.equips.Find(e => e.equipId == 3007);
-            Assert.True(session.runUntil(() => UnityEngine.GameObject.Find("equipmentSlot_0").GetComponent<EquipmentSlot>().equipmentIndex == blade.id), session.screen());
+            Assert.True(session.runUntil(() => GameObject.Find("equipmentSlot_0").GetComponent<EquipmentSlot>().equipmentIndex == blade.id), session.screen());
             Assert.Equal(p.roleHeroId, blade.heroId);
             long oldSword = p.equips.Find(e => e.equipId == 3001 && e.heroId == 0 && e.id < blade.id).id;
             Assert.True(session.runUntil(() => PlayerEquipmentData.getPlayerEquipmentData(GameData.singleTon().playerEquipmentData, oldSword).heroID == -1));
@@ -66,7 +66,7 @@ public class GearTests
             waitServed(session, "game <- 6002 codeState 1");
             Equip weapon = state(session, "eqb").equips.Find(e => e.heroId == 1006);
             Assert.NotNull(weapon);
-            Assert.True(session.runUntil(() => UnityEngine.GameObject.Find("equipmentSlot_0").GetComponent<EquipmentSlot>().equipmentIndex == weapon.id), session.screen());
+            Assert.True(session.runUntil(() => GameObject.Find("equipmentSlot_0").GetComponent<EquipmentSlot>().equipmentIndex == weapon.id), session.screen());
         }
     }
 
@@ -173,22 +173,22 @@ public class GearTests
             PlayerState p = state(session, "ska");
             int talent = p.skills.Find(s => s.heroId == p.roleHeroId && s.isInnate == 1).skillId;
             session.tap("skillSlot_1", "clickSlot");
-            session.waitFor("view   View_SkillList");
+            session.waitFor("labelFunction: SkillList_Choose");
             session.tap("View_SkillList(Clone)", "chooseSkillByStr", spareSkill(talent));
             waitServed(session, "game <- 7002 codeState 1");
             HeroSkill first = p.skills.Find(s => s.heroId == p.roleHeroId && s.position == 1);
             Assert.NotNull(first);
-            Assert.True(session.runUntil(() => UnityEngine.GameObject.Find("skillSlot_1").GetComponent<SkillSlot>().skillIndex == first.id), session.screen());
+            Assert.True(session.runUntil(() => GameObject.Find("skillSlot_1").GetComponent<SkillSlot>().skillIndex == first.id), session.screen());
             session.tap("skillSlot_1", "clickSlot");
             session.waitFor("view   View_SkillDetail");
             session.tap("View_SkillDetail(Clone)", "clickLeft");
-            session.waitFor("view   View_SkillList");
+            session.waitFor("labelFunction: SkillList_Choose");
             session.tap("View_SkillList(Clone)", "chooseSkillByStr", spareSkill(talent));
             waitServed(session, "game <- 7004 codeState 1");
             HeroSkill second = p.skills.Find(s => s.heroId == p.roleHeroId && s.position == 1);
             Assert.NotEqual(first.id, second.id);
             Assert.Equal(0, first.heroId);
-            Assert.True(session.runUntil(() => UnityEngine.GameObject.Find("skillSlot_1").GetComponent<SkillSlot>().skillIndex == second.id), session.screen());
+            Assert.True(session.runUntil(() => GameObject.Find("skillSlot_1").GetComponent<SkillSlot>().skillIndex == second.id), session.screen());
         }
     }
 
@@ -290,6 +290,29 @@ public class GearTests
             Assert.True(session.runUntil(() => GameData.singleTon().checkPlayerData != null));
             Assert.Equal("Holder", GameData.singleTon().checkPlayerData.topPlayer.nickname);
             Assert.Equal(1003, GameData.singleTon().checkPlayerData.topPlayer.heros[0].heroID);
+            Assert.True(session.runUntil(() => Application.loadedLevelName == "CheckScene"));
+        }
+    }
+
+    [Fact]
+    public void robbingThePlayerWhoHasThePieceMovesItOnlyWhenTheFightIsWon()
+    {
+        using (GameSession session = land("tre"))
+        {
+            PlayerState other = state(session, "trf");
+            other.name = "Holder";
+            other.createRole(session.server, 1003);
+            other.pieceCounts(2007)[1] = 1;
+            hunt(session);
+            session.tap("View_TreasureHunt(Clone)", "findPiece");
+            session.waitFor("labelName: Holder");
+            session.tap("View_TreasureRob(Clone)", "rob");
+            waitServed(session, "game <- 2002 codeState 1");
+            Assert.True(session.runUntil(() => Application.loadedLevelName == "scene_04"));
+            int moved = GameData.singleTon().battlePlayerData.succeed ? 1 : 0;
+            Assert.Equal(GameData.singleTon().battleStageDetailData.isVictory, moved);
+            Assert.Equal(moved, state(session, "tre").pieces[2007][1]);
+            Assert.Equal(1 - moved, other.pieces[2007][1]);
         }
     }
 
