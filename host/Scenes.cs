@@ -24,6 +24,7 @@ namespace Host
                 case "scene_01": case "scene_02": case "scene_03": case "scene_04": battleScene(pName); break;
                 case "BossScene": bossScene(); break;
                 case "CheckScene": checkScene(); break;
+                case "FightThroughScene": fightThroughScene(); break;
                 case "qiujiang": recruitScene(); break;
                 case "ActivityScene": activity(); break;
                 default: Debug.LogError("host: no scene " + pName); break;
@@ -222,6 +223,38 @@ namespace Host
         static T add<T>(GameObject pParent, string pName) where T : Component
         {
             return child(pParent, pName).AddComponent<T>();
+        }
+
+        // the cached placeholder prefab of a path (Resources.Load gives the same one each time), its component
+        static T prefab<T>(string pPath) where T : Component
+        {
+            return ((GameObject)Resources.Load(pPath)).GetComponent<T>();
+        }
+
+        // A part of a prefab: like the prefab, an object outside the scene (a placeholder of a path of its own).
+        static int partCount;
+
+        static GameObject part(GameObject pParent, string pName)
+        {
+            GameObject g = (GameObject)Resources.Load("host/part" + (partCount++) + "/" + pName);
+            g.transform.parent = pParent.transform;
+            return g;
+        }
+
+        static T part<T>(GameObject pParent, string pName) where T : Component
+        {
+            GameObject g = part(pParent, pName);
+            return g.GetComponent<T>() ?? g.AddComponent<T>();
+        }
+
+        static GameObject[] parts(GameObject pParent, string pName, int pCount)
+        {
+            GameObject[] list = new GameObject[pCount];
+            for (int i = 0; i < pCount; i++)
+            {
+                list[i] = part(pParent, pName + "_" + i);
+            }
+            return list;
         }
 
         static GameObject[] children(GameObject pParent, string pName, int pCount)

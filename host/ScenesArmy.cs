@@ -75,7 +75,7 @@ namespace Host
             // the recruited hero acts: its prefab names its clips
             foreach (HeroData hero in GameData.singleTon().heroPrototype.heros)
             {
-                HeroStandBy model = armyPrefab<HeroStandBy>("Characters/" + NounMapper.getModelNameByID(hero.modelID, false));
+                HeroStandBy model = prefab<HeroStandBy>("Characters/" + NounMapper.getModelNameByID(hero.modelID, false));
                 if (model != null && model.actionName == null)
                 {
                     model.idleName = "idle";
@@ -108,7 +108,7 @@ namespace Host
                 return;
             }
             ReelCamerist reel = roll.AddComponent<ReelCamerist>();
-            reel.fader = armyPart(roll, "fader").AddComponent<ColorFader>();
+            reel.fader = part(roll, "fader").AddComponent<ColorFader>();
             reel.fader.gameObject.AddComponent<MeshRenderer>();
             reel.fader.colorName = "_TintColor";
             reel.scrollTweenPos.eventReceiver = roll;
@@ -119,43 +119,43 @@ namespace Host
         // cells' star and seat signs and buttons.
         static void heroViews()
         {
-            View_HeroList list = armyPrefab<View_HeroList>("View_UI/View_Heroes/View_HeroList/View_HeroList");
+            View_HeroList list = prefab<View_HeroList>("View_UI/View_Heroes/View_HeroList/View_HeroList");
             if (list.heroTable == null)
             {
-                list.heroTable = armyPart<PageTableView>(list.gameObject, "heroTable");
+                list.heroTable = part<PageTableView>(list.gameObject, "heroTable");
                 list.tabView = armyTabs(list.gameObject, 2);
-                list.nullCells = armyParts(list.gameObject, "nullCell", 4);
+                list.nullCells = parts(list.gameObject, "nullCell", 4);
             }
-            View_HeroCell cell = armyPrefab<View_HeroCell>("View_UI/View_Heroes/View_HeroList/View_HeroCell");
+            View_HeroCell cell = prefab<View_HeroCell>("View_UI/View_Heroes/View_HeroList/View_HeroCell");
             if (cell.starSign == null)
             {
                 cell.starSign = armyStars(cell.gameObject);
-                cell.positionSign = armyPart<PositionSignView>(cell.gameObject, "positionSign");
-                cell.positionSign.positionSigns = armyParts(cell.positionSign.gameObject, "positionSign", 8);
+                cell.positionSign = part<PositionSignView>(cell.gameObject, "positionSign");
+                cell.positionSign.positionSigns = parts(cell.positionSign.gameObject, "positionSign", 8);
                 cell.checkButton.target = cell.gameObject;
                 cell.checkButton.functionName = "check";
-                UIButtonMessage choose = armyPart<UIButtonMessage>(cell.gameObject, "chooseButton");
+                UIButtonMessage choose = part<UIButtonMessage>(cell.gameObject, "chooseButton");
                 choose.target = cell.gameObject;
                 choose.functionName = "choose";
             }
-            View_HeroImpart impart = armyPrefab<View_HeroImpart>("View_UI/View_Heroes/View_HeroImprove/View_HeroImpart");
+            View_HeroImpart impart = prefab<View_HeroImpart>("View_UI/View_Heroes/View_HeroImprove/View_HeroImpart");
             if (impart.targetStarSign == null)
             {
                 impart.targetStarSign = armyStars(impart.targetHero);
                 impart.sourceStarSign = armyStars(impart.sourceHero);
                 parent(impart.toLevelPart, impart.toLevel);
             }
-            View_HeroMultipleChoose multiple = armyPrefab<View_HeroMultipleChoose>("View_UI/View_Heroes/View_HeroMultipleChoose/View_HeroMultipleChoose");
+            View_HeroMultipleChoose multiple = prefab<View_HeroMultipleChoose>("View_UI/View_Heroes/View_HeroMultipleChoose/View_HeroMultipleChoose");
             if (multiple.heroTable == null)
             {
-                multiple.heroTable = armyPart<PageTableView>(multiple.gameObject, "heroTable");
-                View_HeroMultipleCell multipleCell = armyPrefab<View_HeroMultipleCell>("View_UI/View_Heroes/View_HeroMultipleChoose/View_HeroMultipleCell");
+                multiple.heroTable = part<PageTableView>(multiple.gameObject, "heroTable");
+                View_HeroMultipleCell multipleCell = prefab<View_HeroMultipleCell>("View_UI/View_Heroes/View_HeroMultipleChoose/View_HeroMultipleCell");
                 multipleCell.starSign = armyStars(multipleCell.gameObject);
-                multipleCell.positionSign = armyPart<PositionSignView>(multipleCell.gameObject, "positionSign");
-                multipleCell.positionSign.positionSigns = armyParts(multipleCell.positionSign.gameObject, "positionSign", 8);
+                multipleCell.positionSign = part<PositionSignView>(multipleCell.gameObject, "positionSign");
+                multipleCell.positionSign.positionSigns = parts(multipleCell.positionSign.gameObject, "positionSign", 8);
                 multipleCell.gameObject.AddComponent<UIButtonMessage>().functionName = "choose";
             }
-            View_HeroSoulCell soulCell = armyPrefab<View_HeroSoulCell>("View_UI/View_Heroes/View_HeroList/View_HeroSoulCell");
+            View_HeroSoulCell soulCell = prefab<View_HeroSoulCell>("View_UI/View_Heroes/View_HeroList/View_HeroSoulCell");
             if (soulCell.starSign == null)
             {
                 soulCell.starSign = armyStars(soulCell.gameObject);
@@ -169,64 +169,64 @@ namespace Host
         // equipment and skill slots (three each), the signs.
         static void heroShowView()
         {
-            View_HeroShow show = armyPrefab<View_HeroShow>("View_UI/View_Heroes/View_HeroShow/View_HeroShow");
+            View_HeroShow show = prefab<View_HeroShow>("View_UI/View_Heroes/View_HeroShow/View_HeroShow");
             if (show == null || show.tabView != null)
             {
                 return;
             }
             show.tabView = armyTabs(show.gameObject, 4);
             show.starSign = armyStars(show.gameObject);
-            show.positionSign = armyPart<PositionSignView>(show.gameObject, "positionSign");
-            show.positionSign.positionSigns = armyParts(show.positionSign.gameObject, "positionSign", 8);
-            show.reincarnateSigns = armyParts(show.gameObject, "reincarnateSign", 5);
+            show.positionSign = part<PositionSignView>(show.gameObject, "positionSign");
+            show.positionSign.positionSigns = parts(show.positionSign.gameObject, "positionSign", 8);
+            show.reincarnateSigns = parts(show.gameObject, "reincarnateSign", 5);
             show.relationNameLabels = new UILabel[3];
             show.relationDetailLabels = new UILabel[3];
             for (int i = 0; i < 3; i++)
             {
-                show.relationNameLabels[i] = armyPart<UILabel>(show.relationPart, "relationName_" + i);
-                show.relationDetailLabels[i] = armyPart<UILabel>(show.relationPart, "relationDetail_" + i);
+                show.relationNameLabels[i] = part<UILabel>(show.relationPart, "relationName_" + i);
+                show.relationDetailLabels[i] = part<UILabel>(show.relationPart, "relationDetail_" + i);
             }
-            show.heroTrainView = armyPart<View_HeroTrain>(show.heroTrainPart, "heroTrainView");
-            show.heroReincarnateView = armyPart<View_HeroReincarnate>(show.heroReincarnatePart, "heroReincarnateView");
+            show.heroTrainView = part<View_HeroTrain>(show.heroTrainPart, "heroTrainView");
+            show.heroReincarnateView = part<View_HeroReincarnate>(show.heroReincarnatePart, "heroReincarnateView");
             show.heroReincarnateView.reincarnateMats = new View_ReincarnateMat[4];
             for (int i = 0; i < 4; i++)
             {
-                show.heroReincarnateView.reincarnateMats[i] = armyPart<View_ReincarnateMat>(show.heroReincarnateView.gameObject, "reincarnateMat_" + i);
+                show.heroReincarnateView.reincarnateMats[i] = part<View_ReincarnateMat>(show.heroReincarnateView.gameObject, "reincarnateMat_" + i);
             }
-            show.heroReincarnateView.specialSkillLocks = armyParts(show.heroReincarnateView.gameObject, "specialSkillLock", 3);
+            show.heroReincarnateView.specialSkillLocks = parts(show.heroReincarnateView.gameObject, "specialSkillLock", 3);
             show.equipmentSlots = new EquipmentSlot[3];
             show.skillSlots = new SkillSlot[3];
             for (int i = 0; i < 3; i++)
             {
-                show.equipmentSlots[i] = armyPart<EquipmentSlot>(show.equipmentTable, "equipmentSlot_" + i);
-                show.skillSlots[i] = armyPart<SkillSlot>(show.skillTable, "skillSlot_" + i);
+                show.equipmentSlots[i] = part<EquipmentSlot>(show.equipmentTable, "equipmentSlot_" + i);
+                show.skillSlots[i] = part<SkillSlot>(show.skillTable, "skillSlot_" + i);
             }
-            show.equipGuides = armyParts(show.gameObject, "equipGuide", 5);
+            show.equipGuides = parts(show.gameObject, "equipGuide", 5);
             show.swipeTip.gameObject.AddComponent<UILabel>();
         }
 
         // Another player's hero (View_HeroCheck, opened from the seats of CheckScene): as the hero show, without growth.
         static void heroCheckView()
         {
-            View_HeroCheck check = armyPrefab<View_HeroCheck>("View_UI/View_Heroes/View_HeroShow/View_HeroCheck");
+            View_HeroCheck check = prefab<View_HeroCheck>("View_UI/View_Heroes/View_HeroShow/View_HeroCheck");
             if (check == null || check.tabView != null)
             {
                 return;
             }
             check.tabView = armyTabs(check.gameObject, 2);
             check.starSign = armyStars(check.gameObject);
-            check.positionSign = armyPart<PositionSignView>(check.gameObject, "positionSign");
-            check.positionSign.positionSigns = armyParts(check.positionSign.gameObject, "positionSign", 8);
+            check.positionSign = part<PositionSignView>(check.gameObject, "positionSign");
+            check.positionSign.positionSigns = parts(check.positionSign.gameObject, "positionSign", 8);
             check.relationNameLabels = new UILabel[3];
             check.relationDetailLabels = new UILabel[3];
             check.equipmentSlots = new EquipmentSlot[3];
             check.skillSlots = new SkillSlot[3];
             for (int i = 0; i < 3; i++)
             {
-                check.relationNameLabels[i] = armyPart<UILabel>(check.relationPart, "relationName_" + i);
-                check.relationDetailLabels[i] = armyPart<UILabel>(check.relationPart, "relationDetail_" + i);
-                check.equipmentSlots[i] = armyPart<EquipmentSlot>(check.gameObject, "equipmentSlot_" + i);
-                check.skillSlots[i] = armyPart<SkillSlot>(check.gameObject, "skillSlot_" + i);
+                check.relationNameLabels[i] = part<UILabel>(check.relationPart, "relationName_" + i);
+                check.relationDetailLabels[i] = part<UILabel>(check.relationPart, "relationDetail_" + i);
+                check.equipmentSlots[i] = part<EquipmentSlot>(check.gameObject, "equipmentSlot_" + i);
+                check.skillSlots[i] = part<SkillSlot>(check.gameObject, "skillSlot_" + i);
             }
             check.swipeTip.gameObject.AddComponent<UILabel>();
         }
@@ -235,14 +235,14 @@ namespace Host
         // given up by tapping it (View_HeroStarCell(Clone)).
         static void heroStarView()
         {
-            View_HeroStar star = armyPrefab<View_HeroStar>("View_UI/View_HeroStar/View_HeroStar");
+            View_HeroStar star = prefab<View_HeroStar>("View_UI/View_HeroStar/View_HeroStar");
             if (star == null || star.heroTable != null)
             {
                 return;
             }
-            star.tabs = new UIImageButton[] { armyPart<UIImageButton>(star.gameObject, "tab_0"), armyPart<UIImageButton>(star.gameObject, "tab_1") };
-            star.heroTable = armyPart<OWTableView>(star.gameObject, "heroTable");
-            star.heroSoulTable = armyPart<OWTableView>(star.gameObject, "heroSoulTable");
+            star.tabs = new UIImageButton[] { part<UIImageButton>(star.gameObject, "tab_0"), part<UIImageButton>(star.gameObject, "tab_1") };
+            star.heroTable = part<OWTableView>(star.gameObject, "heroTable");
+            star.heroSoulTable = part<OWTableView>(star.gameObject, "heroSoulTable");
             foreach (UILabel label in new[] { star.labelAP, star.labelDP, star.labelHP, star.labelMP })
             {
                 label.text = "0";
@@ -250,55 +250,25 @@ namespace Host
             }
             star.sliderEXP.gameObject.AddComponent<SliderController>();
             parent(star.toLevelPart, star.labelNewLevel);
-            View_HeroStarCell cell = armyPrefab<View_HeroStarCell>("View_UI/View_HeroStar/View_HeroStarCell");
+            View_HeroStarCell cell = prefab<View_HeroStarCell>("View_UI/View_HeroStar/View_HeroStarCell");
             cell.gameObject.AddComponent<UIButtonMessage>().functionName = "click";
-        }
-
-        // A part of a prefab: like the prefab, an object outside the scene (a placeholder of a path of its own).
-        static int armyPartCount;
-
-        static GameObject armyPart(GameObject pParent, string pName)
-        {
-            GameObject g = (GameObject)Resources.Load("host/part" + (armyPartCount++) + "/" + pName);
-            g.transform.parent = pParent.transform;
-            return g;
-        }
-
-        static T armyPart<T>(GameObject pParent, string pName) where T : Component
-        {
-            return armyPart(pParent, pName).AddComponent<T>();
-        }
-
-        static GameObject[] armyParts(GameObject pParent, string pName, int pCount)
-        {
-            GameObject[] list = new GameObject[pCount];
-            for (int i = 0; i < pCount; i++)
-            {
-                list[i] = armyPart(pParent, pName + "_" + i);
-            }
-            return list;
-        }
-
-        static T armyPrefab<T>(string pPath) where T : Component
-        {
-            return ((GameObject)Resources.Load(pPath)).GetComponent<T>();
         }
 
         static StarSignView armyStars(GameObject pParent)
         {
-            StarSignView view = armyPart<StarSignView>(pParent, "starSign");
-            view.stars = armyParts(view.gameObject, "star", 5);
+            StarSignView view = part<StarSignView>(pParent, "starSign");
+            view.stars = parts(view.gameObject, "star", 5);
             return view;
         }
 
         // a tab row (tab_<i>); a tab is chosen with `tap tabView chooseTab <i>`
         static TabView armyTabs(GameObject pParent, int pCount)
         {
-            TabView view = armyPart<TabView>(pParent, "tabView");
+            TabView view = part<TabView>(pParent, "tabView");
             view.tabs = new UIImageButton[pCount];
             for (int i = 0; i < pCount; i++)
             {
-                view.tabs[i] = armyPart<UIImageButton>(view.gameObject, "tab_" + i);
+                view.tabs[i] = part<UIImageButton>(view.gameObject, "tab_" + i);
             }
             return view;
         }

@@ -1,5 +1,5 @@
 // The start, battle part: the battle scenes (the stage scenes scene_01..03 and the arena's scene_04, each a
-// GameLogic scene; BossScene; CheckScene) and the prefabs the battles and their land_0 views load, prepared as the
+// GameLogic scene; BossScene; CheckScene; FightThroughScene with its road and battle prefabs) and the prefabs the battles and their land_0 views load, prepared as the
 // scene files and prefabs held them.
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,7 +13,7 @@ namespace Host
         // The stage list: its difficulty tabs, its stage table, the drop icons; the cells' choose button.
         static void battlePrefabs()
         {
-            View_StageList list = battlePrefab<View_StageList>("View_UI/View_Battles/View_Stage/View_StageList/View_StageList");
+            View_StageList list = prefab<View_StageList>("View_UI/View_Battles/View_Stage/View_StageList/View_StageList");
             if (list.tabView == null)
             {
                 list.tabView = add<TabView>(list.gameObject, "tabView");
@@ -27,12 +27,12 @@ namespace Host
                 list.starBar.gameObject.AddComponent<SliderController>();
                 list.labelStarCount.gameObject.AddComponent<NumberRoller>();
             }
-            View_ArenaList arena = battlePrefab<View_ArenaList>("View_UI/View_Battles/View_Arena/View_ArenaList");
+            View_ArenaList arena = prefab<View_ArenaList>("View_UI/View_Battles/View_Arena/View_ArenaList");
             if (arena.arenaTable == null)
             {
                 arena.arenaTable = add<OWTableView>(arena.gameObject, "arenaTable");
             }
-            View_Sweep sweep = battlePrefab<View_Sweep>("View_UI/View_Battles/View_Stage/View_Sweep/View_Sweep");
+            View_Sweep sweep = prefab<View_Sweep>("View_UI/View_Battles/View_Stage/View_Sweep/View_Sweep");
             if (sweep.sliderSweep == null)
             {
                 sweep.sliderSweep = slider(sweep.gameObject, "sliderSweep");
@@ -44,17 +44,11 @@ namespace Host
                 buttonOn(sweep.stopButton, sweep.gameObject, "stopSweep");
                 sweep.stopButton.SetActive(false);
             }
-            View_StageCell cell = battlePrefab<View_StageCell>("View_UI/View_Battles/View_Stage/View_StageList/View_StageCell");
+            View_StageCell cell = prefab<View_StageCell>("View_UI/View_Battles/View_Stage/View_StageList/View_StageCell");
             if (cell.stars == null)
             {
                 cell.stars = children(cell.gameObject, "star", 3);
             }
-        }
-
-        // the cached placeholder prefab of a path, its component
-        static T battlePrefab<T>(string pPath) where T : Component
-        {
-            return ((GameObject)Resources.Load(pPath)).GetComponent<T>();
         }
 
         // ---- the battle scenes ----
@@ -62,6 +56,12 @@ namespace Host
         // A GameLogic scene: the talk part (ConversationCom) shown first, then the fight part (GameLogic with its
         // character and skill managers, cameras, the seats of both sides) with its UI (GameUI, WinBoard, FailBoard).
         static void battleScene(string pName)
+        {
+            battleTree(pName).SetActive(true);
+        }
+
+        // the GameLogic scene's objects under an inactive root
+        static GameObject battleTree(string pName)
         {
             battleModels();
             GameObject root = begin(pName);
@@ -121,7 +121,7 @@ namespace Host
             logic.gamePlayElements.SetActive(false);
             logic.otherCameras.SetActive(false);
             logic.gamePlayUI.SetActive(false);
-            root.SetActive(true);
+            return root;
         }
 
         static MovingCamera movingCamera(GameObject pParent, string pName)
@@ -267,12 +267,12 @@ namespace Host
                     }
                 }
             }
-            CharacterStateShower shower = battlePrefab<CharacterStateShower>("UI/Others/CharacterStateShower");
+            CharacterStateShower shower = prefab<CharacterStateShower>("UI/Others/CharacterStateShower");
             if (shower.healthBar == null)
             {
                 shower.healthBar = slider(shower.gameObject, "healthBar");
             }
-            JumpText jump = battlePrefab<JumpText>("UI/Others/JumpText");
+            JumpText jump = prefab<JumpText>("UI/Others/JumpText");
             if (jump.GetComponent<TweenPosition>() == null)
             {
                 jump.gameObject.AddComponent<TweenPosition>();
@@ -315,6 +315,8 @@ namespace Host
             scene.rtRankView.rankTable = add<OWTableView>(scene.rtRankView.gameObject, "rankTable");
             scene.rtRankView.gameObject.SetActive(false);
 
+            bossPrefabs();
+
             BossGameLogic logic = add<BossGameLogic>(root, "BossGameLogic");
             scene.bossGameLogic = logic;
             logic.characterMgr = add<CharacterManager>(logic.gameObject, "characterMgr");
@@ -340,6 +342,28 @@ namespace Host
             root.SetActive(true);
         }
     
+        // The boss views' page tables: the rankings of the recent windows, the token shop and its cells' buttons.
+        static void bossPrefabs()
+        {
+            View_BossPlayerRank rank = prefab<View_BossPlayerRank>("View_UI/View_Battles/View_Boss/View_BossPlayerRank/View_BossPlayerRank");
+            if (rank.rankTable == null)
+            {
+                rank.rankTable = add<PageTableView>(rank.gameObject, "rankTable");
+            }
+            View_BossTokenShopList shop = prefab<View_BossTokenShopList>("View_UI/View_Battles/View_Boss/View_BossTokenShopList/View_BossTokenShopList");
+            if (shop.shopTable == null)
+            {
+                shop.shopTable = add<PageTableView>(shop.gameObject, "shopTable");
+            }
+            View_BossTokenShopCell cell = prefab<View_BossTokenShopCell>("View_UI/View_Battles/View_Boss/View_BossTokenShopList/View_BossTokenShopCell");
+            if (cell.chooseButton.GetComponent<UIButtonMessage>() == null)
+            {
+                buttonOn(cell.chooseButton, cell.gameObject, "choose");
+                cell.checkBM.target = cell.gameObject;
+                cell.checkBM.functionName = "check";
+            }
+        }
+
         // Another player's look (3020's answer): name, level, VIP, the first hero's icon, and the way back.
         static void checkScene()
         {
@@ -349,6 +373,147 @@ namespace Host
             button(check.root, "buttonReturn", root, "returnToArena");
             checkArmy(root);
             root.SetActive(true);
+        }
+
+        // ---- the fight through ----
+
+        // FightThroughScene: its FightThroughManager shows the road (Scene_Prefabs/Scene_FightThrough) or a wave's
+        // battle (Scene_Prefabs/Scene_Stage05, a GameLogic tree), both prefabs built here.
+        static void fightThroughScene()
+        {
+            prefabBody("Scene_Prefabs/Scene_Stage05", () => battleTree("Scene_Stage05"));
+            prefabBody("Scene_Prefabs/Scene_FightThrough", fightThroughRoad);
+            fightThroughRankList();
+            GameObject box = (GameObject)Resources.Load("Others/box");
+            if (box.GetComponentInChildren<Animation>() == null)
+            {
+                add<Animation>(box, "boxLid");
+            }
+            GameObject root = begin("FightThroughScene");
+            root.AddComponent<FightThroughManager>();
+            root.SetActive(true);
+        }
+
+        // A prefab holding a tree built like a scene's: the tree hangs inactive under the cached prefab (so nothing
+        // of it runs there) and wakes in each copy.
+        static void prefabBody(string pPath, System.Func<GameObject> pBuild)
+        {
+            GameObject prefab = (GameObject)Resources.Load(pPath);
+            if (prefab.GetComponent<PrefabBody>() == null)
+            {
+                prefab.AddComponent<PrefabBody>();
+                pBuild().transform.parent = prefab.transform;
+            }
+        }
+
+        // The road: the leader running along the map, the camera's moves (their ends call stopCamAni as the
+        // animation's events did), the two enemy bands, the reward box, the choice parts and the fog.
+        static GameObject fightThroughRoad()
+        {
+            battleModels();
+            GameObject root = begin("Scene_FightThrough");
+            FightThroughScene scene = root.AddComponent<FightThroughScene>();
+            scene.speed = 20f;
+            CameraAnimationEnd end = scene.camAni.gameObject.AddComponent<CameraAnimationEnd>();
+            end.receiver = scene;
+            end.state = "animation_camera_moveing";
+            parent(scene.root, scene.startPart, scene.statePart, scene.initIncrementPart, scene.additionIncrementPart, scene.chooseChallengePart,
+                scene.rewardPart, scene.exitPart, scene.mask);
+            parent(scene.enemies, scene.normalTrans, scene.eliteTrans);
+            scene.normalBox = add<ChallengeBox>(scene.chooseChallengePart, "normalBox");
+            scene.eliteBox = add<ChallengeBox>(scene.chooseChallengePart, "eliteBox");
+            parent(scene.rewardPart, scene.rewardOpenPart, scene.rewardBoardPart);
+            scene.rewardCells = new RewardCell[3];
+            for (int i = 0; i < 3; i++)
+            {
+                scene.rewardCells[i] = add<RewardCell>(scene.rewardBoardPart, "rewardCell_" + i);
+            }
+            scene.additionAttrs = new AdditionAttribute[4];
+            for (int i = 0; i < 4; i++)
+            {
+                scene.additionAttrs[i] = add<AdditionAttribute>(scene.additionIncrementPart, "additionAttr_" + i);
+                scene.additionAttrs[i].gameObject.SetActive(false);
+            }
+            scene.fogFader1 = fog(root, "fog1");
+            scene.fogFader2 = fog(root, "fog2");
+            button(scene.startPart, "buttonStart", root, "startFightThrough");
+            button(scene.statePart, "buttonRank", root, "openRankView");
+            button(scene.exitPart, "buttonExit", root, "backToMainScene");
+            button(scene.rewardBoardPart, "buttonSure", root, "rewardSure");
+            foreach (GameObject g in new[] { scene.startPart, scene.statePart, scene.initIncrementPart, scene.additionIncrementPart, scene.chooseChallengePart,
+                scene.rewardPart, scene.exitPart, scene.enemies, scene.rewardBoardPart, scene.mask.gameObject })
+            {
+                g.SetActive(false);
+            }
+            return root;
+        }
+
+        static ColorFader fog(GameObject pParent, string pName)
+        {
+            GameObject g = child(pParent, pName);
+            g.AddComponent<MeshRenderer>();
+            ColorFader fader = g.AddComponent<ColorFader>();
+            fader.colorName = "_TintColor";
+            fader.endAlpha = 1f;
+            return fader;
+        }
+
+        // the ranking view: its tabs by army size and its table
+        static void fightThroughRankList()
+        {
+            View_FightThroughRankList list = prefab<View_FightThroughRankList>("View_UI/View_Battles/View_FightThrough/View_FightThroughRankList");
+            if (list.tabView == null)
+            {
+                list.tabView = add<TabView>(list.gameObject, "tabView");
+                list.tabView.tabs = new UIImageButton[4];
+                for (int i = 0; i < 4; i++)
+                {
+                    list.tabView.tabs[i] = add<UIImageButton>(list.tabView.gameObject, "tab_" + i);
+                }
+                list.rankTable = add<OWTableView>(list.gameObject, "rankTable");
+                list.rankTable.dragPanel = list.rankTable.tablePanel.gameObject.AddComponent<UIDraggablePanel>();
+            }
+        }
+    }
+
+    // The body of a prefab built by the host: a copy wakes the tree that hangs inactive under it.
+    public class PrefabBody : MonoBehaviour
+    {
+        void Awake()
+        {
+            foreach (Transform t in transform)
+            {
+                t.gameObject.SetActive(true);
+            }
+        }
+    }
+
+    // A camera animation's events: each play of the state (the scene sets its start time) ends half a second later
+    // with the receiver's stopCamAni.
+    public class CameraAnimationEnd : MonoBehaviour
+    {
+        public FightThroughScene receiver;
+        public string state;
+        float playedAt = -1f;
+
+        void Awake()
+        {
+            GetComponent<Animation>()[state].time = -1f;
+        }
+
+        void Update()
+        {
+            AnimationState s = GetComponent<Animation>()[state];
+            if (playedAt < 0f && s.time >= 0f)
+            {
+                playedAt = Time.time;
+            }
+            else if (playedAt >= 0f && Time.time - playedAt >= 0.5f)
+            {
+                playedAt = -1f;
+                s.time = -1f;
+                receiver.SendMessage("stopCamAni");
+            }
         }
     }
 }

@@ -9,53 +9,53 @@ namespace Host
     {
         static void gearViews()
         {
-            View_EquipmentList equipmentList = gearPrefab<View_EquipmentList>("View_UI/View_Equipments/View_EquipmentList/View_EquipmentList");
+            View_EquipmentList equipmentList = prefab<View_EquipmentList>("View_UI/View_Equipments/View_EquipmentList/View_EquipmentList");
             if (equipmentList.equipmentTable != null)
             {
                 return;
             }
             // tabs: 0 all, 1 weapons, 2 armour, 3 helmets
-            equipmentList.equipmentTable = gearPart<PageTableView>(equipmentList.gameObject, "equipmentTable");
+            equipmentList.equipmentTable = part<PageTableView>(equipmentList.gameObject, "equipmentTable");
             equipmentList.tabView = gearTabs(equipmentList.gameObject, 4);
-            equipmentList.nullCells = gearParts(equipmentList.gameObject, "nullCell", 4);
-            cellButtons(gearPrefab<View_EquipmentCell>("View_UI/View_Equipments/View_EquipmentList/View_EquipmentCell"));
+            equipmentList.nullCells = parts(equipmentList.gameObject, "nullCell", 4);
+            cellButtons(prefab<View_EquipmentCell>("View_UI/View_Equipments/View_EquipmentList/View_EquipmentCell"));
 
-            View_EquipmentImprove improve = gearPrefab<View_EquipmentImprove>("View_UI/View_Equipments/View_EquipmentImprove/View_EquipmentImprove");
+            View_EquipmentImprove improve = prefab<View_EquipmentImprove>("View_UI/View_Equipments/View_EquipmentImprove/View_EquipmentImprove");
             improve.tabView = gearTabs(improve.tabPart, 2);
-            improve.viewEnhance = gearPart<View_EquipmentEnhance>(improve.enhancePart, "viewEnhance");
-            improve.viewRefine = gearPart<View_EquipmentRefine>(improve.refinePart, "viewRefine");
+            improve.viewEnhance = part<View_EquipmentEnhance>(improve.enhancePart, "viewEnhance");
+            improve.viewRefine = part<View_EquipmentRefine>(improve.refinePart, "viewRefine");
             View_EquipmentEnhance enhance = improve.viewEnhance;
-            enhance.blinkArrow = gearBlink(gearPart(enhance.gameObject, "blinkArrow"));
+            enhance.blinkArrow = gearBlink(part(enhance.gameObject, "blinkArrow"));
             enhance.currentMoney.gameObject.AddComponent<NumberRoller>();
             enhance.valueLabel.gameObject.AddComponent<NumberRoller>();
             gearBlink(enhance.levelLabel.gameObject);
             View_EquipmentRefine refine = improve.viewRefine;
-            refine.upgradeArrow = gearBlink(gearPart(refine.gameObject, "upgradeArrow"));
+            refine.upgradeArrow = gearBlink(part(refine.gameObject, "upgradeArrow"));
             refine.valueLabel.gameObject.AddComponent<NumberRoller>();
             refine.valueLabel.text = "0";
             refine.progressSlider.gameObject.AddComponent<SliderController>();
             refine.materials = new MaterialCell[3];
             for (int i = 0; i < refine.materials.Length; i++)
             {
-                refine.materials[i] = gearPart<MaterialCell>(refine.gameObject, "material_" + i);
+                refine.materials[i] = part<MaterialCell>(refine.gameObject, "material_" + i);
             }
 
-            View_SkillList skillList = gearPrefab<View_SkillList>("View_UI/View_Skills/View_SkillList/View_SkillList");
+            View_SkillList skillList = prefab<View_SkillList>("View_UI/View_Skills/View_SkillList/View_SkillList");
             // tabs: 0 all, 1 battle skills, 2 attribute skills
-            skillList.skillTable = gearPart<PageTableView>(skillList.gameObject, "skillTable");
+            skillList.skillTable = part<PageTableView>(skillList.gameObject, "skillTable");
             skillList.tabView = gearTabs(skillList.gameObject, 3);
-            skillList.nullCells = gearParts(skillList.gameObject, "nullCell", 4);
-            cellButtons(gearPrefab<View_SkillCell>("View_UI/View_Skills/View_SkillList/View_SkillCell"));
+            skillList.nullCells = parts(skillList.gameObject, "nullCell", 4);
+            cellButtons(prefab<View_SkillCell>("View_UI/View_Skills/View_SkillList/View_SkillCell"));
 
-            View_SkillUpgrade upgrade = gearPrefab<View_SkillUpgrade>("View_UI/View_Skills/View_SkillImprove/View_SkillUpgrade");
-            upgrade.blinkArrow = gearBlink(gearPart(upgrade.gameObject, "blinkArrow"));
+            View_SkillUpgrade upgrade = prefab<View_SkillUpgrade>("View_UI/View_Skills/View_SkillImprove/View_SkillUpgrade");
+            upgrade.blinkArrow = gearBlink(part(upgrade.gameObject, "blinkArrow"));
             upgrade.currentSP.gameObject.AddComponent<NumberRoller>();
             upgrade.valueLabel.gameObject.AddComponent<NumberRoller>();
             gearBlink(upgrade.levelLabel.gameObject);
 
             // the hunt: its skill list, and three, four or five seats for a skill's pieces
-            View_TreasureHunt hunt = gearPrefab<View_TreasureHunt>("View_UI/View_Battles/View_TreasureHunt/View_TreasureHunt");
-            hunt.skillTable = gearPart<OWTableView>(hunt.gameObject, "skillTable");
+            View_TreasureHunt hunt = prefab<View_TreasureHunt>("View_UI/View_Battles/View_TreasureHunt/View_TreasureHunt");
+            hunt.skillTable = part<OWTableView>(hunt.gameObject, "skillTable");
             gearBlink(hunt.spriteSkillIcon.gameObject);
             // the mix button is its sprite
             hunt.mixSprite = hunt.mixButton.gameObject.AddComponent<UISprite>();
@@ -90,49 +90,19 @@ namespace Host
             Transform[] list = new Transform[pCount];
             for (int i = 0; i < pCount; i++)
             {
-                list[i] = gearPart(pParent, "pieceSeat_" + i).transform;
+                list[i] = part(pParent, "pieceSeat_" + i).transform;
             }
             return list;
-        }
-
-        // A part of a prefab: like the prefab, an object outside the scene (a placeholder of a path of its own).
-        static int gearPartCount;
-
-        static GameObject gearPart(GameObject pParent, string pName)
-        {
-            GameObject g = (GameObject)Resources.Load("host/gear" + (gearPartCount++) + "/" + pName);
-            g.transform.parent = pParent.transform;
-            return g;
-        }
-
-        static T gearPart<T>(GameObject pParent, string pName) where T : Component
-        {
-            return gearPart(pParent, pName).AddComponent<T>();
-        }
-
-        static GameObject[] gearParts(GameObject pParent, string pName, int pCount)
-        {
-            GameObject[] list = new GameObject[pCount];
-            for (int i = 0; i < pCount; i++)
-            {
-                list[i] = gearPart(pParent, pName + "_" + i);
-            }
-            return list;
-        }
-
-        static T gearPrefab<T>(string pPath) where T : Component
-        {
-            return ((GameObject)Resources.Load(pPath)).GetComponent<T>();
         }
 
         // a tab row (tab_<i>); a tab is chosen with `tap tabView chooseTab <i>`
         static TabView gearTabs(GameObject pParent, int pCount)
         {
-            TabView view = gearPart<TabView>(pParent, "tabView");
+            TabView view = part<TabView>(pParent, "tabView");
             view.tabs = new UIImageButton[pCount];
             for (int i = 0; i < pCount; i++)
             {
-                view.tabs[i] = gearPart<UIImageButton>(view.gameObject, "tab_" + i);
+                view.tabs[i] = part<UIImageButton>(view.gameObject, "tab_" + i);
             }
             return view;
         }

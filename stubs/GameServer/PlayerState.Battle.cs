@@ -1,4 +1,6 @@
-// Stand-in for the game server's player records, battle part: stage progress and the rewards of a won fight.
+// Stand-in for the game server's player records, battle part: stage progress, the rewards of a won fight, and the
+// day's fight-through run.
+using System;
 using System.Text.Json.Nodes;
 
 namespace GameServerStandIn
@@ -9,6 +11,7 @@ namespace GameServerStandIn
         public int arenaLoseStreak;
         /// <summary>When (unix ms) the sweep cooldown runs out; each sweep adds to it.</summary>
         public long sweepCoolUntil;
+        public FightThroughRun fightThrough = new FightThroughRun();
 
         public StageProgress findStage(int pStageId)
         {
@@ -34,6 +37,46 @@ namespace GameServerStandIn
                 prestige -= Session.readInt(row, "prestige");
                 level++;
             }
+        }
+    }
+
+    /// <summary>A fight-through run: the waves won, the food gathered (total) and left (unspent), the attribute
+    /// increments (%), and what comes next: 0 a wave to fight, 1 the initial increment offer, 2 the increment to buy
+    /// with food, 3 the reward box. The day's runs left and best, and the last run's result.</summary>
+    public class FightThroughRun
+    {
+        public string day = "";
+        public int state;
+        public int wave = 1;
+        public int food;
+        public int totalFood;
+        public int ap, dp, hp, wl;
+        public int runsLeft;
+        public int bestWave, bestFood;
+        public int lastWave, lastFood;
+
+        /// <summary>A new day gives the day's runs again and clears the day's best.</summary>
+        public void startDay(int pRuns)
+        {
+            string date = DateTime.Now.ToString("yyyy-MM-dd");
+            if (date != day)
+            {
+                day = date;
+                runsLeft = pRuns;
+                bestWave = bestFood = 0;
+            }
+        }
+
+        /// <summary>Ends the run: its result is kept and a new run waits, opening with the initial increment offer
+        /// when the last run gathered food.</summary>
+        public void end()
+        {
+            runsLeft--;
+            lastWave = wave - 1;
+            lastFood = totalFood;
+            wave = 1;
+            food = totalFood = ap = dp = hp = wl = 0;
+            state = lastFood > 0 ? 1 : 0;
         }
     }
 }

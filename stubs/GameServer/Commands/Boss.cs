@@ -1,6 +1,7 @@
 // Stand-in for the game server: the world boss (23000 check, 23010 fight state, 2005 fight and the push 2904, 23011
-// damage ranking, 23012 inspire), from the daily open times and the boss of data/boss.json. One boss per open window
-// and server: its health, each player's damage, inspire and revive wait.
+// damage ranking, 23012 inspire, 23001/23002 the rankings of the recent windows, 23003-23005 the token shop), from
+// the daily open times, the boss and the shop of data/boss.json. One boss per open window and server: its health,
+// each player's damage and tokens, inspire and revive wait.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -12,8 +13,13 @@ namespace GameServerStandIn
     {
         public class Fight
         {
+            public long id;
             public DateTime window;
             public long hp;
+            /// <summary>who fell this window's boss (0 = nobody yet)</summary>
+            public long killerId;
+            /// <summary>player id → boss tokens won this window</summary>
+            public readonly Dictionary<long, int> tokens = new Dictionary<long, int>();
             public string killerName = "";
             public int killerTokens;
             /// <summary>player id → damage, in the order they first hit</summary>
@@ -26,6 +32,8 @@ namespace GameServerStandIn
         }
 
         private static readonly ConditionalWeakTable<Server, Fight> fights = new ConditionalWeakTable<Server, Fight>();
+        // per server: the fights of the windows so far, oldest first
+        private static readonly ConditionalWeakTable<Server, List<Fight>> history = new ConditionalWeakTable<Server, List<Fight>>();
 
         /// <summary>The fight of the current (or next) window, a new one when the window changed.</summary>
         public static Fight fight(Server pServer, out DateTime pStart, out DateTime pEnd)
@@ -36,7 +44,9 @@ namespace GameServerStandIn
             if (f.window != pStart && pStart <= DateTime.Now)
             {
                 Fight old = f;
-                f = new Fight { window = pStart, hp = Session.readInt(boss, "totalHp"), killerName = old.killerName, killerTokens = old.killerTokens };
+                List<Fight> past = history.GetValue(pServer, s => new List<Fight>());
+                f = new Fight { id = past.Count + 1, window = pStart, hp = Session.readInt(boss, "totalHp"), killerName = old.killerName, killerTokens = old.killerTokens };
+                past.Add(f);
                 fights.AddOrUpdate(pServer, f);
             }
             return f;
@@ -179,8 +189,12 @@ namespace GameServerStandIn
             f.latest.Insert(0, new JsonObject { ["time"] = now, ["playerId"] = p.playerId, ["nickname"] = p.name, ["damage"] = hurt });
             int tokens = (int)(hurt / Session.readInt(boss, "damagePerToken"));
             p.beastToken += tokens;
+            int had;
+            f.tokens.TryGetValue(p.playerId, out had);
+            f.tokens[p.playerId] = had + tokens;
             if (f.hp <= 0)
             {
+                f.killerId = p.playerId;
                 f.killerName = p.name;
                 f.killerTokens = tokens;
             }
@@ -266,6 +280,133 @@ namespace GameServerStandIn
             f.inspired.Add(p.playerId);
             Update.pushStates(pSession, 0);
             return inspireData(boss, f, p.playerId);
+        }
+
+        /// <summary>23001 → {latestPkids}: the ids of the last windows' fights (recentRanks of them).</summary>
+        [Command(23001)]
+        static JsonObject recentRanks(Session pSession, JsonObject pRequest)
+        {
+            if (pSession.player == null)
+            {
+                return Server.error(Server.failed, "not logged in");
+            }
+            List<Fight> past = history.GetValue(pSession.server, s => new List<Fight>());
+            JsonArray ids = new JsonArray();
+            for (int i = Math.Max(0, past.Count - Session.readInt(pSession.server.data.table("boss"), "recentRanks")); i < past.Count; i++)
+            {
+                ids.Add(past[i].id);
+            }
+            return new JsonObject { ["latestPkids"] = ids };
+        }
+
+        /// <summary>23002 {pkid} → the ranking of that window's fight: each player's damage and tokens, most damage
+        /// first, the killer, and the asking player's place.</summary>
+        [Command(23002)]
+        static JsonObject playerRank(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            if (p == null)
+            {
+                return Server.error(Server.failed, "not logged in");
+            }
+            long id = Session.readInt(pRequest, "pkid");
+            Fight f = history.GetValue(pSession.server, s => new List<Fight>()).Find(x => x.id == id);
+            if (f == null)
+            {
+                return Server.error(Server.failed, "no such ranking");
+            }
+            List<KeyValuePair<long, long>> list = new List<KeyValuePair<long, long>>(f.damage);
+            list.Sort((a, b) => b.Value.CompareTo(a.Value));
+            JsonArray records = new JsonArray();
+            JsonObject killer = new JsonObject { ["isKilled"] = 0 };
+            JsonObject mine = new JsonObject { ["isJoin"] = 0 };
+            long all = 0;
+            for (int i = 0; i < list.Count; i++)
+            {
+                all += list[i].Value;
+                int tokens;
+                f.tokens.TryGetValue(list[i].Key, out tokens);
+                JsonObject record = new JsonObject { ["rank"] = i + 1, ["name"] = f.names[list[i].Key], ["damage"] = list[i].Value, ["tokenCount"] = tokens };
+                records.Add(record);
+                if (list[i].Key == f.killerId)
+                {
+                    killer = (JsonObject)record.DeepClone();
+                    killer["isKilled"] = 1;
+                }
+                if (list[i].Key == p.playerId)
+                {
+                    mine = (JsonObject)record.DeepClone();
+                    mine["isJoin"] = 1;
+                    mine["jungongCount"] = 0;
+                }
+            }
+            return new JsonObject
+            {
+                ["pkid"] = f.id, ["rankDate"] = f.window.ToString("yyyy-MM-dd HH:mm"), ["comingOrder"] = f.id,
+                ["totalHp"] = Session.readInt(pSession.server.data.table("boss"), "totalHp"), ["totalDamage"] = all,
+                ["rankRecords"] = records, ["killerData"] = killer, ["playerData"] = mine
+            };
+        }
+
+        private static JsonObject goods(Session pSession, int pId)
+        {
+            foreach (JsonNode node in pSession.server.data.table("boss")["tokenShop"].AsArray())
+            {
+                if (Session.readInt(node.AsObject(), "beastItemId") == pId)
+                {
+                    return node.AsObject();
+                }
+            }
+            return null;
+        }
+
+        /// <summary>23003 → {beastItemData}: the goods of the token shop.</summary>
+        [Command(23003)]
+        static JsonObject tokenShop(Session pSession, JsonObject pRequest)
+        {
+            if (pSession.player == null)
+            {
+                return Server.error(Server.failed, "not logged in");
+            }
+            return new JsonObject { ["beastItemData"] = pSession.server.data.table("boss")["tokenShop"].DeepClone() };
+        }
+
+        /// <summary>23004 {beastItemId} → {beastItemId, itemInfo}: what the goods give and cost.</summary>
+        [Command(23004)]
+        static JsonObject tokenGoodsDetail(Session pSession, JsonObject pRequest)
+        {
+            JsonObject g = goods(pSession, Session.readInt(pRequest, "beastItemId"));
+            if (pSession.player == null || g == null)
+            {
+                return Server.error(Server.failed, "no such goods");
+            }
+            return new JsonObject
+            {
+                ["beastItemId"] = Session.readInt(g, "beastItemId"),
+                ["itemInfo"] = new JsonArray("x" + Session.readInt(g, "itemCount"), Session.readInt(g, "tokenPrice") + " tokens")
+            };
+        }
+
+        /// <summary>23005 {beastItemId} → {}: the goods bought for their tokens (not enough tokens is an error), given
+        /// with 8007; then 13000 [0, ...].</summary>
+        [Command(23005)]
+        static JsonObject buyTokenGoods(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            JsonObject g = goods(pSession, Session.readInt(pRequest, "beastItemId"));
+            if (p == null || g == null)
+            {
+                return Server.error(Server.failed, "no such goods");
+            }
+            int price = Session.readInt(g, "tokenPrice");
+            if (p.beastToken < price)
+            {
+                return Server.error(Server.failed, "not enough boss tokens");
+            }
+            p.beastToken -= price;
+            p.socialRewards(pSession, new JsonArray(new JsonObject { ["itemId"] = Session.readInt(g, "itemId"), ["count"] = Session.readInt(g, "itemCount") }));
+            Update.pushStates(pSession, 0);
+            return new JsonObject();
         }
     }
 }
