@@ -12,7 +12,7 @@ public class ArmyTests
     static GameSession onMap(string pAccount, Action<PlayerState> pSetup = null, int pExtraHero = 0)
     {
         GameSession session = new GameSession();
-        PlayerState player = session.server.getPlayer(pAccount + "_secret");
+        PlayerState player = session.player(pAccount);
         lock (session.server.stateLock)
         {
             if (pExtraHero != 0)
@@ -23,11 +23,6 @@ public class ArmyTests
         }
         session.newPlayer(pAccount, "P" + pAccount);
         return session;
-    }
-
-    static PlayerState player(GameSession pSession, string pAccount)
-    {
-        return pSession.server.getPlayer(pAccount + "_secret");
     }
 
     // the hero in the seat, as the client's arrangement has it (-1: an open seat, 0: none)
@@ -54,7 +49,7 @@ public class ArmyTests
             s.tap("View_HeroDetail(Clone)", "closeView");
             s.tap("ArmyMaster", "switchSeat", "0");
             Assert.True(s.runUntil(() => inSeat(0) == 1004), s.screen());
-            Assert.Equal(0, player(s, "arr").findHero(1004).order);
+            Assert.Equal(0, s.player("arr").findHero(1004).order);
         }
     }
 
@@ -71,7 +66,7 @@ public class ArmyTests
             s.waitFor("labelFunction: HeroList_Change");
             s.tap("chooseButton");
             Assert.True(s.runUntil(() => inSeat(0) == 1004), s.screen());
-            PlayerState p = player(s, "rep");
+            PlayerState p = s.player("rep");
             Assert.Equal(-1, p.findHero(p.roleHeroId).order);
             Assert.DoesNotContain(p.equips, e => e.heroId == p.roleHeroId);
             Assert.Equal(3, p.equips.FindAll(e => e.heroId == 1004).Count);
@@ -118,7 +113,7 @@ public class ArmyTests
             s.waitFor("mediumFreeCount: 1");
             s.tap("qiujiang", "recruit", "1");
             s.waitFor("resultLabel: HeroRecruit_");
-            PlayerState p = player(s, "rec");
+            PlayerState p = s.player("rec");
             int heroId = GameData.singleTon().heroRecruitExcuteData.heroID;
             Assert.Contains("nameLabel: " + HeroPrototype.getHeroPrototype(GameData.singleTon().heroPrototype, heroId).heroName, s.screen());
             Assert.NotNull(p.findHero(heroId));
@@ -144,7 +139,7 @@ public class ArmyTests
             s.tap("View_HeroStar(Clone)", "recycle");
             Assert.True(s.runUntil(() => s.served("game <- 3031 codeState 1") && s.served("game <- 13004")));
             s.waitFor("labelCount: 3");
-            Assert.Equal(80, player(s, "star").mantraExp);
+            Assert.Equal(80, s.player("star").mantraExp);
         }
     }
 
@@ -153,7 +148,7 @@ public class ArmyTests
     {
         using (GameSession s = onMap("trn", p => { p.level = 8; p.jungong = 100; }))
         {
-            PlayerState p = player(s, "trn");
+            PlayerState p = s.player("trn");
             Hero hero = p.findHero(p.roleHeroId);
             hero.potential = 5;
             s.tap("FunctionManager", "openHeroTrain", "0");
@@ -179,7 +174,7 @@ public class ArmyTests
             s.waitFor("bApLabel:");
             s.tap("heroTrainView", "normalTrainOne");
             s.waitFor("not enough potential");
-            Assert.Equal(100, player(s, "trp").jungong);
+            Assert.Equal(100, s.player("trp").jungong);
         }
     }
 
@@ -188,7 +183,7 @@ public class ArmyTests
     {
         using (GameSession s = onMap("soul", p => { p.souls[1005] = 45; p.souls[1004] = 12; }))
         {
-            PlayerState p = player(s, "soul");
+            PlayerState p = s.player("soul");
             s.tap("FunctionManager", "openView_HeroListSoul");
             s.waitFor("labelName: Cavalier");
             s.tap("View_HeroList(Clone)", "chooseHero", "0");
@@ -209,7 +204,7 @@ public class ArmyTests
     {
         using (GameSession s = onMap("imp", p => { Hero h = p.findHero(1006); h.grade = 3; h.exp = 10; h.expSum = 400; }, 1006))
         {
-            PlayerState p = player(s, "imp");
+            PlayerState p = s.player("imp");
             s.tap("FunctionManager", "openView_HeroList");
             s.waitFor("labelName: Shield Guard");
             int target = GameData.singleTon().playerHeroData.playerHeroes.FindIndex(h => h.heroID == p.roleHeroId);
@@ -239,8 +234,8 @@ public class ArmyTests
             s.waitFor("labelMessage:");
             s.tap("TipChooseView(Clone)", "sure");
             Assert.True(s.runUntil(() => s.served("game <- 5015 codeState 1") && !s.screen().Contains("labelName: Blade Captain")), s.screen());
-            Assert.Null(player(s, "dec").findHero(1001));
-            Assert.Equal(5, player(s, "dec").soulCount(1001));
+            Assert.Null(s.player("dec").findHero(1001));
+            Assert.Equal(5, s.player("dec").soulCount(1001));
         }
     }
 
@@ -249,7 +244,7 @@ public class ArmyTests
     {
         using (GameSession s = onMap("rei", p => { p.level = 25; p.addItem(9016001, 1); p.addItem(9013001, 10); p.addItem(9014001, 5); p.addItem(9015001, 2); }))
         {
-            PlayerState p = player(s, "rei");
+            PlayerState p = s.player("rei");
             p.findHero(p.roleHeroId).grade = 30;
             s.tap("FunctionManager", "openHeroDetail", "0");
             s.waitFor("labelPower:");
@@ -276,7 +271,7 @@ public class ArmyTests
             s.waitFor("labelNewAP:");
             s.tap("heroReincarnateView", "executeReincarnate");
             s.waitFor("the hero's level is too low");
-            Assert.Equal(0, player(s, "rel").findHero(player(s, "rel").roleHeroId).reincarnLevel);
+            Assert.Equal(0, s.player("rel").findHero(s.player("rel").roleHeroId).reincarnLevel);
         }
     }
 

@@ -10,7 +10,7 @@ public class BattleTests
     static GameSession stageList(string pAccount, Action<PlayerState> pSetup = null)
     {
         GameSession session = new GameSession();
-        pSetup?.Invoke(session.server.getPlayer(pAccount + "_secret"));
+        pSetup?.Invoke(session.player(pAccount));
         session.newPlayer(pAccount, pAccount.ToUpper());
         session.tap("level01", "chooseMe");
         session.waitFor("labelChapterName: Chapter 1");
@@ -50,7 +50,7 @@ public class BattleTests
             {
                 Assert.Single(session.serverLog.FindAll(l => l.Contains("game <- 2000 ")));
             }
-            Assert.Equal(1, session.server.getPlayer("rep_secret").stages[0].clgCount);
+            Assert.Equal(1, session.player("rep").stages[0].clgCount);
         }
     }
 
@@ -65,7 +65,7 @@ public class BattleTests
             session.tap("failExit");
             session.waitFor("playerOrder: 9/10");
             Assert.Contains("playerExp: 0/120", session.screen());
-            StageProgress first = session.server.getPlayer("los_secret").stages[0];
+            StageProgress first = session.player("los").stages[0];
             Assert.Equal(0, first.starCount);
             Assert.Equal(1, first.clgCount);
             Assert.False(PlayerStageData.isStageTaken(102));
@@ -89,7 +89,7 @@ public class BattleTests
             session.tap("exitButton");
             session.waitFor("playerEnergy: 58/60");
             Assert.Equal(7, Arena.ladder(session.server).IndexOf(GameData.singleTon().playerData.playerID) + 1);
-            Assert.Equal(20, session.server.getPlayer("ara_secret").jungong);
+            Assert.Equal(20, session.player("ara").jungong);
         }
     }
 
@@ -122,7 +122,7 @@ public class BattleTests
             session.tap("stopButton");
             session.waitFor("labelMoney: 200");
             Assert.Contains("playerOrder: 9/10", session.screen());
-            Assert.Equal(1, session.server.getPlayer("swe_secret").stages[0].clgCount);
+            Assert.Equal(1, session.player("swe").stages[0].clgCount);
         }
     }
 
@@ -136,10 +136,10 @@ public class BattleTests
             session.tap("BuyStageChallengeTipView(Clone)", "OnConfirm");
             session.waitFor("errorLabel: not enough gold");
             Assert.False(session.served("game <- 2000 "));
-            session.server.getPlayer("ful_secret").gold = 50;
+            session.player("ful").gold = 50;
             session.tap("BuyStageChallengeTipView(Clone)", "OnConfirm");
             session.waitFor("labelCount: 0/10");
-            Assert.Equal(40, session.server.getPlayer("ful_secret").gold);
+            Assert.Equal(40, session.player("ful").gold);
         }
     }
 

@@ -35,7 +35,7 @@ public class BossTests
             session.waitFor("labelName: BPR");
             session.waitFor("labelPage: 1/1");
             Assert.Contains("labelRank: 1:", session.screen());
-            Assert.Contains("labelTokenReward: " + session.server.getPlayer("bpr_secret").beastToken, session.screen());
+            Assert.Contains("labelTokenReward: " + session.player("bpr").beastToken, session.screen());
         }
     }
 
@@ -44,7 +44,7 @@ public class BossTests
     {
         using (GameSession session = afterAFight("bts"))
         {
-            PlayerState p = session.server.getPlayer("bts_secret");
+            PlayerState p = session.player("bts");
             int tokens = p.beastToken;
             int cards = p.items.Find(i => i.itemId == 10001)?.count ?? 0;
             Assert.True(tokens >= 3);

@@ -11,7 +11,7 @@ public class FightThroughTests
     static GameSession road(string pAccount, Action<FightThroughRun> pSetup = null)
     {
         GameSession session = new GameSession();
-        PlayerState p = session.server.getPlayer(pAccount + "_secret");
+        PlayerState p = session.player(pAccount);
         p.stages.Add(new StageProgress { stageId = 612, starCount = 3 });
         if (pSetup != null)
         {
@@ -45,7 +45,7 @@ public class FightThroughTests
             Assert.Contains("foodMultiple: X3", session.screen());
             session.waitFor("currentFood: 9", 30);
             Assert.Contains("highestWaveLabel: 1", session.screen());
-            Assert.Equal(2, session.server.getPlayer("ftw_secret").fightThrough.wave);
+            Assert.Equal(2, session.player("ftw").fightThrough.wave);
         }
     }
 
@@ -75,7 +75,7 @@ public class FightThroughTests
             toStop(session, "increment: +10%");
             session.tap("Scene_FightThrough", "chooseAdditionIncrement", "2");
             session.waitFor("not enough food");
-            Assert.Equal(0, session.server.getPlayer("fta_secret").fightThrough.hp);
+            Assert.Equal(0, session.player("fta").fightThrough.hp);
             session.tap("Scene_FightThrough", "chooseAdditionIncrement", "0");
             session.waitFor("apLabel: +5%");
             Assert.Contains("currentFood: 2", session.screen());
@@ -91,7 +91,7 @@ public class FightThroughTests
             toStop(session, "count: + 1000");
             session.tap("buttonSure");
             session.waitFor("labelVS", 30);
-            PlayerState p = session.server.getPlayer("ftr_secret");
+            PlayerState p = session.player("ftr");
             Assert.Equal(11000, p.silver);
             Assert.Equal(0, p.fightThrough.state);
         }

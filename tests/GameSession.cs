@@ -37,6 +37,12 @@ public class GameSession : IDisposable
         Application.LoadLevel("ChooseServer");
     }
 
+    // the stand-in's player of a typed account (test-only setup and checks)
+    public PlayerState player(string pAccount)
+    {
+        return server.getPlayer(pAccount + "_secret");
+    }
+
     public void tap(string pName, string pMethod = null, string pArg = null)
     {
         Host.Program.tap(pName, pMethod, pArg);

@@ -10,14 +10,9 @@ public class GearTests
     static GameSession land(string pAccount, Action<PlayerState, Server> pSetup = null)
     {
         GameSession session = new GameSession();
-        pSetup?.Invoke(state(session, pAccount), session.server);
+        pSetup?.Invoke(session.player(pAccount), session.server);
         session.newPlayer(pAccount, pAccount.ToUpper());
         return session;
-    }
-
-    static PlayerState state(GameSession pSession, string pAccount)
-    {
-        return pSession.server.getPlayer(pAccount + "_secret");
     }
 
     // The place of the first spare skill in a skill list, which leaves out the skill pMaskSkillId.
@@ -44,7 +39,7 @@ public class GearTests
             session.waitFor("labelName: Blue Steel Blade");
             session.tap("View_EquipmentList(Clone)", "chooseEquipmentByStr", "0");
             waitServed(session, "game <- 6004 codeState 1");
-            PlayerState p = state(session, "eqa");
+            PlayerState p = session.player("eqa");
             Equip blade = p.equips.Find(e => e.equipId == 3007);
             Assert.True(session.runUntil(() => GameObject.Find("equipmentSlot_0").GetComponent<EquipmentSlot>().equipmentIndex == blade.id), session.screen());
             Assert.Equal(p.roleHeroId, blade.heroId);
@@ -64,7 +59,7 @@ public class GearTests
             session.waitFor("labelName: Blue Steel Blade");
             session.tap("View_EquipmentList(Clone)", "chooseEquipmentByStr", "0");
             waitServed(session, "game <- 6002 codeState 1");
-            Equip weapon = state(session, "eqb").equips.Find(e => e.heroId == 1006);
+            Equip weapon = session.player("eqb").equips.Find(e => e.heroId == 1006);
             Assert.NotNull(weapon);
             Assert.True(session.runUntil(() => GameObject.Find("equipmentSlot_0").GetComponent<EquipmentSlot>().equipmentIndex == weapon.id), session.screen());
         }
@@ -89,7 +84,7 @@ public class GearTests
             session.tap("viewEnhance", "enhance");
             session.waitFor("newLevelLabel: LV.2");
             session.waitFor("money: 9880");
-            Assert.Equal(2, state(session, "eqc").equips.Find(e => e.equipId == 3007).grade);
+            Assert.Equal(2, session.player("eqc").equips.Find(e => e.equipId == 3007).grade);
         }
     }
 
@@ -101,8 +96,8 @@ public class GearTests
             improveBlade(session);
             session.tap("viewEnhance", "enhance");
             session.waitFor("errorLabel: not enough silver");
-            Assert.Equal(1, state(session, "eqd").equips.Find(e => e.equipId == 3007).grade);
-            Assert.Equal(100, state(session, "eqd").silver);
+            Assert.Equal(1, session.player("eqd").equips.Find(e => e.equipId == 3007).grade);
+            Assert.Equal(100, session.player("eqd").silver);
         }
     }
 
@@ -119,7 +114,7 @@ public class GearTests
             session.waitFor("progressLabel: 20/100");
             session.tap("viewRefine", "sure");
             waitServed(session, "game <- 6007 codeState 1");
-            PlayerState p = state(session, "eqe");
+            PlayerState p = session.player("eqe");
             Assert.Equal(20, p.equips.Find(e => e.equipId == 3007).refineValue);
             Assert.Equal(3, p.items.Find(i => i.itemId == 80001).count);
             Assert.True(session.runUntil(() => PlayerItemData.getPlayerItemByTypeAndID(GameData.singleTon().playerItemData, ConsumeItemType.refineMaterial, 8001).count == 3));
@@ -140,7 +135,7 @@ public class GearTests
             session.tap("TipSellEquipmentView(Clone)", "sure");
             session.waitFor("view   TipGetFortuneView");
             session.waitFor("money: 10200");
-            Assert.DoesNotContain(state(session, "eqf").equips, e => e.equipId == 3007);
+            Assert.DoesNotContain(session.player("eqf").equips, e => e.equipId == 3007);
             Assert.True(session.runUntil(() => !session.screen().Contains("labelName: Blue Steel Blade")), session.screen());
         }
     }
@@ -156,7 +151,7 @@ public class GearTests
             session.waitFor("view   TipChooseView");
             session.tap("TipChooseView(Clone)", "sure");
             waitServed(session, "game <- 6006 codeState 1");
-            PlayerState p = state(session, "eqg");
+            PlayerState p = session.player("eqg");
             Assert.DoesNotContain(p.equips, e => e.heroId == 0 && e.equipId == 3001);
             Assert.Equal(3, p.equips.FindAll(e => e.heroId != 0).Count);
             session.waitFor("money: 10050");
@@ -170,7 +165,7 @@ public class GearTests
         {
             session.tap("FunctionManager", "openHeroDetail", "0");
             session.waitFor("view   View_HeroShow");
-            PlayerState p = state(session, "ska");
+            PlayerState p = session.player("ska");
             int talent = p.skills.Find(s => s.heroId == p.roleHeroId && s.isInnate == 1).skillId;
             session.tap("skillSlot_1", "clickSlot");
             session.waitFor("labelFunction: SkillList_Choose");
@@ -211,7 +206,7 @@ public class GearTests
             session.tap("View_SkillUpgrade(Clone)", "upgrade");
             waitServed(session, "game <- 7005 codeState 1");
             session.waitFor("newLevelLabel: LV.2");
-            Assert.Equal(30, state(session, "skb").skillPoint);
+            Assert.Equal(30, session.player("skb").skillPoint);
             Assert.True(session.runUntil(() => GameData.singleTon().playerData.skillSpoint == 30));
         }
     }
@@ -226,7 +221,7 @@ public class GearTests
             session.waitFor("view   View_SkillUpgrade");
             session.tap("View_SkillUpgrade(Clone)", "upgrade");
             session.waitFor("errorLabel: not enough skill points");
-            Assert.DoesNotContain(state(session, "skc").skills, s => s.grade > 1);
+            Assert.DoesNotContain(session.player("skc").skills, s => s.grade > 1);
         }
     }
 
@@ -236,15 +231,15 @@ public class GearTests
         using (GameSession session = land("skd"))
         {
             skillList(session);
-            int before = state(session, "skd").skills.Count;
+            int before = session.player("skd").skills.Count;
             session.tap("View_SkillList(Clone)", "checkSkill", spareSkill());
             session.waitFor("view   View_SkillDetail");
             session.tap("View_SkillDetail(Clone)", "clickLeft");
             session.waitFor("view   TipRecycleSkillView");
             session.tap("TipRecycleSkillView(Clone)", "sure");
             session.waitFor("view   TipGetFortuneView");
-            Assert.Equal(10, state(session, "skd").skillPoint);
-            Assert.Equal(before - 1, state(session, "skd").skills.Count);
+            Assert.Equal(10, session.player("skd").skillPoint);
+            Assert.Equal(before - 1, session.player("skd").skills.Count);
         }
     }
 
@@ -264,12 +259,12 @@ public class GearTests
             session.tap("View_TreasureHunt(Clone)", "findPiece");
             session.waitFor("view   View_TreasureRob");
             Assert.Equal(1, GameData.singleTon().skillFindPieceData.type);
-            Assert.Equal(59, state(session, "tra").energy);
+            Assert.Equal(59, session.player("tra").energy);
             session.tap("View_TreasureRob(Clone)", "rob");
             waitServed(session, "game <- 2001 codeState 1");
             Assert.True(session.runUntil(() => Application.loadedLevelName == "scene_04"));
             Assert.True(GameData.singleTon().battleNPCData.succeed);
-            Assert.Equal(1, state(session, "tra").pieces[2007][1]);
+            Assert.Equal(1, session.player("tra").pieces[2007][1]);
         }
     }
 
@@ -278,7 +273,7 @@ public class GearTests
     {
         using (GameSession session = land("trb"))
         {
-            PlayerState other = state(session, "trc");
+            PlayerState other = session.player("trc");
             other.name = "Holder";
             other.createRole(session.server, 1003);
             other.pieceCounts(2007)[1] = 1;
@@ -299,7 +294,7 @@ public class GearTests
     {
         using (GameSession session = land("tre"))
         {
-            PlayerState other = state(session, "trf");
+            PlayerState other = session.player("trf");
             other.name = "Holder";
             other.createRole(session.server, 1003);
             other.pieceCounts(2007)[1] = 1;
@@ -311,7 +306,7 @@ public class GearTests
             Assert.True(session.runUntil(() => Application.loadedLevelName == "scene_04"));
             int moved = GameData.singleTon().battlePlayerData.succeed ? 1 : 0;
             Assert.Equal(GameData.singleTon().battleStageDetailData.isVictory, moved);
-            Assert.Equal(moved, state(session, "tre").pieces[2007][1]);
+            Assert.Equal(moved, session.player("tre").pieces[2007][1]);
             Assert.Equal(1 - moved, other.pieces[2007][1]);
         }
     }
@@ -324,7 +319,7 @@ public class GearTests
             hunt(session);
             session.tap("View_TreasureHunt(Clone)", "mix");
             waitServed(session, "game <- 7008 codeState 1");
-            PlayerState p = state(session, "trd");
+            PlayerState p = session.player("trd");
             Assert.Contains(p.skills, s => s.skillId == 2007);
             Assert.Equal(0, p.pieces[2007][0]);
             Assert.True(session.runUntil(() => PlayerPieceData.getPlayerPieceByID(GameData.singleTon().playerPieceData, 2007).piece1Number == 0));

@@ -13,13 +13,8 @@ public class ShopTests
         GameSession session = new GameSession();
         session.newPlayer(pAccount, "P" + pAccount);
         Assert.True(session.runUntil(() => GameData.singleTon().rechargeData != null));
-        pSetup?.Invoke(player(session, pAccount));
+        pSetup?.Invoke(session.player(pAccount));
         return session;
-    }
-
-    static PlayerState player(GameSession pSession, string pAccount)
-    {
-        return pSession.server.getPlayer(pAccount + "_secret");
     }
 
     [Fact]
@@ -33,7 +28,7 @@ public class ShopTests
             s.waitFor("fortuneLabel: +5");
             s.waitFor("playerOrder: 15/10");
             s.waitFor("labelCount: 1");
-            Assert.Equal(1, player(s, "itma").items.Find(pItem => pItem.itemId == 10001).count);
+            Assert.Equal(1, s.player("itma").items.Find(pItem => pItem.itemId == 10001).count);
         }
     }
 
@@ -49,12 +44,12 @@ public class ShopTests
             s.tap("TipShopCountView(Clone)", "modifyNum", "1");
             s.tap("TipShopCountView(Clone)", "sure");
             s.waitFor("labelGold: 50");
-            Assert.Equal(2, player(s, "shpa").items.Find(pItem => pItem.itemId == 10003).count);
+            Assert.Equal(2, s.player("shpa").items.Find(pItem => pItem.itemId == 10003).count);
             s.tap("View_ShopList(Clone)", "chooseTab", "1");
             s.waitFor("Novice Pack X5  20  LV.1");
             s.tap("View_ShopList(Clone)", "buy", "0");
             s.waitFor("Novice Pack X5  20  √");
-            Assert.Equal(30, player(s, "shpa").gold);
+            Assert.Equal(30, s.player("shpa").gold);
         }
     }
 
@@ -69,11 +64,11 @@ public class ShopTests
             Assert.True(pack.BuyButton.gameObject.activeSelf);
             s.tap("Item0", "BuyVIPPackgeAction");
             s.waitFor("errorLabel: this pack can't be bought");
-            player(s, "vipa").vipLevel = 1;
+            s.player("vipa").vipLevel = 1;
             s.tap("Item0", "BuyVIPPackgeAction");
             s.waitFor("gold: 50");
             Assert.False(pack.BuyButton.gameObject.activeSelf);
-            Assert.Equal(5000 + 10000, player(s, "vipa").silver);
+            Assert.Equal(5000 + 10000, s.player("vipa").silver);
         }
     }
 
@@ -86,11 +81,11 @@ public class ShopTests
             s.tap("BuyEnergyTipView(Clone)", "OnConfirm");
             s.waitFor("playerEnergy: 120/60");
             s.waitFor("gold: 80");
-            player(s, "fsta").gold = 10;
+            s.player("fsta").gold = 10;
             s.tap("FunctionManager", "openBuyOrder");
             s.tap("BuyOrderTipView(Clone)", "OnConfirm");
             s.waitFor("Fortune_NotEnoughGoldAndEarn");
-            Assert.Equal(10, player(s, "fsta").order);
+            Assert.Equal(10, s.player("fsta").order);
         }
     }
 
@@ -104,7 +99,7 @@ public class ShopTests
             s.tap("Recharge(Clone)", "buy", "1");
             s.waitFor("errorLabel: Not paid: the order is cancelled.");
             s.runUntil(() => false, 0.3);
-            PlayerState p = player(s, "paya");
+            PlayerState p = s.player("paya");
             Assert.Equal(3, p.orders[0].orderState);
             Assert.Equal(100, p.gold);
             Assert.Equal(0, p.goldExp);
@@ -117,12 +112,12 @@ public class ShopTests
     {
         using (GameSession s = onMap("tska"))
         {
-            player(s, "tska").taskProgress[7201] = 1;
+            s.player("tska").taskProgress[7201] = 1;
             s.tap("FunctionManager", "openView_DailyTaskList");
             s.waitFor("labelName: Daily Drill");
             s.tap("View_DailyTaskList(Clone)", "take", "0");
             Assert.True(s.runUntil(() => PlayerTaskData.isTaskTaken(7201)), s.screen());
-            Assert.Equal(2, player(s, "tska").items.Find(pItem => pItem.itemId == 10002).count);
+            Assert.Equal(2, s.player("tska").items.Find(pItem => pItem.itemId == 10002).count);
             s.tap("View_DailyTaskList(Clone)", "take", "0");
             s.waitFor("errorLabel: the reward is taken");
         }
@@ -133,7 +128,7 @@ public class ShopTests
     {
         using (GameSession s = onMap("glra"))
         {
-            player(s, "glra").glories[6012] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            s.player("glra").glories[6012] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             s.tap("FunctionManager", "openDetail");
             s.waitFor("labelName: Valour 2");
             Assert.Contains("labelName: Wisdom 1", s.screen());
@@ -151,7 +146,7 @@ public class ShopTests
             s.tap("View_SignInList(Clone)", "signIn");
             s.waitFor("money: 12000");
             Assert.Null(GameObject.Find("signInButton"));
-            Assert.True(player(s, "sgna").signedInToday());
+            Assert.True(s.player("sgna").signedInToday());
         }
     }
 
@@ -166,7 +161,7 @@ public class ShopTests
             s.waitFor("money: 11000");
             Assert.True(s.runUntil(() => GameObject.Find("takeButton") == null), s.screen());
             Assert.False(GameData.singleTon().hasLoginReward);
-            Assert.Equal(1, player(s, "lgna").loginRewardsTaken);
+            Assert.Equal(1, s.player("lgna").loginRewardsTaken);
         }
     }
 }

@@ -12,13 +12,8 @@ public class SocialTests
     {
         GameSession session = new GameSession();
         session.newPlayer(pAccount, "P" + pAccount);
-        pSetup?.Invoke(session.server.getPlayer(pAccount + "_secret"));
+        pSetup?.Invoke(session.player(pAccount));
         return session;
-    }
-
-    static PlayerState player(GameSession pSession, string pAccount)
-    {
-        return pSession.server.getPlayer(pAccount + "_secret");
     }
 
     static bool active(string pName)
@@ -39,7 +34,7 @@ public class SocialTests
             s.waitFor("money: 12000");
             Assert.True(s.runUntil(() => !s.screen().Contains("treasure_ship(Clone)")), s.screen());
             Assert.Contains("labelTitle: GetItem_Get", s.screen());
-            Assert.Equal(1, player(s, "cara").caravansLeft);
+            Assert.Equal(1, s.player("cara").caravansLeft);
         }
     }
 
@@ -72,7 +67,7 @@ public class SocialTests
             s.tap("VisitEmperorScene", "visit");
             s.waitFor("labelDoneCount:");
             Assert.True(s.runUntil(() => GameData.singleTon().energyRefreshMessage != null && GameData.singleTon().energyRefreshMessage.energy == 80));
-            Assert.Equal(1, player(s, "visi").visitCount);
+            Assert.Equal(1, s.player("visi").visitCount);
         }
     }
 
@@ -126,7 +121,7 @@ public class SocialTests
             s.waitFor("labelChance: 9/10");
             int reward = GameData.singleTon().activityGoldTreeExecuteData.rewardGold;
             Assert.Contains("fortuneLabel: +" + reward, s.screen());
-            Assert.Equal(100 - 20 + reward, player(s, "tree").gold);
+            Assert.Equal(100 - 20 + reward, s.player("tree").gold);
         }
     }
 
@@ -141,7 +136,7 @@ public class SocialTests
             s.waitFor("labelChance: 10/10");
             s.tap("GoldTreeScene", "shakeTree");
             s.waitFor("errorLabel: not enough gold");
-            Assert.Equal(0, player(s, "poor").goldTreeShakes);
+            Assert.Equal(0, s.player("poor").goldTreeShakes);
         }
     }
 
@@ -156,12 +151,12 @@ public class SocialTests
             s.waitFor("labelContribution: 0");
             s.tap("DemandScene", "executeDemand");
             s.waitFor("errorLabel: level too low");
-            player(s, "dema").level = 10;
+            s.player("dema").level = 10;
             s.tap("DemandScene", "executeDemand");
             Assert.True(s.runUntil(() => GameData.singleTon().activityDemandExecuteData != null));
             ActivityDemandExecuteData result = GameData.singleTon().activityDemandExecuteData;
-            Assert.Equal(result.gainedContribution * result.multiple, player(s, "dema").jungong);
-            Assert.True(s.runUntil(() => GameData.singleTon().contributionRefreshMessage != null && GameData.singleTon().contributionRefreshMessage.contribution == player(s, "dema").jungong));
+            Assert.Equal(result.gainedContribution * result.multiple, s.player("dema").jungong);
+            Assert.True(s.runUntil(() => GameData.singleTon().contributionRefreshMessage != null && GameData.singleTon().contributionRefreshMessage.contribution == s.player("dema").jungong));
         }
     }
 
@@ -177,8 +172,8 @@ public class SocialTests
             s.tap("MarryScene", "executeMarry", "2");
             Assert.True(s.runUntil(() => GameData.singleTon().activityMarryExecuteData != null));
             Assert.True(GameData.singleTon().activityMarryExecuteData.isRight);
-            Assert.Equal(50, player(s, "marr").gold);
-            Assert.Equal(5, player(s, "marr").skillPoint);
+            Assert.Equal(50, s.player("marr").gold);
+            Assert.Equal(5, s.player("marr").skillPoint);
         }
     }
 
@@ -191,8 +186,8 @@ public class SocialTests
             s.waitFor("labelCost: 5000");
             s.tap("ShootRewardUI", "shootOne");
             s.waitFor("view   TipMultiItemView");
-            Assert.Equal(9, player(s, "arch").shootLeft[0]);
-            Assert.True(player(s, "arch").silver <= 10000 - 5000 + 100);
+            Assert.Equal(9, s.player("arch").shootLeft[0]);
+            Assert.True(s.player("arch").silver <= 10000 - 5000 + 100);
         }
     }
 
@@ -256,7 +251,7 @@ public class SocialTests
             s.tap("View_MailList(Clone)", "chooseMail", "0");
             s.tap("View_MailList(Clone)", "take");
             s.waitFor("money: 11000");
-            Assert.True(player(s, "mail").mails[0].obtained);
+            Assert.True(s.player("mail").mails[0].obtained);
         }
     }
 
@@ -273,7 +268,7 @@ public class SocialTests
             s.type("inputCDKey", "welcome");
             s.tap("View_Settings(Clone)", "sureCDKey");
             s.waitFor("errorLabel: code already used");
-            Assert.Equal(150, player(s, "cdky").gold);
+            Assert.Equal(150, s.player("cdky").gold);
         }
     }
 
