@@ -186,20 +186,16 @@ namespace Host
             root.SetActive(true);
         }
 
-        // The character prefabs hold HeroStandBy and an Animation, as the code expects of them. A model id the mapper
-        // does not know gives one of its stand-by figures at random, so it is asked a few times.
+        // The character prefabs hold HeroStandBy and an Animation, as the code expects of them.
         static void characterModels()
         {
             foreach (HeroData hero in GameData.singleTon().heroPrototype.heros)
             {
-                for (int i = 0; i < 40; i++)
+                GameObject model = (GameObject)Resources.Load("Characters/" + NounMapper.getModelNameByID(hero.modelID, false));
+                if (model.GetComponent<HeroStandBy>() == null)
                 {
-                    GameObject model = (GameObject)Resources.Load("Characters/" + NounMapper.getModelNameByID(hero.modelID, false));
-                    if (model.GetComponent<HeroStandBy>() == null)
-                    {
-                        model.AddComponent<Animation>();
-                        model.AddComponent<HeroStandBy>();
-                    }
+                    model.AddComponent<Animation>();
+                    model.AddComponent<HeroStandBy>();
                 }
             }
         }
