@@ -30,6 +30,8 @@ namespace GameServerStandIn
         public const int ok = 1;
         public const int failed = 2;
         public const int notServed = 9;
+        // the one command served before the session has its player
+        public const int loginCmd = 3000;
 
         /// <summary>Where the servers write one line per request; null keeps them quiet.</summary>
         public static Action<string> log = Console.WriteLine;
@@ -152,6 +154,10 @@ namespace GameServerStandIn
             if (!commands.TryGetValue(pCmd, out handler))
             {
                 answer = error(notServed, "command " + pCmd + " is not served by the stand-in");
+            }
+            else if (pSession.player == null && pCmd != loginCmd)
+            {
+                answer = error(failed, "not logged in");
             }
             else
             {

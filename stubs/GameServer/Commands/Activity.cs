@@ -9,11 +9,6 @@ namespace GameServerStandIn
 {
     public static class Activity
     {
-        private static JsonObject notLoggedIn()
-        {
-            return Server.error(Server.failed, "not logged in");
-        }
-
         private static JsonObject table(Session pSession, string pName)
         {
             return pSession.server.data.table("activity")[pName].AsObject();
@@ -54,10 +49,6 @@ namespace GameServerStandIn
         [Command(12000)]
         static JsonObject declareWarCheck(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             DateTime now = DateTime.Now;
             DateTime start, end;
             dailyWindow(table(pSession, "declareWar"), now, out start, out end);
@@ -82,10 +73,6 @@ namespace GameServerStandIn
         static JsonObject visitEmperorCheck(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             int max = Session.readInt(table(pSession, "visitEmperor"), "maxVisit");
             return new JsonObject
             {
@@ -99,10 +86,6 @@ namespace GameServerStandIn
         [Command(12020)]
         static JsonObject cookCheck(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (Wine wine in pSession.player.wines)
             {
@@ -116,10 +99,6 @@ namespace GameServerStandIn
         static JsonObject cumulationLoginCheck(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             int rewards = pSession.server.data.prototypeList(4026, "dailyLoginDataList").Count;
             return new JsonObject
             {
@@ -133,10 +112,6 @@ namespace GameServerStandIn
         static JsonObject goldTreeCheck(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             JsonObject tree = table(pSession, "goldTree");
             return new JsonObject
             {
@@ -154,10 +129,6 @@ namespace GameServerStandIn
         static JsonObject shootRewardCheck(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             JsonObject shoot = table(pSession, "shootReward");
             long left = activityLeft(p, Session.readInt(shoot, "days"));
             JsonArray modes = new JsonArray();
@@ -207,10 +178,6 @@ namespace GameServerStandIn
         [Command(12001)]
         static JsonObject declareWar(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             DateTime start, end;
             dailyWindow(table(pSession, "declareWar"), DateTime.Now, out start, out end);
             long startMs = new DateTimeOffset(start).ToUnixTimeMilliseconds();
@@ -227,10 +194,6 @@ namespace GameServerStandIn
         static JsonObject visitEmperor(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             if (p.visitCount >= Session.readInt(table(pSession, "visitEmperor"), "maxVisit"))
             {
                 return Server.error(Server.failed, "no visit left today");
@@ -245,7 +208,7 @@ namespace GameServerStandIn
         [Command(12011)]
         static JsonObject retrieveVisit(Session pSession, JsonObject pRequest)
         {
-            return pSession.player == null ? notLoggedIn() : Server.error(Server.failed, "no missed visit to retrieve");
+            return Server.error(Server.failed, "no missed visit to retrieve");
         }
 
         /// <summary>12021 {heroId, level, mode} → as 12020: a wine of that level gives its exp (mode times) to the hero.</summary>
@@ -253,10 +216,6 @@ namespace GameServerStandIn
         static JsonObject cook(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             Hero hero = p.findHero(Session.readInt(pRequest, "heroId"));
             Wine wine = p.wines.Find(w => w.level == Session.readInt(pRequest, "level"));
             if (hero == null || wine == null)
@@ -276,10 +235,6 @@ namespace GameServerStandIn
         static JsonObject shakeTree(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             JsonObject tree = table(pSession, "goldTree");
             int cost = Session.readInt(tree, "cost");
             if (p.goldTreeShakes >= Session.readInt(tree, "dailyCount"))
@@ -328,10 +283,6 @@ namespace GameServerStandIn
         static JsonObject demandCheck(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             p.startSocialDay(pSession.server);
             JsonObject answer = demandResult(p, social(pSession, "demand"));
             answer["type"] = p.demandWin > 0 ? 1 : 0;
@@ -345,10 +296,6 @@ namespace GameServerStandIn
         static JsonObject demand(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             p.startSocialDay(pSession.server);
             JsonObject d = social(pSession, "demand");
             if (p.level < Session.readInt(d, "minLevel") || p.demandTimes <= 0)
@@ -365,10 +312,6 @@ namespace GameServerStandIn
         static JsonObject demandChange(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             JsonObject d = social(pSession, "demand");
             if (p.demandWin == 0)
             {
@@ -395,10 +338,6 @@ namespace GameServerStandIn
         static JsonObject marryCheck(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             p.startSocialDay(pSession.server);
             JsonObject m = social(pSession, "marry");
             return new JsonObject
@@ -417,10 +356,6 @@ namespace GameServerStandIn
         static JsonObject marry(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             p.startSocialDay(pSession.server);
             JsonObject m = social(pSession, "marry");
             bool doubled = Session.readString(pRequest, "doubled") == "true" || Session.readString(pRequest, "doubled") == "1";
@@ -456,10 +391,6 @@ namespace GameServerStandIn
         static JsonObject shoot(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             int index = Session.readInt(pRequest, "mode") - 1;
             JsonArray modes = table(pSession, "shootReward")["modes"].AsArray();
             if (index < 0 || index >= modes.Count || p.shootLeft[index] <= 0)
@@ -486,10 +417,6 @@ namespace GameServerStandIn
         [Command(12110)]
         static JsonObject prizePool(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonObject t = social(pSession, "tipMessage");
             return new JsonObject { ["title"] = t["title"].DeepClone(), ["content"] = t["content"].DeepClone(), ["subcontents"] = t["pools"].DeepClone() };
         }

@@ -18,10 +18,6 @@ namespace GameServerStandIn
         [Command(15000)]
         static JsonObject notices(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             return new JsonObject { ["noticeList"] = pSession.server.data.table("social")["notices"].DeepClone() };
         }
     }

@@ -73,10 +73,6 @@ namespace GameServerStandIn
         static JsonObject list(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonObject table = pSession.server.data.table("arena");
             List<long> ladder = Arena.ladder(pSession.server);
             if (!ladder.Contains(p.playerId))
@@ -132,10 +128,6 @@ namespace GameServerStandIn
         static JsonObject fight(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonObject table = pSession.server.data.table("arena");
             List<long> ladder = Arena.ladder(pSession.server);
             long targetId = Session.readLong(pRequest, "targetId");

@@ -57,10 +57,6 @@ namespace GameServerStandIn
         [Command(23000)]
         static JsonObject check(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonObject boss = pSession.server.data.table("boss");
             DateTime start, end;
             Fight f = fight(pSession.server, out start, out end);
@@ -105,10 +101,6 @@ namespace GameServerStandIn
         static JsonObject fightDetail(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonObject boss = pSession.server.data.table("boss");
             DateTime start, end;
             Fight f = fight(pSession.server, out start, out end);
@@ -152,10 +144,6 @@ namespace GameServerStandIn
         static JsonObject battle(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonObject boss = pSession.server.data.table("boss");
             DateTime start, end;
             Fight f = fight(pSession.server, out start, out end);
@@ -231,10 +219,6 @@ namespace GameServerStandIn
         static JsonObject damageRank(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             DateTime start, end;
             Fight f = fight(pSession.server, out start, out end);
             List<KeyValuePair<long, long>> list = new List<KeyValuePair<long, long>>(f.damage);
@@ -256,10 +240,6 @@ namespace GameServerStandIn
         static JsonObject inspire(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonObject boss = pSession.server.data.table("boss");
             DateTime start, end;
             Fight f = fight(pSession.server, out start, out end);
@@ -286,10 +266,6 @@ namespace GameServerStandIn
         [Command(23001)]
         static JsonObject recentRanks(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             List<Fight> past = history.GetValue(pSession.server, s => new List<Fight>());
             JsonArray ids = new JsonArray();
             for (int i = Math.Max(0, past.Count - Session.readInt(pSession.server.data.table("boss"), "recentRanks")); i < past.Count; i++)
@@ -305,10 +281,6 @@ namespace GameServerStandIn
         static JsonObject playerRank(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             long id = Session.readInt(pRequest, "pkid");
             Fight f = history.GetValue(pSession.server, s => new List<Fight>()).Find(x => x.id == id);
             if (f == null)
@@ -364,10 +336,6 @@ namespace GameServerStandIn
         [Command(23003)]
         static JsonObject tokenShop(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             return new JsonObject { ["beastItemData"] = pSession.server.data.table("boss")["tokenShop"].DeepClone() };
         }
 
@@ -376,7 +344,7 @@ namespace GameServerStandIn
         static JsonObject tokenGoodsDetail(Session pSession, JsonObject pRequest)
         {
             JsonObject g = goods(pSession, Session.readInt(pRequest, "beastItemId"));
-            if (pSession.player == null || g == null)
+            if (g == null)
             {
                 return Server.error(Server.failed, "no such goods");
             }

@@ -20,10 +20,6 @@ namespace GameServerStandIn
         static JsonObject take(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             p.startSocialDay(pSession.server);
             if (p.caravansLeft <= 0)
             {

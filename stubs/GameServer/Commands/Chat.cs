@@ -30,10 +30,6 @@ namespace GameServerStandIn
         [Command(21002)]
         static JsonObject notify(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             lock (messages)
             {
                 return new JsonObject { ["notifyCount"] = unseen(pSession).Count };
@@ -44,10 +40,6 @@ namespace GameServerStandIn
         [Command(21000)]
         static JsonObject list(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonArray list = new JsonArray();
             lock (messages)
             {
@@ -66,10 +58,6 @@ namespace GameServerStandIn
         static JsonObject send(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             int channel = Session.readInt(pRequest, "chatChannel");
             string content = Session.readString(pRequest, "content");
             long receiver = channel == 3 ? Session.readLong(pRequest, "receiverId") : 0;

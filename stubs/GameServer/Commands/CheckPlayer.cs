@@ -42,7 +42,7 @@ namespace GameServerStandIn
         static JsonObject checkPlayer(Session pSession, JsonObject pRequest)
         {
             PlayerState target = find(pSession.server, Session.readLong(pRequest, "playerId"));
-            if (pSession.player == null || target == null)
+            if (target == null)
             {
                 return Server.error(Server.failed, "no such player");
             }

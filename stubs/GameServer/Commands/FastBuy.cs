@@ -9,10 +9,6 @@ namespace GameServerStandIn
         private static JsonObject buy(Session pSession, string pKind)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonObject offer = pSession.server.data.table("fastbuy")[pKind].AsObject();
             int cost = Session.readInt(offer, "cost");
             if (p.gold < cost)

@@ -15,13 +15,9 @@ namespace GameServerStandIn
             return pSession.server.data.table("fightthrough");
         }
 
-        /// <summary>The player's run, its day started; null when not logged in.</summary>
+        /// <summary>The player's run, its day started.</summary>
         private static FightThroughRun run(Session pSession)
         {
-            if (pSession.player == null)
-            {
-                return null;
-            }
             pSession.player.fightThrough.startDay(Session.readInt(table(pSession), "dailyRuns"));
             return pSession.player.fightThrough;
         }
@@ -73,10 +69,6 @@ namespace GameServerStandIn
         static JsonObject detail(Session pSession, JsonObject pRequest)
         {
             FightThroughRun r = run(pSession);
-            if (r == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonObject t = table(pSession);
             int every = Session.readInt(t, "rewardEveryWaves");
             JsonObject answer = new JsonObject
@@ -254,10 +246,6 @@ namespace GameServerStandIn
         [Command(11004)]
         static JsonObject rank(Session pSession, JsonObject pRequest)
         {
-            if (run(pSession) == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             int count = Session.readInt(pRequest, "personNumber");
             string today = DateTime.Now.ToString("yyyy-MM-dd");
             List<PlayerState> list = new List<PlayerState>();

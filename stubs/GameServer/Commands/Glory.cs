@@ -9,10 +9,6 @@ namespace GameServerStandIn
         [Command(3040)]
         static JsonObject glories(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonArray list = new JsonArray();
             foreach (var glory in pSession.player.glories)
             {

@@ -12,10 +12,6 @@ namespace GameServerStandIn
         [Command(3050)]
         static JsonObject update(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             return new JsonObject { ["completeds"] = pSession.player.completedGuides() };
         }
 
@@ -23,10 +19,6 @@ namespace GameServerStandIn
         [Command(3052)]
         static JsonObject finishCG(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             pSession.player.cgDone = true;
             return new JsonObject();
         }
@@ -43,10 +35,6 @@ namespace GameServerStandIn
         static JsonObject chooseRole(Session pSession, JsonObject pRequest)
         {
             PlayerState player = pSession.player;
-            if (player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             if (player.hasRole)
             {
                 return Server.error(Server.failed, "the role is already chosen");
@@ -85,10 +73,6 @@ namespace GameServerStandIn
         static JsonObject confirmName(Session pSession, JsonObject pRequest)
         {
             PlayerState player = pSession.player;
-            if (player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             string name = Session.readString(pRequest, "nickname").Trim();
             if (name.Length == 0)
             {

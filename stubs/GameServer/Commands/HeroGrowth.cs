@@ -286,10 +286,6 @@ namespace GameServerStandIn
         static JsonObject soulUpdate(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return fail("not logged in");
-            }
             JsonArray list = new JsonArray();
             foreach (int gone in p.soulsGone)
             {
@@ -311,10 +307,6 @@ namespace GameServerStandIn
         static JsonObject mantra(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return fail("not logged in");
-            }
             return new JsonObject { ["level"] = p.mantraLevel, ["exp"] = p.mantraExp };
         }
 
@@ -324,10 +316,6 @@ namespace GameServerStandIn
         static JsonObject mantraUpgrade(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return fail("not logged in");
-            }
             JsonArray heroList = pRequest["heros"] as JsonArray ?? new JsonArray();
             JsonArray soulList = pRequest["souls"] as JsonArray ?? new JsonArray();
             foreach (JsonNode node in heroList)

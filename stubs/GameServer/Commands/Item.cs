@@ -16,10 +16,6 @@ namespace GameServerStandIn
         static JsonObject use(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             long pkid = Session.readLong(pRequest, "pkid");
             Item item = p.items.Find(pItem => pItem.pkid == pkid);
             JsonObject proto = item == null ? null : pSession.server.data.find(4006, "itemData", "itemId", item.itemId);
@@ -51,10 +47,6 @@ namespace GameServerStandIn
         static JsonObject update(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonArray list = new JsonArray();
             int order = 0;
             foreach (Item item in p.items)

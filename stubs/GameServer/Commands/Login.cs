@@ -32,10 +32,6 @@ namespace GameServerStandIn
         [Command(3002)]
         static JsonObject comeInGame(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             if (!pSession.player.hasRole)
             {
                 return Server.error(Server.failed, "no role yet");

@@ -12,10 +12,6 @@ namespace GameServerStandIn
         static JsonObject take(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonArray rewards = pSession.server.data.table("signin")["loginRewards"].AsArray();
             int days = Math.Min(pSession.server.data.prototypeList(4026, "dailyLoginDataList").Count, rewards.Count);
             if (p.loginRewardsTaken >= Math.Min(p.loginDays, days))

@@ -7,16 +7,11 @@ namespace GameServerStandIn
 {
     public static class MailCommands
     {
-        private static JsonObject notLoggedIn()
-        {
-            return Server.error(Server.failed, "not logged in");
-        }
-
         /// <summary>14001 → {unReadCount}: the mails the client has not yet been sent.</summary>
         [Command(14001)]
         static JsonObject notify(Session pSession, JsonObject pRequest)
         {
-            return pSession.player == null ? notLoggedIn() : new JsonObject { ["unReadCount"] = pSession.player.newMails.Count };
+            return new JsonObject { ["unReadCount"] = pSession.player.newMails.Count };
         }
 
         /// <summary>14002 {mailId} → {itemList: [{itemId, count, itemLevel}]}: takes the mail's items once.</summary>
@@ -24,10 +19,6 @@ namespace GameServerStandIn
         static JsonObject take(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             Mail mail = p.mails.Find(m => m.mailId == Session.readLong(pRequest, "mailId"));
             if (mail == null || mail.itemList.Length == 0 || mail.obtained)
             {
@@ -53,10 +44,6 @@ namespace GameServerStandIn
         static JsonObject update(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (Mail m in p.mails)
             {
@@ -79,10 +66,6 @@ namespace GameServerStandIn
         static JsonObject clear(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             p.mails.RemoveAll(m => m.itemList.Length == 0 || m.obtained);
             p.newMails.Clear();
             return new JsonObject();

@@ -7,20 +7,11 @@ namespace GameServerStandIn
 {
     public static class Player
     {
-        private static JsonObject notLoggedIn()
-        {
-            return Server.error(Server.failed, "not logged in");
-        }
-
         /// <summary>3010: the player's name, level and counters.</summary>
         [Command(3010)]
         static JsonObject playerData(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             return new JsonObject
             {
                 ["playerId"] = p.playerId,
@@ -47,10 +38,6 @@ namespace GameServerStandIn
         [Command(3011)]
         static JsonObject contribution(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             return new JsonObject { ["jungong"] = pSession.player.jungong, ["recoverTime"] = 0 };
         }
 
@@ -58,10 +45,6 @@ namespace GameServerStandIn
         [Command(9000)]
         static JsonObject stages(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (StageProgress s in pSession.player.stages)
             {
@@ -74,10 +57,6 @@ namespace GameServerStandIn
         [Command(5005)]
         internal static JsonObject heroes(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (Hero h in pSession.player.heroes)
             {
@@ -103,10 +82,6 @@ namespace GameServerStandIn
         [Command(5010)]
         static JsonObject heroSouls(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (var soul in pSession.player.souls)
             {
@@ -119,10 +94,6 @@ namespace GameServerStandIn
         [Command(6000)]
         internal static JsonObject equipment(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (Equip e in pSession.player.equips)
             {
@@ -137,10 +108,6 @@ namespace GameServerStandIn
         [Command(7000)]
         internal static JsonObject skills(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (HeroSkill s in pSession.player.skills)
             {
@@ -153,10 +120,6 @@ namespace GameServerStandIn
         [Command(7007)]
         static JsonObject pieces(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (var piece in pSession.player.pieces)
             {
@@ -175,10 +138,6 @@ namespace GameServerStandIn
         [Command(8000)]
         static JsonObject items(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             int order = 0;
             foreach (Item item in pSession.player.items)
@@ -204,10 +163,6 @@ namespace GameServerStandIn
         [Command(14000)]
         static JsonObject mails(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (Mail m in pSession.player.mails)
             {
@@ -232,10 +187,6 @@ namespace GameServerStandIn
         internal static JsonObject arrange(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (Hero h in p.heroes)
             {
@@ -288,10 +239,6 @@ namespace GameServerStandIn
         [Command(8002)]
         static JsonObject giftGoods(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return notLoggedIn();
-            }
             JsonArray list = new JsonArray();
             foreach (JsonNode node in pSession.server.data.table("shop")["merchandiseGiftData"].AsArray())
             {

@@ -13,7 +13,7 @@ namespace GameServerStandIn
 
         private static PlayerState player(Session pSession)
         {
-            pSession.player?.startSocialDay(pSession.server);
+            pSession.player.startSocialDay(pSession.server);
             return pSession.player;
         }
 
@@ -21,7 +21,7 @@ namespace GameServerStandIn
         [Command(12050)]
         static JsonObject check(Session pSession, JsonObject pRequest)
         {
-            return player(pSession) == null ? Server.error(Server.failed, "not logged in") : new JsonObject();
+            return new JsonObject();
         }
 
         /// <summary>12051 → {}: every question left is answered wrong.</summary>
@@ -29,10 +29,6 @@ namespace GameServerStandIn
         static JsonObject answerAll(Session pSession, JsonObject pRequest)
         {
             PlayerState p = player(pSession);
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             int count = quiz(pSession)["questions"].AsArray().Count;
             p.quizWrong += count - p.quizNext;
             p.quizNext = count;
@@ -44,10 +40,6 @@ namespace GameServerStandIn
         static JsonObject question(Session pSession, JsonObject pRequest)
         {
             PlayerState p = player(pSession);
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonArray questions = quiz(pSession)["questions"].AsArray();
             if (p.quizNext >= questions.Count)
             {
@@ -68,10 +60,6 @@ namespace GameServerStandIn
         static JsonObject answer(Session pSession, JsonObject pRequest)
         {
             PlayerState p = player(pSession);
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonArray questions = quiz(pSession)["questions"].AsArray();
             if (p.quizNext >= questions.Count)
             {
@@ -88,10 +76,6 @@ namespace GameServerStandIn
         static JsonObject result(Session pSession, JsonObject pRequest)
         {
             PlayerState p = player(pSession);
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             return new JsonObject { ["silver"] = p.quizRight * Session.readInt(quiz(pSession), "silverPerRight"), ["right"] = p.quizRight };
         }
 
@@ -100,10 +84,6 @@ namespace GameServerStandIn
         static JsonObject showReward(Session pSession, JsonObject pRequest)
         {
             JsonObject r = result(pSession, pRequest);
-            if (pSession.player == null)
-            {
-                return r;
-            }
             return new JsonObject { ["silver"] = r["silver"].DeepClone(), ["gold"] = 0, ["refineId"] = 0, ["refineCount"] = 0, ["skillId"] = 0, ["skillCount"] = 0 };
         }
 
@@ -112,10 +92,6 @@ namespace GameServerStandIn
         static JsonObject takeReward(Session pSession, JsonObject pRequest)
         {
             PlayerState p = player(pSession);
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             if (p.quizRewardTaken || p.quizNext < quiz(pSession)["questions"].AsArray().Count)
             {
                 return Server.error(Server.failed, p.quizRewardTaken ? "reward taken" : "questions left");

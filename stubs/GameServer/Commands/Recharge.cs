@@ -12,10 +12,6 @@ namespace GameServerStandIn
         static JsonObject list(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             return new JsonObject
             {
                 ["golden"] = p.gold,
@@ -30,10 +26,6 @@ namespace GameServerStandIn
         static JsonObject createOrder(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             int goodsId = Session.readInt(pRequest, "goodsId");
             bool known = false;
             foreach (JsonNode node in pSession.server.data.table("recharge")["goodsList"].AsArray())
@@ -59,7 +51,7 @@ namespace GameServerStandIn
         [Command(20002)]
         static JsonObject checkOrder(Session pSession, JsonObject pRequest)
         {
-            RechargeOrder order = pSession.player == null ? null : findOrder(pSession.player, pRequest);
+            RechargeOrder order = findOrder(pSession.player, pRequest);
             if (order == null)
             {
                 return Server.error(Server.failed, "no such order");
@@ -71,10 +63,6 @@ namespace GameServerStandIn
         [Command(20005)]
         static JsonObject verify(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonArray list = new JsonArray();
             foreach (RechargeOrder order in pSession.player.orders)
             {
@@ -90,7 +78,7 @@ namespace GameServerStandIn
         [Command(20006)]
         static JsonObject cancelOrder(Session pSession, JsonObject pRequest)
         {
-            RechargeOrder order = pSession.player == null ? null : findOrder(pSession.player, pRequest);
+            RechargeOrder order = findOrder(pSession.player, pRequest);
             if (order == null)
             {
                 return Server.error(Server.failed, "no such order");

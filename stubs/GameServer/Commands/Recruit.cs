@@ -15,10 +15,6 @@ namespace GameServerStandIn
         static JsonObject state(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonObject recruit = pSession.server.data.table("recruit");
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             return new JsonObject

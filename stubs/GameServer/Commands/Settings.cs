@@ -11,10 +11,6 @@ namespace GameServerStandIn
         static JsonObject cdKey(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             string code = Session.readString(pRequest, "code").Trim().ToUpperInvariant();
             JsonNode items = pSession.server.data.table("social")["cdKeys"][code];
             if (items == null || p.usedCdKeys.Contains(code))
@@ -31,10 +27,6 @@ namespace GameServerStandIn
         static JsonObject feedBack(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             if (Session.readString(pRequest, "content").Trim().Length == 0)
             {
                 return Server.error(Server.failed, "empty feedback");

@@ -10,10 +10,6 @@ namespace GameServerStandIn
         [Command(8001)]
         static JsonObject itemGoods(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             return new JsonObject { ["merchandisePropData"] = pSession.server.data.table("shop")["merchandisePropData"].DeepClone() };
         }
 
@@ -36,10 +32,6 @@ namespace GameServerStandIn
         static JsonObject buy(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             int id = Session.readInt(pRequest, "merchandiseId");
             int count = Session.readInt(pRequest, "buyCount", 1);
             JsonObject goods = findGoods(pSession, "merchandisePropData", id);

@@ -47,10 +47,6 @@ namespace GameServerStandIn
         static JsonObject signIn(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             if (p.signedInToday())
             {
                 return Server.error(Server.failed, "already signed in today");

@@ -31,10 +31,6 @@ namespace GameServerStandIn
         static JsonObject fight(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             int chapterIndex;
             int stageId = Session.readInt(pRequest, "counterpartId");
             JsonObject stage = find(pSession.server, stageId, out chapterIndex);
@@ -113,10 +109,6 @@ namespace GameServerStandIn
         [Command(9020)]
         static JsonObject sweepCheck(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             return sweepState(pSession.server, pSession.player, new JsonObject());
         }
 
@@ -127,10 +119,6 @@ namespace GameServerStandIn
         static JsonObject sweepExecute(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             int chapterIndex;
             int stageId = Session.readInt(pRequest, "counterpartId");
             JsonObject stage = find(pSession.server, stageId, out chapterIndex);
@@ -183,10 +171,6 @@ namespace GameServerStandIn
         static JsonObject resetChallenge(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             int chapterIndex;
             int stageId = Session.readInt(pRequest, "stageId");
             JsonObject stage = find(pSession.server, stageId, out chapterIndex);
@@ -210,10 +194,6 @@ namespace GameServerStandIn
         static JsonObject resetSweep(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             int price = Session.readInt(pSession.server.data.table("battle")["sweep"].AsObject(), "resetGold");
             if (p.gold < price)
             {
@@ -229,10 +209,6 @@ namespace GameServerStandIn
         [Command(13006)]
         static JsonObject update(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonArray list = new JsonArray();
             foreach (StageProgress s in pSession.player.stages)
             {

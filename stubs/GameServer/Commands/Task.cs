@@ -60,10 +60,6 @@ namespace GameServerStandIn
         [Command(22002)]
         public static JsonObject list(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonArray tasks = shown(pSession);
             JsonArray completeds = new JsonArray();
             JsonArray receiveds = new JsonArray();
@@ -88,10 +84,6 @@ namespace GameServerStandIn
         static JsonObject takeReward(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
-            if (p == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             int taskId = Session.readInt(pRequest, "taskId");
             JsonNode task = null;
             foreach (JsonNode node in shown(pSession))

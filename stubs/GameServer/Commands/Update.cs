@@ -60,11 +60,11 @@ namespace GameServerStandIn
         {
             JsonObject answer = changed(Player.heroes(pSession, pRequest), "heros", "updateHeros");
             // the heroes gone (decomposed, given up) since the last update
-            foreach (long pkid in pSession.player == null ? new System.Collections.Generic.List<long>() : pSession.player.heroesGone)
+            foreach (long pkid in pSession.player.heroesGone)
             {
                 answer["updateHeros"].AsArray().Add(new JsonObject { ["updateState"] = -1, ["pkid"] = pkid });
             }
-            pSession.player?.heroesGone.Clear();
+            pSession.player.heroesGone.Clear();
             return answer;
         }
     }

@@ -9,10 +9,6 @@ namespace GameServerStandIn
         [Command(8006)]
         static JsonObject vipGoods(Session pSession, JsonObject pRequest)
         {
-            if (pSession.player == null)
-            {
-                return Server.error(Server.failed, "not logged in");
-            }
             JsonArray list = new JsonArray();
             foreach (JsonNode node in pSession.server.data.table("shop")["vipGiftData"].AsArray())
             {
