@@ -268,18 +268,25 @@ public class GearTests
         }
     }
 
+    // Another player, "Holder", has the first piece the player lacks; the hunt finds it with that player.
+    static PlayerState findHeldPiece(GameSession pSession, string pOtherAccount)
+    {
+        PlayerState other = pSession.player(pOtherAccount);
+        other.name = "Holder";
+        other.createRole(pSession.server, 1003);
+        other.pieceCounts(2007)[1] = 1;
+        hunt(pSession);
+        pSession.tap("View_TreasureHunt(Clone)", "findPiece");
+        pSession.waitFor("labelName: Holder");
+        return other;
+    }
+
     [Fact]
     public void aPieceAnotherPlayerHasIsFoundWithThatPlayersNameAndArmyToCheck()
     {
         using (GameSession session = land("trb"))
         {
-            PlayerState other = session.player("trc");
-            other.name = "Holder";
-            other.createRole(session.server, 1003);
-            other.pieceCounts(2007)[1] = 1;
-            hunt(session);
-            session.tap("View_TreasureHunt(Clone)", "findPiece");
-            session.waitFor("labelName: Holder");
+            PlayerState other = findHeldPiece(session, "trc");
             session.tap("View_TreasureRob(Clone)", "checkPlayer");
             waitServed(session, "game <- 3020 codeState 1");
             Assert.True(session.runUntil(() => GameData.singleTon().checkPlayerData != null));
@@ -294,13 +301,7 @@ public class GearTests
     {
         using (GameSession session = land("tre"))
         {
-            PlayerState other = session.player("trf");
-            other.name = "Holder";
-            other.createRole(session.server, 1003);
-            other.pieceCounts(2007)[1] = 1;
-            hunt(session);
-            session.tap("View_TreasureHunt(Clone)", "findPiece");
-            session.waitFor("labelName: Holder");
+            PlayerState other = findHeldPiece(session, "trf");
             session.tap("View_TreasureRob(Clone)", "rob");
             waitServed(session, "game <- 2002 codeState 1");
             Assert.True(session.runUntil(() => Application.loadedLevelName == "scene_04"));
