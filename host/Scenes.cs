@@ -123,6 +123,8 @@ namespace Host
             button(avatar.inputPart, "buttonSureName", root, "sureInput");
             button(avatar.chooseButtons, "buttonSureRole", root, "sureChooseRole");
             parent(avatar.root, avatar.inputPart, avatar.chooseButtons);
+            // the confirm shows once a hero is chosen (delayShowChooseButtons)
+            avatar.chooseButtons.SetActive(false);
             root.SetActive(true);
         }
 

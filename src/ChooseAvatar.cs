@@ -205,6 +205,7 @@ public class ChooseAvatar : MonoBehaviour
     private IEnumerator delayShowChooseButtons()
     {
         yield return new WaitForSeconds(0.5f);
+        chooseButtons.SetActive(true);
         chooseEffect = (GameObject)Instantiate(Resources.Load("Effects/prefab/selection_Eff/eff_elements/select_eff_newplayer"));
         chooseEffect.transform.parent = heros[currentIndex].transform;
         chooseEffect.transform.localPosition = new Vector3(0, 0, 0);

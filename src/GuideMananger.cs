@@ -194,8 +194,8 @@ public class GuideMananger
 
     /// <summary>
     /// codeState 1 resumes at the module equal to the number of completed modules (three completed
-    /// gives module 3, "10400") from step 0, but only once per isIgnoreUpdate reset; any other
-    /// codeState disables the guide.
+    /// gives module 3, "10400"), or at the one saved here when further on, from step 0, but only
+    /// once per isIgnoreUpdate reset; any other codeState disables the guide.
     /// </summary>
     public void UpdateGuideDate()
     {
@@ -208,7 +208,8 @@ public class GuideMananger
             case 1:
                 if (!isIgnoreUpdate)
                 {
-                    moduleIndex = json.GetField("completeds", JSONObject.Type.NULL).list.Count;
+                    // the module index saved on this device, when further on than the server's count
+                    moduleIndex = Mathf.Max(json.GetField("completeds", JSONObject.Type.NULL).list.Count, PlayerPrefs.GetInt(GameData.singleTon().username + ":GuideMananger.ModuleIndex", 0));
                     stepIndex = 0;
                     isIgnoreUpdate = true;
                 }

@@ -119,6 +119,7 @@ public class GameSession : IDisposable
         tap("buttonSureName");
         nameTaken();
         tap("hero_1");
+        waitFor("buttonSureRole");
         tap("buttonSureRole");
         waitFor("playerName: " + pName);
     }

@@ -67,6 +67,7 @@ public class StartTests
             session.tap("buttonSureName");
             session.nameTaken();
             session.tap("hero_1");
+            session.waitFor("buttonSureRole");
             session.tap("buttonSureRole");
             session.waitFor("playerName: Fay");
             string screen = session.screen();
@@ -76,6 +77,29 @@ public class StartTests
             {
                 Assert.True(session.served("game <- " + cmd + " codeState 1"), cmd + " not loaded");
             }
+        }
+    }
+
+    [Fact]
+    public void theRoleIsConfirmedOnlyOnceAHeroIsChosenAndAgainAfterChoosingAnother()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.enter("ned");
+            session.waitFor("buttonSkip");
+            session.tap("buttonSkip");
+            session.waitFor("buttonSureName");
+            session.type("inputName", "Ned");
+            session.tap("buttonSureName");
+            session.nameTaken();
+            Assert.DoesNotContain("buttonSureRole", session.screen());
+            session.tap("hero_0");
+            session.waitFor("buttonSureRole");
+            session.tap("hero_2");
+            Assert.DoesNotContain("buttonSureRole", session.screen());
+            session.waitFor("buttonSureRole");
+            session.tap("buttonSureRole");
+            session.waitFor("playerName: Ned");
         }
     }
 
@@ -102,6 +126,36 @@ public class StartTests
         {
             session.newPlayer("hal", "Hal");
             session.waitFor("view   10401(Clone)");
+        }
+    }
+
+    [Fact]
+    public void anEndedGuideStaysEndedAfterAReconnectAndTheBoardThenTheSignInOpenOnEntering()
+    {
+        using (GameSession first = new GameSession())
+        {
+            first.newPlayer("uma", "Uma");
+            first.waitFor("view   10401(Clone)");
+            while (GuideMananger.Instance.Enabled)
+            {
+                GuideMananger.Instance.NextSetp();
+            }
+            GameData.singleTon().closeConnection();
+            first.waitFor("ReconnectionView", 40);
+            first.tap("ReconnectionView(Clone)", "reconnect");
+            Assert.True(first.runUntil(() => first.served("game <- 3002 codeState 1 (uma_secret)")));
+            first.waitFor("playerName: Uma");
+            first.runUntil(() => false, 1);
+            Assert.DoesNotContain("(Clone): NextStep", first.screen());
+            using (GameSession second = new GameSession(first.server, first.dataPath))
+            {
+                second.enter("uma");
+                second.waitFor("view   View_AnnounceList(Clone)");
+                Assert.DoesNotContain("View_SignInList", second.screen());
+                second.tap("View_AnnounceList(Clone)", "closeView");
+                second.waitFor("view   View_SignInList(Clone)");
+                Assert.DoesNotContain("(Clone): NextStep", second.screen());
+            }
         }
     }
 
