@@ -52,6 +52,35 @@ public class StartTests
     }
 
     [Fact]
+    public void aRefusedCertificationShowsItsMessageAndIsNotAskedAgain()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.signIn("ray");
+            // the server closes after the list was given
+            session.server.settings.servers.Find(s => s.serverId == 2).status = 0;
+            session.tap("buttonEnter");
+            session.waitFor("errorLabel: server 2 is not open");
+            session.runUntil(() => false, 2);
+            Assert.Single(session.serverLog.FindAll(l => l.Contains("/AuthServer/")));
+            Assert.DoesNotContain("labelQueue", session.screen());
+        }
+    }
+
+    [Fact]
+    public void aServerWithAQueueShowsThePlaceAsItNearsAndThenLetsThePlayerIn()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.server.settings.servers.Find(s => s.serverId == 2).queue = 2;
+            session.enter("que");
+            session.waitFor("labelQueue: 2/2 2s");
+            session.waitFor("labelQueue: 1/2 1s");
+            session.waitFor("[scene Prolog]");
+        }
+    }
+
+    [Fact]
     public void newPlayerPassesPrologueAndCreatesTheCharacterThenSeesTheMainMap()
     {
         using (GameSession session = new GameSession())

@@ -20,6 +20,12 @@ namespace GameServerStandIn
         // the accounts of loginAction/registerAction: username → password; the id is the order of registration
         private readonly Dictionary<string, string> accounts = new Dictionary<string, string>();
         private readonly Dictionary<string, long> accountIds = new Dictionary<string, long>();
+        // a refused certification's codeState: not 2, which the client takes for a queue place
+        public const int refused = 3;
+        // the seconds between a queued client's re-asks
+        private const int queueSeconds = 1;
+        // the re-asks of each account waiting in a server's queue (ServerEntry.queue): "account@serverId" → asks
+        private readonly Dictionary<string, int> queueAsks = new Dictionary<string, int>();
 
         public AccountServer(Server pServer)
         {
@@ -227,7 +233,8 @@ namespace GameServerStandIn
             return new JsonObject { ["codeState"] = Server.ok, ["serverData"] = list };
         }
 
-        /// <summary>/AuthServer/*.do {digitalId, serverId, ...} → {codeState 1, username, serverId, ip, port}.</summary>
+        /// <summary>/AuthServer/*.do {digitalId, serverId, ...} → {codeState 1, username, serverId, ip, port}; on a server
+        /// with a queue, first {codeState 2, length, position, aboutSeconds, requestSeconds}, a place nearer at each re-ask.</summary>
         private JsonObject certify(Dictionary<string, string> pFields)
         {
             string account = field(pFields, "digitalId");
@@ -236,11 +243,27 @@ namespace GameServerStandIn
             ServerEntry entry = server.findServer(serverId);
             if (account.Length == 0)
             {
-                return Server.error(Server.failed, "no account (digitalId) given");
+                return Server.error(refused, "no account (digitalId) given");
             }
             if (entry == null || entry.status != 1)
             {
-                return Server.error(Server.failed, "server " + serverId + " is not open");
+                return Server.error(refused, "server " + serverId + " is not open");
+            }
+            lock (queueAsks)
+            {
+                string key = account + "@" + serverId;
+                int asks;
+                queueAsks.TryGetValue(key, out asks);
+                if (asks < entry.queue)
+                {
+                    queueAsks[key] = asks + 1;
+                    int position = entry.queue - asks;
+                    return new JsonObject
+                    {
+                        ["codeState"] = 2, ["length"] = entry.queue, ["position"] = position, ["aboutSeconds"] = position * queueSeconds, ["requestSeconds"] = queueSeconds
+                    };
+                }
+                queueAsks.Remove(key);
             }
             return new JsonObject
             {

@@ -13,6 +13,8 @@ namespace GameServerStandIn
         public string name = "";
         public int status;
         public int type;
+        // the players ahead in this server's queue: a certification waits that many re-asks, one place each
+        public int queue;
     }
 
     public class Settings
