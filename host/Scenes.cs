@@ -74,21 +74,67 @@ namespace Host
             root.SetActive(true);
         }
 
-        // The opening: a CG step (GuideDialog) and the prologue battles (PrologBattle; their battle data were scene
-        // assets and are not here, so it hands on at once).
+        // The opening: the CG (GuideDialog: its lines from Resources/Prolog/cg, its animation's events) and the three
+        // prologue battles (PrologBattle: their battle details from Resources/Prolog/prolog1..3, each a GameLogic tree
+        // with PrologGameLogic set to fight, its skip button jumping to the third).
         static void prolog()
         {
             GameObject root = begin("Prolog");
             GuideScene guide = root.AddComponent<GuideScene>();
             GameObject cg = child(root, "CG");
             GuideDialog dialog = cg.AddComponent<GuideDialog>();
-            dialog.Strs = new string[0];
-            dialog.roleIndes = new int[0];
-            button(cg, "buttonSkip", cg, "NextStepCall");
+            JSONObject lines = new JSONObject();
+            lines.ParseJson(((TextAsset)Resources.Load("Prolog/cg")).text);
+            List<string> texts = new List<string>();
+            List<int> roles = new List<int>();
+            foreach (JSONObject line in lines.GetField("Strs").list)
+            {
+                texts.Add(line.getStr());
+            }
+            foreach (JSONObject role in lines.GetField("roleIndes").list)
+            {
+                roles.Add(role.getInt());
+            }
+            dialog.Strs = texts.ToArray();
+            dialog.roleIndes = roles.ToArray();
+            parent(cg, dialog.backgroundObject, dialog.dialogPancel, dialog.arrowPancel);
+            parent(dialog.dialogPancel, dialog.lgzDialogPancel, dialog.woDialogPancel);
+            parent(dialog.lgzDialogPancel, dialog.lable1);
+            parent(dialog.woDialogPancel, dialog.lable2);
+            foreach (GameObject g in new[] { dialog.backgroundObject, dialog.dialogPancel, dialog.arrowPancel })
+            {
+                g.SetActive(false);
+            }
+            dialog.lgzDialogPancel.SetActive(dialog.roleIndes[0] == 0);
+            dialog.woDialogPancel.SetActive(dialog.roleIndes[0] != 0);
+            // the CG's animation: the scene opens, then the dialog begins with its first line popped in
+            AnimationEvents events = cg.AddComponent<AnimationEvents>();
+            events.messages = new[] { "OpenScene", "Begain", "InAnimationEnd" };
+            events.times = new[] { 0f, 1f, 1f };
+            button(cg, "buttonNextLine", cg, "NextStepWithToch");
+
             GameObject battle = child(root, "PrologBattle");
             PrologBattle prologBattle = battle.AddComponent<PrologBattle>();
-            prologBattle.prologNames = new TextAsset[0];
-            prologBattle.prologElements = new GameObject[0];
+            prologBattle.prologNames = new TextAsset[3];
+            prologBattle.prologElements = new GameObject[3];
+            for (int i = 0; i < 3; i++)
+            {
+                prologBattle.prologNames[i] = (TextAsset)Resources.Load("Prolog/prolog" + (i + 1));
+                GameObject element = battleTree("prolog" + (i + 1), typeof(PrologGameLogic));
+                PrologGameLogic logic = inTree<PrologGameLogic>(element.transform);
+                logic.battleController = prologBattle;
+                logic.gamePlayElements.SetActive(true);
+                logic.otherCameras.SetActive(true);
+                logic.gamePlayUI.SetActive(true);
+                logic.conversationElements.SetActive(false);
+                logic.conversationUI.SetActive(false);
+                logic.gameUI.skipButton.name = "buttonSkip";
+                UIButtonMessage skip = logic.gameUI.skipButton.GetComponent<UIButtonMessage>();
+                skip.target = battle;
+                skip.functionName = "SkipToEnd";
+                element.transform.parent = battle.transform;
+                prologBattle.prologElements[i] = element;
+            }
             guide.Steps = new GameObject[] { cg, battle };
             cg.SetActive(false);
             battle.SetActive(false);
@@ -123,7 +169,9 @@ namespace Host
             button(avatar.inputPart, "buttonSureName", root, "sureInput");
             button(avatar.chooseButtons, "buttonSureRole", root, "sureChooseRole");
             parent(avatar.root, avatar.inputPart, avatar.chooseButtons);
-            // the confirm shows once a hero is chosen (delayShowChooseButtons)
+            // the heroes show once the name is taken (or at once past the naming), the confirm once a hero is chosen
+            avatar.characters.SetActive(false);
+            avatar.note.SetActive(false);
             avatar.chooseButtons.SetActive(false);
             root.SetActive(true);
         }
@@ -203,6 +251,17 @@ namespace Host
         }
 
         // ---- helpers ----
+
+        // a component in a built tree that is not active yet (GetComponentInChildren looks at active objects only)
+        static T inTree<T>(Transform pRoot) where T : Component
+        {
+            T found = pRoot.GetComponent<T>();
+            for (int i = 0; found == null && i < pRoot.childCount; i++)
+            {
+                found = inTree<T>(pRoot.GetChild(i));
+            }
+            return found;
+        }
 
         static GameObject begin(string pName)
         {
@@ -287,6 +346,28 @@ namespace Host
             foreach (object c in pChildren)
             {
                 (c is GameObject g ? g.transform : ((Component)c).transform).parent = pParent.transform;
+            }
+        }
+    }
+
+    // An animation's events: each message sent to the object at its time after the animation starts.
+    public class AnimationEvents : MonoBehaviour
+    {
+        public string[] messages;
+        public float[] times;
+        float start;
+        int next;
+
+        void Start()
+        {
+            start = Time.time;
+        }
+
+        void Update()
+        {
+            while (next < messages.Length && Time.time - start >= times[next])
+            {
+                SendMessage(messages[next++]);
             }
         }
     }

@@ -60,13 +60,13 @@ namespace Host
             battleTree(pName).SetActive(true);
         }
 
-        // the GameLogic scene's objects under an inactive root
-        static GameObject battleTree(string pName)
+        // the GameLogic scene's objects under an inactive root (pLogic: a GameLogic of its own, e.g. the prologue's)
+        static GameObject battleTree(string pName, System.Type pLogic = null)
         {
             battleModels();
             GameObject root = begin(pName);
             GameObject logicObject = child(root, "GameLogic");
-            GameLogic logic = logicObject.AddComponent<GameLogic>();
+            GameLogic logic = (GameLogic)logicObject.AddComponent(pLogic ?? typeof(GameLogic));
             parent(root, logic.otherCameras, logic.gamePlayElements, logic.gamePlayUI, logic.conversationElements, logic.conversationUI,
                 logic.stateShowers, logic.effectContainer, logic.jumpTextContainer);
             logicObject.transform.parent = logic.gamePlayElements.transform;

@@ -110,9 +110,7 @@ public class GameSession : IDisposable
     public void newPlayer(string pAccount, string pName)
     {
         enter(pAccount);
-        waitFor("buttonSkip");
-        tap("buttonSkip");
-        waitFor("buttonSureName");
+        prologue();
         // the roles to choose from come first (ChooseAvatar.Start)
         Assert.True(runUntil(() => GameData.singleTon().roles != null));
         type("inputName", pName);
@@ -122,6 +120,21 @@ public class GameSession : IDisposable
         waitFor("buttonSureRole");
         tap("buttonSureRole");
         waitFor("playerName: " + pName);
+    }
+
+    // The CG's lines tapped through, the prologue's skip to its third battle, played on to the naming.
+    public void prologue()
+    {
+        Assert.True(runUntil(() =>
+        {
+            if (GameObject.Find("buttonNextLine") != null)
+            {
+                tap("buttonNextLine");
+            }
+            return GameObject.Find("buttonSkip") != null;
+        }), screen());
+        tap("buttonSkip");
+        waitFor("buttonSureName");
     }
 
     // The name is taken when its input goes; then the heroes can be chosen.

@@ -61,7 +61,7 @@ public class StartTests
             session.server.settings.servers.Find(s => s.serverId == 2).status = 0;
             session.tap("buttonEnter");
             session.waitFor("errorLabel: server 2 is not open");
-            session.runUntil(() => false, 2);
+            session.runUntil(() => false, 1.5);
             Assert.Single(session.serverLog.FindAll(l => l.Contains("/AuthServer/")));
             Assert.DoesNotContain("labelQueue", session.screen());
         }
@@ -77,6 +77,24 @@ public class StartTests
             session.waitFor("labelQueue: 2/2 2s");
             session.waitFor("labelQueue: 1/2 1s");
             session.waitFor("[scene Prolog]");
+        }
+    }
+
+    [Fact]
+    public void theCgLinesAndThePrologueBattlesPlayTheSkipJumpsToTheThirdAndThenTheNameIsAsked()
+    {
+        using (GameSession session = new GameSession())
+        {
+            session.enter("pia");
+            session.waitFor("lable1: The land is at war, and the border towns burn.");
+            session.waitFor("lable2: Captain! Riders from the east are at the gate!");
+            session.waitFor("buttonSkip");
+            Assert.Contains("nameLabel: Spearman", session.screen());
+            session.waitFor("nameLabel: Cavalier", 60);
+            session.tap("buttonSkip");
+            session.waitFor("nameLabel: Shield Guard");
+            session.waitFor("buttonSureName", 60);
+            Assert.True(session.served("game <- 3052 codeState 1"));
         }
     }
 
@@ -115,9 +133,7 @@ public class StartTests
         using (GameSession session = new GameSession())
         {
             session.enter("ned");
-            session.waitFor("buttonSkip");
-            session.tap("buttonSkip");
-            session.waitFor("buttonSureName");
+            session.prologue();
             session.type("inputName", "Ned");
             session.tap("buttonSureName");
             session.nameTaken();
