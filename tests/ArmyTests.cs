@@ -8,10 +8,11 @@ using Xunit;
 public class ArmyTests
 {
     // A new player on the main map; pSetup changes the stand-in's player first (test-only setup, before the login).
-    // pExtraHero: a hero the player has besides the start ones.
-    static GameSession onMap(string pAccount, Action<PlayerState> pSetup = null, int pExtraHero = 0)
+    // pExtraHero: a hero the player has besides the start ones. pStart: the servers' start setting ("veteran": a player
+    // well into the game, with every gate open).
+    static GameSession onMap(string pAccount, Action<PlayerState> pSetup = null, int pExtraHero = 0, string pStart = "")
     {
-        GameSession session = new GameSession();
+        GameSession session = new GameSession(pStart: pStart);
         PlayerState player = session.player(pAccount);
         lock (session.server.stateLock)
         {
@@ -50,6 +51,30 @@ public class ArmyTests
             s.tap("ArmyMaster", "switchSeat", "0");
             Assert.True(s.runUntil(() => inSeat(0) == 1004), s.screen());
             Assert.Equal(0, s.player("arr").findHero(1004).order);
+        }
+    }
+
+    [Fact]
+    public void aHeroOfTheLeadersLandJoiningTheArmyLightsTheLeadersRelation()
+    {
+        using (GameSession s = new GameSession())
+        {
+            s.newPlayer("rln", "Prln", "hero_0");
+            s.tap("FunctionManager", "openHeroDetail", "0");
+            s.waitFor("labelName: Blade Captain");
+            GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(1);
+            s.waitFor("relationDetail_0: [FF0000]Sworn Band");
+            s.tap("View_HeroShow(Clone)", "closeView");
+            s.tap("FunctionManager", "openBoard");
+            s.waitFor("numberLabel: 1 / 2");
+            s.tap("addHeroButton");
+            s.waitFor("labelName: Spearman");
+            s.tap("chooseButton");
+            s.waitFor("numberLabel: 2 / 2");
+            s.tap("FunctionManager", "openHeroDetail", "0");
+            s.waitFor("labelName: Blade Captain");
+            GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(1);
+            s.waitFor("relationDetail_0: [00FF00]Sworn Band");
         }
     }
 
@@ -146,7 +171,7 @@ public class ArmyTests
     [Fact]
     public void aTrainingOfferedForContributionIsAcceptedIntoTheHerosAttributes()
     {
-        using (GameSession s = onMap("trn", p => { p.level = 8; p.jungong = 100; }))
+        using (GameSession s = onMap("trn", null, 0, "veteran"))
         {
             PlayerState p = s.player("trn");
             Hero hero = p.findHero(p.roleHeroId);
@@ -157,7 +182,7 @@ public class ArmyTests
             Assert.True(s.runUntil(() => s.served("game <- 5007 codeState 1") && GameObject.Find("makeSureButtons") != null), s.screen());
             int ap = GameData.singleTon().heroTrainResultData.trainAttribute.apChanged;
             int before = PlayerHeroData.getPlayerHeroData(GameData.singleTon().playerHeroData, hero.heroId).baseAttribute.ap;
-            Assert.Equal(90, p.jungong);
+            Assert.Equal(990, p.jungong);
             s.tap("heroTrainView", "accept");
             s.waitFor("potentialLabel: 4");
             Assert.Contains("bApLabel: " + (before + ap), s.screen());
@@ -166,22 +191,45 @@ public class ArmyTests
     }
 
     [Fact]
+    public void aTrainingOfferLeftOpenIsOfferedAgainAfterAReload()
+    {
+        using (GameSession s = onMap("trr", null, 0, "veteran"))
+        {
+            s.tap("FunctionManager", "openHeroTrain", "0");
+            s.waitFor("potentialLabel: 10");
+            s.tap("heroTrainView", "normalTrainOne");
+            Assert.True(s.runUntil(() => s.served("game <- 5007 codeState 1") && GameObject.Find("makeSureButtons") != null), s.screen());
+            using (GameSession second = new GameSession(s.server, s.dataPath))
+            {
+                second.enter("trr");
+                second.waitFor("playerName: Ptrr");
+                second.tap("FunctionManager", "openHeroTrain", "0");
+                second.waitFor("consumeLabel: 1");
+                Assert.Contains("potentialLabel: 9", second.screen());
+                second.tap("heroTrainView", "accept");
+                Assert.True(second.runUntil(() => second.served("game <- 5008 codeState 1")), second.screen());
+            }
+        }
+    }
+
+    [Fact]
     public void trainingWithoutPotentialIsRefusedAndCostsNothing()
     {
-        using (GameSession s = onMap("trp", p => { p.level = 8; p.jungong = 100; }))
+        using (GameSession s = onMap("trp", null, 0, "veteran"))
         {
+            s.player("trp").findHero(s.player("trp").roleHeroId).potential = 0;
             s.tap("FunctionManager", "openHeroTrain", "0");
             s.waitFor("bApLabel:");
             s.tap("heroTrainView", "normalTrainOne");
             s.waitFor("not enough potential");
-            Assert.Equal(100, s.player("trp").jungong);
+            Assert.Equal(1000, s.player("trp").jungong);
         }
     }
 
     [Fact]
     public void soulsComposeANewHeroAndBreachAnOwnedOne()
     {
-        using (GameSession s = onMap("soul", p => { p.souls[1005] = 45; p.souls[1004] = 12; }))
+        using (GameSession s = onMap("soul", null, 0, "veteran"))
         {
             PlayerState p = s.player("soul");
             s.tap("FunctionManager", "openView_HeroListSoul");
@@ -194,7 +242,7 @@ public class ArmyTests
             s.tap("View_HeroList(Clone)", "chooseHero", "1");
             Assert.True(s.runUntil(() => s.served("game <- 5009 codeState 1")));
             Assert.Equal(1, p.findHero(1004).breakThroughCount);
-            Assert.Equal(10, p.findHero(1004).potential);
+            Assert.Equal(20, p.findHero(1004).potential);
             Assert.Equal(2, p.soulCount(1004));
         }
     }
@@ -202,29 +250,30 @@ public class ArmyTests
     [Fact]
     public void impartPassesAHerosExperienceToAnotherAndTheSourceIsGone()
     {
-        using (GameSession s = onMap("imp", p => { Hero h = p.findHero(1006); h.grade = 3; h.exp = 10; h.expSum = 400; }, 1006))
+        using (GameSession s = onMap("imp", null, 0, "veteran"))
         {
             PlayerState p = s.player("imp");
             s.tap("FunctionManager", "openView_HeroList");
             s.waitFor("labelName: Shield Guard");
-            int target = GameData.singleTon().playerHeroData.playerHeroes.FindIndex(h => h.heroID == p.roleHeroId);
+            int target = GameData.singleTon().playerHeroData.playerHeroes.FindIndex(h => h.heroID == 1003);
             s.tap("View_HeroList(Clone)", "chooseHero", target.ToString());
             s.waitFor("targetHeroName:");
             s.tap("View_HeroImpart(Clone)", "openHeroList");
             Assert.True(s.runUntil(() => impartList() != null), s.screen());
             impartList().SendMessage("chooseHero", 0);
-            s.waitFor("labelAvailableEXP: 320");
+            s.waitFor("labelAvailableEXP: 342200");
+            Assert.Contains("sourceHeroName: Spearman", s.screen());
             s.tap("View_HeroImpart(Clone)", "clickImpart80");
-            Assert.True(s.runUntil(() => s.served("game <- 5012 codeState 1") && s.screen().Contains("targetHeroLevel: LV.3")), s.screen());
-            Assert.Null(p.findHero(1006));
-            Assert.Equal(320, p.findHero(p.roleHeroId).expSum);
+            Assert.True(s.runUntil(() => s.served("game <- 5012 codeState 1") && s.screen().Contains("targetHeroLevel: LV.27")), s.screen());
+            Assert.Null(p.findHero(1004));
+            Assert.Equal(3000 + 342200, p.findHero(1003).expSum);
         }
     }
 
     [Fact]
     public void aDecomposedHeroIsGoneAndLeavesItsSouls()
     {
-        using (GameSession s = onMap("dec", p => p.level = 25, 1001))
+        using (GameSession s = onMap("dec", null, 1001, "veteran"))
         {
             s.tap("FunctionManager", "openView_HeroList");
             s.waitFor("labelName: Blade Captain");
@@ -242,10 +291,9 @@ public class ArmyTests
     [Fact]
     public void aReincarnationUsesTheCardsAndRunesAndRaisesTheHero()
     {
-        using (GameSession s = onMap("rei", p => { p.level = 25; p.addItem(9016001, 1); p.addItem(9013001, 10); p.addItem(9014001, 5); p.addItem(9015001, 2); }))
+        using (GameSession s = onMap("rei", null, 0, "veteran"))
         {
             PlayerState p = s.player("rei");
-            p.findHero(p.roleHeroId).grade = 30;
             s.tap("FunctionManager", "openHeroDetail", "0");
             s.waitFor("labelPower:");
             View_HeroShow show = GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>();
@@ -261,16 +309,17 @@ public class ArmyTests
     }
 
     [Fact]
-    public void aReincarnationBelowTheHerosLevelIsRefused()
+    public void aReincarnationWithoutItsCardIsRefused()
     {
-        using (GameSession s = onMap("rel", p => p.level = 25))
+        using (GameSession s = onMap("rel", null, 0, "veteran"))
         {
+            s.player("rel").items.RemoveAll(i => i.itemId == 9016001);
             s.tap("FunctionManager", "openHeroDetail", "0");
             s.waitFor("labelPower:");
             GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(3);
             s.waitFor("labelNewAP:");
             s.tap("heroReincarnateView", "executeReincarnate");
-            s.waitFor("the hero's level is too low");
+            s.waitFor("not enough items");
             Assert.Equal(0, s.player("rel").findHero(s.player("rel").roleHeroId).reincarnLevel);
         }
     }

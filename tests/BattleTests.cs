@@ -26,9 +26,10 @@ public class BattleTests
             session.waitFor("[scene scene_03]");
             session.waitFor("button exitButton", 60);
             session.waitFor("fortuneLabel: 200");
-            Assert.Contains("expLabel: EXP + 12", session.screen());
+            Assert.Contains("expLabel: EXP + 70", session.screen());
             session.tap("exitButton");
-            session.waitFor("playerExp: 12/120");
+            session.waitFor("playerExp: 0/110");
+            Assert.Contains("playerLevel: LV.2", session.screen());
             Assert.Contains("money: 10200", session.screen());
             Assert.Contains("playerOrder: 9/10", session.screen());
             Assert.Equal(3, GameData.singleTon().playerStageData.playerStages.Find(s => s.stageID == 101).starLevel);
@@ -39,7 +40,7 @@ public class BattleTests
     [Fact]
     public void aReplayPlaysTheSameFightAgainWithoutAskingTheServer()
     {
-        using (GameSession session = stageList("rep", p => p.level = 2))
+        using (GameSession session = stageList("rep"))
         {
             session.tap("View_StageList(Clone)", "fight");
             session.waitFor("button replayButton", 60);
@@ -64,7 +65,7 @@ public class BattleTests
             session.waitFor("button failExit", 60);
             session.tap("failExit");
             session.waitFor("playerOrder: 9/10");
-            Assert.Contains("playerExp: 0/120", session.screen());
+            Assert.Contains("playerExp: 0/70", session.screen());
             StageProgress first = session.player("los").stages[0];
             Assert.Equal(0, first.starCount);
             Assert.Equal(1, first.clgCount);

@@ -17,8 +17,9 @@ public class GameSession : IDisposable
     public readonly List<string> serverLog = new List<string>();
     bool ownsServer;
 
-    // pServer and pDataPath: a returning player, against the same servers and with the same saved data
-    public GameSession(Server pServer = null, string pDataPath = null)
+    // pServer and pDataPath: a returning player, against the same servers and with the same saved data;
+    // pStart: the servers' start setting ("veteran": new accounts start well into the game)
+    public GameSession(Server pServer = null, string pDataPath = null, string pStart = "")
     {
         EngineHost.reset();
         dataPath = pDataPath ?? Directory.CreateTempSubdirectory("game").FullName;
@@ -30,6 +31,7 @@ public class GameSession : IDisposable
             Settings settings = Settings.loadDefault();
             settings.httpPort = 0;
             settings.socketPort = 0;
+            settings.start = pStart;
             pServer = Host.Program.start(settings);
         }
         server = pServer;
@@ -106,8 +108,8 @@ public class GameSession : IDisposable
         tap("buttonEnter");
     }
 
-    // A new player's way to land_0: the prologue, a name, a role (jobs 11-12).
-    public void newPlayer(string pAccount, string pName)
+    // A new player's way to land_0: the prologue, a name, a role (jobs 11-12); pRole: the role's button.
+    public void newPlayer(string pAccount, string pName, string pRole = "hero_1")
     {
         enter(pAccount);
         waitFor("buttonSkip");
@@ -118,7 +120,7 @@ public class GameSession : IDisposable
         type("inputName", pName);
         tap("buttonSureName");
         nameTaken();
-        tap("hero_1");
+        tap(pRole);
         tap("buttonSureRole");
         waitFor("playerName: " + pName);
     }

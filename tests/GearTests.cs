@@ -6,10 +6,11 @@ using Xunit;
 // Equipment and skills (jobs 23-31), as a player taps through them from the main map.
 public class GearTests
 {
-    // A new player on the main map; pSetup prepares the stand-in's player before the role is made.
-    static GameSession land(string pAccount, Action<PlayerState, Server> pSetup = null)
+    // A new player on the main map; pSetup prepares the stand-in's player before the role is made; pStart: the servers'
+    // start setting ("veteran": a player well into the game, with every gate open).
+    static GameSession land(string pAccount, Action<PlayerState, Server> pSetup = null, string pStart = "")
     {
-        GameSession session = new GameSession();
+        GameSession session = new GameSession(pStart: pStart);
         pSetup?.Invoke(session.player(pAccount), session.server);
         session.newPlayer(pAccount, pAccount.ToUpper());
         return session;
@@ -77,7 +78,7 @@ public class GearTests
     [Fact]
     public void enhancingRaisesTheLevelForTheSilverOfTheTable()
     {
-        using (GameSession session = land("eqc", (p, server) => p.level = 4))
+        using (GameSession session = land("eqc", null, "veteran"))
         {
             improveBlade(session);
             Assert.Contains("consumeLabel: -120", session.screen());
@@ -91,7 +92,7 @@ public class GearTests
     [Fact]
     public void enhancingWithoutTheSilverShowsTheServersErrorAndKeepsTheLevel()
     {
-        using (GameSession session = land("eqd", (p, server) => { p.level = 4; p.silver = 100; }))
+        using (GameSession session = land("eqd", (p, server) => p.silver = 100, "veteran"))
         {
             improveBlade(session);
             session.tap("viewEnhance", "enhance");
@@ -104,7 +105,7 @@ public class GearTests
     [Fact]
     public void refiningUsesTheChosenMaterialsFromTheBag()
     {
-        using (GameSession session = land("eqe", (p, server) => p.level = 4))
+        using (GameSession session = land("eqe", null, "veteran"))
         {
             improveBlade(session);
             session.tap("View_EquipmentImprove(Clone)", "chooseTab", "1");
@@ -143,7 +144,7 @@ public class GearTests
     [Fact]
     public void clearingJunkSellsEverySpareWhitePieceOfLevelOne()
     {
-        using (GameSession session = land("eqg", (p, server) => p.level = 7))
+        using (GameSession session = land("eqg", null, "veteran"))
         {
             session.tap("FunctionManager", "openView_EquipmentList");
             session.waitFor("labelName: Blue Steel Blade");
@@ -198,7 +199,7 @@ public class GearTests
     [Fact]
     public void upgradingASkillSpendsTheSkillPointsOfItsLevel()
     {
-        using (GameSession session = land("skb", (p, server) => { p.level = 7; p.skillPoint = 50; }))
+        using (GameSession session = land("skb", null, "veteran"))
         {
             skillList(session);
             session.tap("View_SkillList(Clone)", "chooseSkillByStr", "0");
@@ -206,16 +207,17 @@ public class GearTests
             session.tap("View_SkillUpgrade(Clone)", "upgrade");
             waitServed(session, "game <- 7005 codeState 1");
             session.waitFor("newLevelLabel: LV.2");
-            Assert.Equal(30, session.player("skb").skillPoint);
-            Assert.True(session.runUntil(() => GameData.singleTon().playerData.skillSpoint == 30));
+            Assert.Equal(480, session.player("skb").skillPoint);
+            Assert.True(session.runUntil(() => GameData.singleTon().playerData.skillSpoint == 480));
         }
     }
 
     [Fact]
     public void upgradingWithoutTheSkillPointsShowsTheServersError()
     {
-        using (GameSession session = land("skc", (p, server) => p.level = 7))
+        using (GameSession session = land("skc", null, "veteran"))
         {
+            session.player("skc").skillPoint = 0;
             skillList(session);
             session.tap("View_SkillList(Clone)", "chooseSkillByStr", "0");
             session.waitFor("view   View_SkillUpgrade");

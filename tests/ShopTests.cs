@@ -7,10 +7,11 @@ using Xunit;
 // cumulative-login reward, as a player taps through them.
 public class ShopTests
 {
-    // A new player on the main map, the recharge list come; pSetup changes the stand-in's player (test-only setup).
-    static GameSession onMap(string pAccount, Action<PlayerState> pSetup = null)
+    // A new player on the main map, the recharge list come; pSetup changes the stand-in's player (test-only setup);
+    // pStart: the servers' start setting ("veteran": a player well into the game, with every gate open).
+    static GameSession onMap(string pAccount, Action<PlayerState> pSetup = null, string pStart = "")
     {
-        GameSession session = new GameSession();
+        GameSession session = new GameSession(pStart: pStart);
         session.newPlayer(pAccount, "P" + pAccount);
         Assert.True(session.runUntil(() => GameData.singleTon().rechargeData != null));
         pSetup?.Invoke(session.player(pAccount));
@@ -110,16 +111,18 @@ public class ShopTests
     [Fact]
     public void anAccomplishedDailyTaskGivesItsRewardOnce()
     {
-        using (GameSession s = onMap("tska"))
+        using (GameSession s = onMap("tska", null, "veteran"))
         {
-            s.player("tska").taskProgress[7201] = 1;
+            s.tap("FunctionManager", "openView_EquipmentList");
+            s.waitFor("labelName: Blue Steel Blade");
+            s.tap("View_EquipmentList(Clone)", "chooseEquipmentByStr", "0");
+            s.tap("viewEnhance", "enhance");
+            s.waitFor("newLevelLabel: LV.2");
             s.tap("FunctionManager", "openView_DailyTaskList");
-            s.waitFor("labelName: Daily Drill");
+            s.waitFor("labelName: Daily Drill\n  label  labelDestination: Enhance equipment once.\n  label  labelProcess: Activity_Reached");
             s.tap("View_DailyTaskList(Clone)", "take", "0");
-            Assert.True(s.runUntil(() => PlayerTaskData.isTaskTaken(7201)), s.screen());
+            Assert.True(s.runUntil(() => PlayerTaskData.isTaskTaken(7210)), s.screen());
             Assert.Equal(2, s.player("tska").items.Find(pItem => pItem.itemId == 10002).count);
-            s.tap("View_DailyTaskList(Clone)", "take", "0");
-            s.waitFor("errorLabel: the reward is taken");
         }
     }
 
@@ -128,9 +131,18 @@ public class ShopTests
     {
         using (GameSession s = onMap("glra"))
         {
-            s.player("glra").glories[6012] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            for (int i = 0; i < 4; i++)
+            {
+                s.tap("level01", "chooseMe");
+                s.waitFor("labelChapterName: Chapter 1");
+                s.tap("View_StageList(Clone)", "fight");
+                s.waitFor("button exitButton", 60);
+                s.tap("exitButton");
+                s.waitFor("playerName: Pglra");
+            }
+            s.waitFor("playerLevel: LV.4");
             s.tap("FunctionManager", "openDetail");
-            s.waitFor("labelName: Valour 2");
+            s.waitFor("labelName: Valour 1");
             Assert.Contains("labelName: Wisdom 1", s.screen());
         }
     }

@@ -42,9 +42,58 @@ namespace GameServerStandIn
                     data.tables[name] = json;
                 }
             }
+            if (data.prototypes.ContainsKey(4000))
+            {
+                makeStages(data.prototypes[4000]);
+            }
             byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(all.ToString()));
             data.prototypesVersion = BitConverter.ToInt64(hash, 0) & 0xFFFFFF;
             return data;
+        }
+
+        /// <summary>The stages of each chapter that lists none, made by the table's stageRule (said in its comment);
+        /// the rule itself is not sent.</summary>
+        static void makeStages(JsonObject pTable)
+        {
+            JsonObject rule = pTable["stageRule"] as JsonObject;
+            if (rule == null)
+            {
+                return;
+            }
+            pTable.Remove("stageRule");
+            int count = Session.readInt(rule, "stagesPerChapter");
+            JsonArray drops = rule["equipDrops"].AsArray(), scenes = rule["scenes"].AsArray(), heroes = rule["heroes"].AsArray();
+            foreach (JsonNode chapter in pTable["chapters"].AsArray())
+            {
+                if (chapter["stages"] != null)
+                {
+                    continue;
+                }
+                int c = Session.readInt(chapter.AsObject(), "id");
+                JsonArray stages = new JsonArray();
+                for (int n = 1; n <= count + 1; n++)
+                {
+                    bool elite = n > count;
+                    int turn = (c - 1) * count + n - 1;
+                    JsonObject stage = rule[elite ? "elite" : "normal"].DeepClone().AsObject();
+                    stage["id"] = c * 100 + (elite ? Session.readInt(rule, "eliteNumber") : n);
+                    stage["name"] = elite ? "Elite " + c : "Stage " + c + "-" + n;
+                    stage["des"] = elite ? "A hard fight for chapter " + c + "." : "Clear the enemy camp " + c + "-" + n + ".";
+                    stage["sceneName"] = scenes[turn % scenes.Count].DeepClone();
+                    stage["icon"] = heroes[turn % heroes.Count]["icon"].DeepClone();
+                    stage["modelId"] = heroes[turn % heroes.Count]["modelId"].DeepClone();
+                    int exp = Session.readInt(rule, "exp") + Session.readInt(rule, "expPerChapter") * (c - 1);
+                    stage["rewardExp"] = elite ? exp * Session.readInt(rule, "eliteExpFactor") : exp + Session.readInt(rule, "expPerStage") * (n - 1);
+                    if (!elite)
+                    {
+                        stage["type"] = n == count ? Session.readInt(rule, "lastType") : Session.readInt(stage, "type");
+                        stage["drops"] = new JsonArray(new JsonObject { ["itemId"] = drops[turn % drops.Count].DeepClone(), ["count"] = 1 },
+                            new JsonObject { ["itemId"] = 1, ["count"] = Session.readInt(rule, "silverPerChapter") * c });
+                    }
+                    stages.Add(stage);
+                }
+                chapter["stages"] = stages;
+            }
         }
 
         public JsonArray prototypeList(int pCmd, string pListKey)

@@ -29,7 +29,24 @@ namespace GameServerStandIn
             return list;
         }
 
-        public Hero findHeroByPkid(long pPkid)
+        /// <summary>The relations (4004) of an army hero that light: of type 1 (same land) when another hero of the army is
+        /// of the hero's country (4001).</summary>
+        public System.Text.Json.Nodes.JsonArray relationIds(Server pServer, Hero pHero)
+        {
+            System.Text.Json.Nodes.JsonArray ids = new System.Text.Json.Nodes.JsonArray();
+            int country = Session.readInt(pServer.data.find(4001, "heros", "id", pHero.heroId), "country");
+            bool sameLand = army().Exists(h => h != pHero && Session.readInt(pServer.data.find(4001, "heros", "id", h.heroId), "country") == country);
+            foreach (System.Text.Json.Nodes.JsonNode node in pServer.data.prototypeList(4004, "relations"))
+            {
+                if (Session.readInt(node.AsObject(), "heroId") == pHero.heroId && Session.readInt(node.AsObject(), "type") == 1 && sameLand && pHero.order >= 0)
+                {
+                    ids.Add(Session.readInt(node.AsObject(), "id"));
+                }
+            }
+            return ids;
+        }
+
+                public Hero findHeroByPkid(long pPkid)
         {
             return heroes.Find(h => h.pkid == pPkid);
         }

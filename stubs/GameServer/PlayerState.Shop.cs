@@ -20,7 +20,7 @@ namespace GameServerStandIn
         public List<long> removedItems = new List<long>();
         public List<int> boughtVipGifts = new List<int>();
         public List<RechargeOrder> orders = new List<RechargeOrder>();
-        /// <summary>Task id → progress, for task kinds the stand-in does not derive from the player's state.</summary>
+        /// <summary>Task type → what the player did of it (PlayerState.Tasks.cs), the daily types today.</summary>
         public Dictionary<int, int> taskProgress = new Dictionary<int, int>();
         public List<int> tasksTaken = new List<int>();
         /// <summary>The glories earned: glory id → when (unix ms).</summary>

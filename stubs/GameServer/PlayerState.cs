@@ -250,6 +250,7 @@ namespace GameServerStandIn
                 shootLeft[i] = Session.readInt(modes[i].AsObject(), "dailyCount");
             }
             recruitLowFree = Session.readInt(pServer.data.table("recruit"), "lowFreePerDay");
+            startTaskDay(pServer);
         }
 
         /// <summary>Makes the chosen role: the leading hero with its talent skill and the start equipment.</summary>
@@ -268,6 +269,52 @@ namespace GameServerStandIn
                 addHero(pServer, (int)node);
             }
             giveStartGear(pServer);
+            if (pServer.settings.start == "veteran")
+            {
+                startVeteran(pServer, pServer.data.table("player")["veteran"].AsObject());
+            }
+        }
+
+        /// <summary>A player well into the game: the level, every stage of the first chapters passed with three stars,
+        /// the heroes raised by experience (the start ones by heroExp) and more of them, and the values, items and
+        /// souls of the setup.</summary>
+        private void startVeteran(Server pServer, JsonObject pSetup)
+        {
+            level = Session.readInt(pSetup, "level");
+            JsonArray chapters = pServer.data.prototypeList(4000, "chapters");
+            for (int i = 0; i < chapters.Count && i < Session.readInt(pSetup, "passedChapters"); i++)
+            {
+                foreach (JsonNode stage in chapters[i]["stages"].AsArray())
+                {
+                    openStage(Session.readInt(stage.AsObject(), "id"));
+                    findStage(Session.readInt(stage.AsObject(), "id")).starCount = 3;
+                }
+            }
+            foreach (Hero hero in heroes)
+            {
+                addExp(pServer, hero, Session.readInt(pSetup, "heroExp"));
+            }
+            foreach (JsonNode node in pSetup["heroes"].AsArray())
+            {
+                Hero hero = findHero(Session.readInt(node.AsObject(), "heroId"));
+                if (hero == null)
+                {
+                    addExp(pServer, addHero(pServer, Session.readInt(node.AsObject(), "heroId")), Session.readInt(node.AsObject(), "exp"));
+                }
+            }
+            heroes.ForEach(h => h.potential = Session.readInt(pSetup, "heroPotential"));
+            foreach (var value in pSetup["values"].AsObject())
+            {
+                GetType().GetField(value.Key).SetValue(this, (int)value.Value);
+            }
+            foreach (JsonNode node in pSetup["items"].AsArray())
+            {
+                addItem(Session.readInt(node.AsObject(), "itemId"), Session.readInt(node.AsObject(), "count"));
+            }
+            foreach (JsonNode node in pSetup["souls"].AsArray())
+            {
+                souls[Session.readInt(node.AsObject(), "heroId")] = Session.readInt(node.AsObject(), "soulCount");
+            }
         }
 
         /// <summary>Adds a hero out of the army, with its talent skill.</summary>

@@ -57,6 +57,11 @@ namespace GameServerStandIn
             Server server = new Server();
             server.settings = pSettings;
             server.data = DataTables.load(pSettings.dataPath);
+            if (pSettings.bossHours != null)
+            {
+                server.data.table("boss")["openHours"] = new JsonArray(pSettings.bossHours.ConvertAll(h => (JsonNode)h).ToArray());
+                server.data.table("boss")["openMinutes"] = pSettings.bossMinutes;
+            }
             server.registerCommands();
 
             server.socketListener = new TcpListener(IPAddress.Parse(pSettings.host), pSettings.socketPort);
@@ -166,6 +171,11 @@ namespace GameServerStandIn
                     lock (stateLock)
                     {
                         answer = handler(pSession, pRequest) ?? new JsonObject();
+                        // what the player did counts for the tasks; the client hears of their new progress (22002)
+                        if (!answer.ContainsKey("codeState") && pSession.player != null && pSession.player.countDone(this, pCmd, answer))
+                        {
+                            pSession.push(22002, Tasks.list(pSession, null));
+                        }
                     }
                 }
                 catch (Exception e)

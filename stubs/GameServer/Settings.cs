@@ -26,6 +26,12 @@ namespace GameServerStandIn
         // the reincarnation switch sent with the login answer
         public int isopen = 1;
         public List<ServerEntry> servers = new List<ServerEntry>();
+        // "veteran": a new account starts well into the game, as data/player.json's "veteran" says; "" (the default):
+        // a new player
+        public string start = "";
+        // the world boss's daily window: it comes out at each of bossHours for bossMinutes; unset: data/boss.json's
+        public List<int> bossHours;
+        public int bossMinutes;
 
         public static Settings load(string pPath)
         {

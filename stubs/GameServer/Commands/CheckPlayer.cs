@@ -70,7 +70,7 @@ namespace GameServerStandIn
                     ["powerValue"] = (int)attr["ap"] + (int)attr["dp"] + (int)attr["hp"] / 5 + (int)attr["wl"],
                     ["skillData"] = skills,
                     ["equipData"] = equips,
-                    ["relationIds"] = new JsonArray()
+                    ["relationIds"] = target.relationIds(pSession.server, h)
                 });
             }
             JsonObject show = new JsonObject

@@ -1,4 +1,4 @@
-// Stand-in for the game server: the player's glories (3040), those the player has earned.
+// Stand-in for the game server: the player's glories (3040), those the player has earned (PlayerState.Tasks.cs).
 using System.Text.Json.Nodes;
 
 namespace GameServerStandIn
@@ -9,6 +9,7 @@ namespace GameServerStandIn
         [Command(3040)]
         static JsonObject glories(Session pSession, JsonObject pRequest)
         {
+            pSession.player.awardGlories(pSession.server);
             JsonArray list = new JsonArray();
             foreach (var glory in pSession.player.glories)
             {

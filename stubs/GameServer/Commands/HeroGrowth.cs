@@ -73,8 +73,14 @@ namespace GameServerStandIn
                 ["heroId"] = hero.heroId,
                 ["militaryExploitCosume"] = jungong,
                 ["goldCosume"] = gold,
-                ["heroTraining"] = new JsonObject { ["potentialCosume"] = times, ["ap"] = offer[0], ["dp"] = offer[1], ["hp"] = offer[2], ["wl"] = offer[3] }
+                ["heroTraining"] = offerJson(offer)
             };
+        }
+
+        /// <summary>A training offer as heroTraining {potentialCosume, ap, dp, hp, wl}.</summary>
+        internal static JsonObject offerJson(int[] pOffer)
+        {
+            return new JsonObject { ["potentialCosume"] = pOffer[4], ["ap"] = pOffer[0], ["dp"] = pOffer[1], ["hp"] = pOffer[2], ["wl"] = pOffer[3] };
         }
 
         /// <summary>5008 {heroId, operate 1 accept / 0 refuse} → {heroId, potential, attr}.</summary>

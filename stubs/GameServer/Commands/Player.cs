@@ -60,6 +60,7 @@ namespace GameServerStandIn
             JsonArray list = new JsonArray();
             foreach (Hero h in pSession.player.heroes)
             {
+                pSession.player.pendingTrain.TryGetValue(h.pkid, out int[] offer);
                 list.Add(new JsonObject
                 {
                     ["pkid"] = h.pkid,
@@ -70,7 +71,8 @@ namespace GameServerStandIn
                     ["expSum"] = h.expSum,
                     ["state"] = h.order >= 0 ? 1 : 0,
                     ["potential"] = h.potential,
-                    ["isTraining"] = 0,
+                    ["isTraining"] = offer == null ? 0 : 1,
+                    ["heroTraining"] = offer == null ? null : HeroGrowth.offerJson(offer),
                     ["breakThroughCount"] = h.breakThroughCount,
                     ["attr"] = HeroGrowth.attribute(pSession, h)
                 });
@@ -223,7 +225,7 @@ namespace GameServerStandIn
                     ["powerValue"] = power,
                     ["equips"] = equips,
                     ["skills"] = skillList,
-                    ["relationIds"] = new JsonArray(),
+                    ["relationIds"] = p.relationIds(pSession.server, h),
                     ["attr"] = attr
                 });
             }

@@ -1,15 +1,13 @@
 // Stand-in for the game server: the tasks (22000 list, 22002 update, 22001 take a reward) of the task table
 // (4024). A task shows when it starts a chain or its parent's reward is taken, and the level fits; its progress
-// comes from the player's stages (pass a stage) and level, else from the player's task progress.
+// comes from the player's state (stages, stars, level, VIP level) or what the player did (PlayerState.Tasks.cs).
 using System.Text.Json.Nodes;
 
 namespace GameServerStandIn
 {
     public static class Tasks
     {
-        // the client's TaskType and TaskState values
-        const int passStage = 1;
-        const int playerLevel = 4;
+        // the client's TaskState values
         const int accomplished = 1;
         const int taken = 2;
 
@@ -29,19 +27,7 @@ namespace GameServerStandIn
                 }
                 int type = Session.readInt(task, "taskType");
                 int cond = Session.readInt(task, "taskCond");
-                int param;
-                if (type == passStage)
-                {
-                    param = p.stages.Exists(pStage => pStage.stageId == cond && pStage.starCount > 0) ? cond : 0;
-                }
-                else if (type == playerLevel)
-                {
-                    param = p.level;
-                }
-                else
-                {
-                    p.taskProgress.TryGetValue(taskId, out param);
-                }
+                int param = p.taskParam(pSession.server, task);
                 list.Add(new JsonObject
                 {
                     ["state"] = p.tasksTaken.Contains(taskId) ? taken : param >= cond ? accomplished : 0,
