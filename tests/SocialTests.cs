@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -66,8 +67,9 @@ public class SocialTests
             Assert.False(active("DeclareWarScene"));
             s.tap("VisitEmperorScene", "visit");
             s.waitFor("labelDoneCount:");
-            Assert.True(s.runUntil(() => GameData.singleTon().energyRefreshMessage != null && GameData.singleTon().energyRefreshMessage.energy == 80));
             Assert.Equal(1, s.player("visi").visitCount);
+            s.tap("ActivityScene", "exit");
+            s.waitFor("playerEnergy: 80/60");
         }
     }
 
@@ -160,8 +162,17 @@ public class SocialTests
         }
     }
 
+    // The first spare skill the client lists is paid as the skill chooser hands its choice to MarryScene (the
+    // chooser's table is the host's part), then the sure card is taken.
+    static void marryByTheSureCard(GameSession s)
+    {
+        PlayerSkill spare = GameData.singleTon().playerSkillData.playerSkills.Find(k => k.heroID < 0);
+        GameObject.Find("MarryScene").SendMessage("sureChoosed", new List<long> { spare.skillIndex });
+        s.tap("MarryScene", "executeMarry", "2");
+    }
+
     [Fact]
-    public void marryingByTheSureCardCostsItsGoldAndGivesSkillPoints()
+    public void marryingByTheSureCardPaysTheSkillsForTwiceTheirValueAndOnlyWithSkills()
     {
         using (GameSession s = onMap("marr"))
         {
@@ -170,10 +181,15 @@ public class SocialTests
             s.tap("ActivityScene", "chooseActivityByStr", "7");
             Assert.True(s.runUntil(() => GameData.singleTon().activityMarryCheckData != null));
             s.tap("MarryScene", "executeMarry", "2");
-            Assert.True(s.runUntil(() => GameData.singleTon().activityMarryExecuteData != null));
-            Assert.True(GameData.singleTon().activityMarryExecuteData.isRight);
-            Assert.Equal(50, s.player("marr").gold);
-            Assert.Equal(5, s.player("marr").skillPoint);
+            s.waitFor("errorLabel: no skill paid");
+            s.tap("ErrorView(Clone)", "closeView");
+            marryByTheSureCard(s);
+            // a level-1 skill recycles for 10 points; the sure card costs 50 gold a skill
+            s.waitFor("labelSP: 20");
+            s.waitFor("labelGold: 50");
+            // the paid skill is gone from the client's list, so the next one pays another
+            marryByTheSureCard(s);
+            s.waitFor("labelSP: 40");
         }
     }
 

@@ -1,5 +1,7 @@
 // Stand-in for the game server's player records, gear part: the spare equipment, skills and refine materials a
 // new role gets (data/gear.json), and the treasure hunt's pending find.
+using System;
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
 namespace GameServerStandIn
@@ -11,6 +13,8 @@ namespace GameServerStandIn
         public int foundType;
         public long foundPlayerId;
         public int findCount;
+        /// <summary>The skills (id) gone since the last skill update (13001 reports them gone).</summary>
+        public List<long> skillsGone = new List<long>();
 
         /// <summary>The spare gear of data/gear.json, worn by no one.</summary>
         public void giveStartGear(Server pServer)
@@ -38,6 +42,13 @@ namespace GameServerStandIn
         public HeroSkill findSkill(long pId)
         {
             return skills.Find(s => s.id == pId);
+        }
+
+        /// <summary>Removes the skills that match, kept in skillsGone for the next 13001.</summary>
+        public void removeSkills(Predicate<HeroSkill> pMatch)
+        {
+            skillsGone.AddRange(skills.FindAll(pMatch).ConvertAll(s => s.id));
+            skills.RemoveAll(pMatch);
         }
 
         /// <summary>The count of a skill's piece (its order 1-8), kept in pieces.</summary>

@@ -189,7 +189,7 @@ namespace GameServerStandIn
             return declareWarCheck(pSession, pRequest);
         }
 
-        /// <summary>12012 → as 12010: one visit more, which restores energy (push 1000).</summary>
+        /// <summary>12012 → as 12010: one visit more, which restores energy (push 1000). Then 13000 [0].</summary>
         [Command(12012)]
         static JsonObject visitEmperor(Session pSession, JsonObject pRequest)
         {
@@ -201,6 +201,7 @@ namespace GameServerStandIn
             p.visitCount++;
             p.energy += Session.readInt(social(pSession, "visitEmperor"), "energy");
             pSession.push(1000, new JsonObject { ["jl"] = p.order, ["tl"] = p.energy, ["lastRecover"] = p.lastRecover });
+            Update.pushStates(pSession, 0);
             return visitEmperorCheck(pSession, pRequest);
         }
 
@@ -351,7 +352,8 @@ namespace GameServerStandIn
         }
 
         /// <summary>12100 {ids (skills paid), doubled, kill} → {times, result (1 right), addPoint, cosumeIds}: a guess
-        /// (sure when killed for gold) gives skill points, twice when doubled for gold.</summary>
+        /// (sure when killed for killCost per skill) gives the paid skills' recycle value ×2, ×4 when doubled for
+        /// doubledCost per skill; nothing paid is refused.</summary>
         [Command(12100)]
         static JsonObject marry(Session pSession, JsonObject pRequest)
         {
@@ -360,8 +362,9 @@ namespace GameServerStandIn
             JsonObject m = social(pSession, "marry");
             bool doubled = Session.readString(pRequest, "doubled") == "true" || Session.readString(pRequest, "doubled") == "1";
             bool kill = Session.readString(pRequest, "kill") == "true" || Session.readString(pRequest, "kill") == "1";
-            int cost = (doubled ? Session.readInt(m, "doubledCost") : 0) + (kill ? Session.readInt(m, "killCost") : 0);
             JsonArray ids = pRequest["ids"] as JsonArray ?? new JsonArray();
+            int cost = ((doubled ? Session.readInt(m, "doubledCost") : 0) + (kill ? Session.readInt(m, "killCost") : 0)) * ids.Count;
+            int value = 0;
             List<HeroSkill> paid = new List<HeroSkill>();
             foreach (JsonNode id in ids)
             {
@@ -371,6 +374,12 @@ namespace GameServerStandIn
                     return Server.error(Server.failed, "no such free skill " + id);
                 }
                 paid.Add(skill);
+                JsonObject row = Skill.level(pSession, skill, skill.grade);
+                value += row == null ? 0 : Session.readInt(row, "recyclReturn");
+            }
+            if (paid.Count == 0)
+            {
+                return Server.error(Server.failed, "no skill paid");
             }
             if (p.marryTimes <= 0 || p.gold < cost)
             {
@@ -378,9 +387,9 @@ namespace GameServerStandIn
             }
             p.marryTimes--;
             p.gold -= cost;
-            p.skills.RemoveAll(paid.Contains);
+            p.removeSkills(paid.Contains);
             bool right = kill || random.Next(2) == 0;
-            int points = right ? Session.readInt(m, "skillPoint") * (doubled ? 2 : 1) : 0;
+            int points = right ? value * (doubled ? 4 : 2) : 0;
             p.skillPoint += points;
             Update.pushStates(pSession, 0, Update.skillState);
             return new JsonObject { ["times"] = p.marryTimes, ["result"] = right ? 1 : 0, ["addPoint"] = points, ["cosumeIds"] = ids.DeepClone() };

@@ -139,7 +139,7 @@ namespace GameServerStandIn
             }
             if (p.energy < cost)
             {
-                return Server.error(Server.failed, "not enough energy");
+                return Server.error(704, "not enough energy");
             }
             if (p.arenaCount <= 0)
             {

@@ -201,6 +201,7 @@ namespace GameServerStandIn
             {
                 p.addItem(Session.readInt(node.AsObject(), "itemId"), -Session.readInt(node.AsObject(), "count"));
             }
+            p.removedItems.AddRange(p.items.FindAll(i => i.count <= 0).ConvertAll(i => i.pkid));
             p.items.RemoveAll(i => i.count <= 0);
             string quality = Session.readInt(proto(pSession, equip), "color") >= 4 ? "purple" : "blue";
             equip.refineValue += value;

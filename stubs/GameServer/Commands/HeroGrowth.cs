@@ -194,7 +194,7 @@ namespace GameServerStandIn
             p.addExp(pSession.server, target, impartExp(pSession, source, advanced));
             p.heroes.Remove(source);
             p.heroesGone.Add(source.pkid);
-            p.skills.RemoveAll(s => s.heroId == source.heroId);
+            p.removeSkills(s => s.heroId == source.heroId);
             Update.pushStates(pSession, 0, Update.skillState);
             pushHero(pSession, target);
             return new JsonObject { ["srcHeroId"] = source.heroId, ["tarHeroId"] = target.heroId, ["oldAttr"] = old, ["newAttr"] = impartAttr(pSession, target) };
@@ -269,7 +269,7 @@ namespace GameServerStandIn
             }
             p.heroes.Remove(hero);
             p.heroesGone.Add(hero.pkid);
-            p.skills.RemoveAll(s => s.heroId == hero.heroId);
+            p.removeSkills(s => s.heroId == hero.heroId);
             JsonArray bySoul = pSession.server.data.table("army")["decomposeSoulsByColor"].AsArray();
             int c = color(pSession, hero.heroId);
             int count = c < bySoul.Count ? (int)bySoul[c] : 0;
@@ -344,7 +344,7 @@ namespace GameServerStandIn
                 exp += transformExp(pSession, hero.heroId, "hero");
                 p.heroes.Remove(hero);
                 p.heroesGone.Add(hero.pkid);
-                p.skills.RemoveAll(s => s.heroId == hero.heroId);
+                p.removeSkills(s => s.heroId == hero.heroId);
             }
             foreach (JsonNode node in soulList)
             {

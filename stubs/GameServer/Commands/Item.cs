@@ -42,6 +42,15 @@ namespace GameServerStandIn
             return new JsonObject { ["type"] = type, ["value"] = value };
         }
 
+        /// <summary>The type the bag reads (ConsumeItemType): a consume item's (4006 type 9) from the consume-item
+        /// table (4014), else the item table's (refine materials 10, runes 13-16).</summary>
+        internal static int bagType(Server pServer, JsonObject pProto)
+        {
+            int type = pProto == null ? 0 : Session.readInt(pProto, "type");
+            JsonObject consume = type == 9 ? pServer.data.find(4014, "cosumeItemData", "id", Session.readInt(pProto, "proId")) : null;
+            return consume == null ? type : Session.readInt(consume, "type");
+        }
+
         /// <summary>13005 → {updatePackage}: every item as changed (updateState 0), the ones gone as -1.</summary>
         [Command(13005)]
         static JsonObject update(Session pSession, JsonObject pRequest)
@@ -61,7 +70,7 @@ namespace GameServerStandIn
                     ["count"] = item.count,
                     ["name"] = proto == null ? "" : Session.readString(proto, "name"),
                     ["des"] = proto == null ? "" : Session.readString(proto, "des"),
-                    ["type"] = proto == null ? 0 : Session.readInt(proto, "type"),
+                    ["type"] = bagType(pSession.server, proto),
                     ["icon"] = proto == null ? "" : Session.readString(proto, "icon"),
                     ["proId"] = proto == null ? 0 : Session.readInt(proto, "proId")
                 });

@@ -134,7 +134,7 @@ namespace GameServerStandIn
             return new JsonObject { ["debrisList"] = list };
         }
 
-        /// <summary>8000: the bag; names, types and icons come from the item table (4006).</summary>
+        /// <summary>8000: the bag; names and icons come from the item table (4006), types as the bag reads them.</summary>
         [Command(8000)]
         static JsonObject items(Session pSession, JsonObject pRequest)
         {
@@ -151,7 +151,7 @@ namespace GameServerStandIn
                     ["count"] = item.count,
                     ["name"] = proto == null ? "" : Session.readString(proto, "name"),
                     ["des"] = proto == null ? "" : Session.readString(proto, "des"),
-                    ["type"] = proto == null ? 0 : Session.readInt(proto, "type"),
+                    ["type"] = ItemUse.bagType(pSession.server, proto),
                     ["icon"] = proto == null ? "" : Session.readString(proto, "icon"),
                     ["proId"] = proto == null ? 0 : Session.readInt(proto, "proId")
                 });

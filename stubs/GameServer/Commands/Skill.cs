@@ -9,7 +9,7 @@ namespace GameServerStandIn
     public static class Skill
     {
         /// <summary>The skill's row of its level in the skill table, or null.</summary>
-        private static JsonObject level(Session pSession, HeroSkill pSkill, int pGrade)
+        internal static JsonObject level(Session pSession, HeroSkill pSkill, int pGrade)
         {
             JsonObject proto = pSession.server.data.find(4003, "skills", "id", pSkill.skillId);
             if (proto == null)
@@ -177,7 +177,7 @@ namespace GameServerStandIn
                 JsonObject row = level(pSession, skill, skill.grade);
                 points += row == null ? 0 : Session.readInt(row, "recyclReturn");
                 consumed.Add(skill.id);
-                p.skills.Remove(skill);
+                p.removeSkills(skill.Equals);
             }
             p.skillPoint += points;
             Update.pushStates(pSession, 0, Update.skillState);

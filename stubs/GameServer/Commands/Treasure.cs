@@ -23,7 +23,7 @@ namespace GameServerStandIn
             int cost = Session.readInt(gear, "findEnergy");
             if (p.energy < cost)
             {
-                return Server.error(Server.failed, "not enough energy");
+                return Server.error(704, "not enough energy");
             }
             p.energy -= cost;
             p.findCount++;

@@ -1,6 +1,6 @@
 // Stand-in for the game server: the refresh push (13000 updateStateData) and the update commands the client
-// then sends (13001 skills, 13002 equipment, 13003 heroes). Only states whose re-request works are pushed:
-// the client turns states 0, 3 and 7 into cmd 0.
+// then sends (13001 skills, 13002 equipment, 13003 heroes). The client re-requests the list of each pushed state
+// (UpdateStateDataHandler: 0 player ... 8 stages, 22 tasks).
 using System.Text.Json.Nodes;
 
 namespace GameServerStandIn
@@ -40,11 +40,17 @@ namespace GameServerStandIn
             return new JsonObject { [pKey] = list };
         }
 
-        /// <summary>13001 → {updateSkills}: all skills, as changed.</summary>
+        /// <summary>13001 → {updateSkills}: all skills, as changed, and the ones gone since the last update.</summary>
         [Command(13001)]
         static JsonObject skills(Session pSession, JsonObject pRequest)
         {
-            return changed(Player.skills(pSession, pRequest), "skills", "updateSkills");
+            JsonObject answer = changed(Player.skills(pSession, pRequest), "skills", "updateSkills");
+            foreach (long id in pSession.player.skillsGone)
+            {
+                answer["updateSkills"].AsArray().Add(new JsonObject { ["updateState"] = -1, ["pkid"] = id });
+            }
+            pSession.player.skillsGone.Clear();
+            return answer;
         }
 
         /// <summary>13002 → {updateEquips}: all equipment, as changed.</summary>
