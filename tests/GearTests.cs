@@ -121,6 +121,25 @@ public class GearTests
         }
     }
 
+    // the last whetstones used up leave the bag (13005 reports them gone)
+    [Fact]
+    public void refiningWithAllTheMaterialsTakesThemOutOfTheBag()
+    {
+        using (GameSession session = land("eqr", (p, server) => p.level = 4))
+        {
+            improveBlade(session);
+            session.tap("View_EquipmentImprove(Clone)", "chooseTab", "1");
+            for (int i = 0; i < 5; i++)
+            {
+                session.tap("material_0", "click");
+            }
+            session.waitFor("progressLabel: 50/100");
+            session.tap("viewRefine", "sure");
+            Assert.True(session.runUntil(() => GameData.singleTon().playerItemData.items.TrueForAll(i => i.itemID != 80001)));
+            session.waitFor("countLabel: 0");
+        }
+    }
+
     [Fact]
     public void sellingASparePieceGivesHalfItsPriceAndTakesItOffTheList()
     {
@@ -265,6 +284,19 @@ public class GearTests
             Assert.True(session.runUntil(() => Application.loadedLevelName == "scene_04"));
             Assert.True(GameData.singleTon().battleNPCData.succeed);
             Assert.Equal(1, session.player("tra").pieces[2007][1]);
+        }
+    }
+
+    [Fact]
+    public void aHuntWithoutEnergyOffersTheEnergyFastBuy()
+    {
+        using (GameSession session = land("trn"))
+        {
+            session.player("trn").energy = 0;
+            hunt(session);
+            session.tap("View_TreasureHunt(Clone)", "findPiece");
+            session.waitFor("view   BuyEnergyTipView");
+            Assert.Equal(0, session.player("trn").findCount);
         }
     }
 

@@ -29,6 +29,8 @@ public class ShopTests
             s.waitFor("playerOrder: 15/10");
             s.waitFor("labelCount: 1");
             Assert.Equal(1, s.player("itma").items.Find(pItem => pItem.itemId == 10001).count);
+            // the bag reads the consume-item type (an order card), not the item table's (a consume item)
+            Assert.Equal((int)ConsumeItemType.orderCard, GameData.singleTon().playerItemData.items.Find(pItem => pItem.itemID == 10001).type);
         }
     }
 
