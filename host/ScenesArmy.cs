@@ -203,6 +203,10 @@ namespace Host
             }
             show.equipGuides = parts(show.gameObject, "equipGuide", 5);
             show.swipeTip.gameObject.AddComponent<UILabel>();
+            // when they lead to the tab view, the train and reincarnate buttons send their tab's index
+            show.trainButton.message = "2";
+            show.reincarnateButton.message = "3";
+            parent(show.heroPowerPart, show.labelPower);
         }
 
         // Another player's hero (View_HeroCheck, opened from the seats of CheckScene): as the hero show, without growth.
@@ -261,7 +265,8 @@ namespace Host
             return view;
         }
 
-        // a tab row (tab_<i>); a tab is chosen with `tap tabView chooseTab <i>`
+        // a tab row (tab_<i>), each tab a button sending its index to the tab view; a view's tab is chosen with
+        // `tap <view>(Clone) chooseTab <i>`, the view's own handler of its tab view
         static TabView armyTabs(GameObject pParent, int pCount)
         {
             TabView view = part<TabView>(pParent, "tabView");
@@ -269,6 +274,10 @@ namespace Host
             for (int i = 0; i < pCount; i++)
             {
                 view.tabs[i] = part<UIImageButton>(view.gameObject, "tab_" + i);
+                UIButtonMessage message = view.tabs[i].gameObject.AddComponent<UIButtonMessage>();
+                message.target = view.gameObject;
+                message.functionName = "chooseTab";
+                message.message = i.ToString();
             }
             return view;
         }

@@ -16,12 +16,12 @@ namespace Host
             }
             // tabs: 0 all, 1 weapons, 2 armour, 3 helmets
             equipmentList.equipmentTable = part<PageTableView>(equipmentList.gameObject, "equipmentTable");
-            equipmentList.tabView = gearTabs(equipmentList.gameObject, 4);
+            equipmentList.tabView = armyTabs(equipmentList.gameObject, 4);
             equipmentList.nullCells = parts(equipmentList.gameObject, "nullCell", 4);
             cellButtons(prefab<View_EquipmentCell>("View_UI/View_Equipments/View_EquipmentList/View_EquipmentCell"));
 
             View_EquipmentImprove improve = prefab<View_EquipmentImprove>("View_UI/View_Equipments/View_EquipmentImprove/View_EquipmentImprove");
-            improve.tabView = gearTabs(improve.tabPart, 2);
+            improve.tabView = armyTabs(improve.tabPart, 2);
             improve.viewEnhance = part<View_EquipmentEnhance>(improve.enhancePart, "viewEnhance");
             improve.viewRefine = part<View_EquipmentRefine>(improve.refinePart, "viewRefine");
             View_EquipmentEnhance enhance = improve.viewEnhance;
@@ -43,7 +43,7 @@ namespace Host
             View_SkillList skillList = prefab<View_SkillList>("View_UI/View_Skills/View_SkillList/View_SkillList");
             // tabs: 0 all, 1 battle skills, 2 attribute skills
             skillList.skillTable = part<PageTableView>(skillList.gameObject, "skillTable");
-            skillList.tabView = gearTabs(skillList.gameObject, 3);
+            skillList.tabView = armyTabs(skillList.gameObject, 3);
             skillList.nullCells = parts(skillList.gameObject, "nullCell", 4);
             cellButtons(prefab<View_SkillCell>("View_UI/View_Skills/View_SkillList/View_SkillCell"));
 
@@ -93,18 +93,6 @@ namespace Host
                 list[i] = part(pParent, "pieceSeat_" + i).transform;
             }
             return list;
-        }
-
-        // a tab row (tab_<i>); a tab is chosen with `tap tabView chooseTab <i>`
-        static TabView gearTabs(GameObject pParent, int pCount)
-        {
-            TabView view = part<TabView>(pParent, "tabView");
-            view.tabs = new UIImageButton[pCount];
-            for (int i = 0; i < pCount; i++)
-            {
-                view.tabs[i] = part<UIImageButton>(view.gameObject, "tab_" + i);
-            }
-            return view;
         }
     }
 }

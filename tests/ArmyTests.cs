@@ -166,6 +166,18 @@ public class ArmyTests
     }
 
     [Fact]
+    public void theTrainButtonOfTheHeroShowOpensItsTabAtLevelEight()
+    {
+        using (GameSession s = onMap("trb", p => p.level = 8))
+        {
+            s.tap("FunctionManager", "openHeroDetail", "0");
+            s.waitFor("button trainButton (chooseTab)");
+            s.tap("trainButton");
+            s.waitFor("bApLabel:");
+        }
+    }
+
+    [Fact]
     public void trainingWithoutPotentialIsRefusedAndCostsNothing()
     {
         using (GameSession s = onMap("trp", p => { p.level = 8; p.jungong = 100; }))

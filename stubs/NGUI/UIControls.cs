@@ -119,12 +119,13 @@ public class UIButtonMessage : MonoBehaviour
 {
 	public GameObject target;
 	public string functionName;
+	// the project's addition: a button with a message sends it (e.g. a tab's index) instead of itself
 	public string message;
 
 	public void OnClick()
 	{
 		if (!enabled || string.IsNullOrEmpty(functionName)) { return; }
 		GameObject tTarget = target != null ? target : gameObject;
-		tTarget.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		tTarget.SendMessage(functionName, string.IsNullOrEmpty(message) ? (object)gameObject : message, SendMessageOptions.DontRequireReceiver);
 	}
 }
