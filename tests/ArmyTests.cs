@@ -213,6 +213,18 @@ public class ArmyTests
     }
 
     [Fact]
+    public void theTrainButtonOfTheHeroShowOpensItsTabAtLevelEight()
+    {
+        using (GameSession s = onMap("trb", null, 0, "veteran"))
+        {
+            s.tap("FunctionManager", "openHeroDetail", "0");
+            s.waitFor("button trainButton (chooseTab)");
+            s.tap("trainButton");
+            s.waitFor("bApLabel:");
+        }
+    }
+
+    [Fact]
     public void trainingWithoutPotentialIsRefusedAndCostsNothing()
     {
         using (GameSession s = onMap("trp", null, 0, "veteran"))
