@@ -21,7 +21,7 @@ namespace GameServerStandIn
         private readonly Dictionary<string, string> accounts = new Dictionary<string, string>();
         private readonly Dictionary<string, long> accountIds = new Dictionary<string, long>();
         // a refused certification's codeState: not 2, which the client takes for a queue place
-        public const int refused = 3;
+        private const int refused = 3;
         // the seconds between a queued client's re-asks
         private const int queueSeconds = 1;
         // the re-asks of each account waiting in a server's queue (ServerEntry.queue): "account@serverId" → asks
