@@ -1,4 +1,6 @@
-// Stand-in for NGUI 2.x NGUITools (AddChild, colour codes) and Localization (no table: Get returns the key).
+// Stand-in for NGUI 2.x NGUITools (AddChild, colour codes) and Localization (the language file's texts by key).
+using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -44,6 +46,9 @@ public class Localization : MonoBehaviour
 {
 	static Localization mInstance;
 
+	public string startingLanguage = "English";
+	Dictionary<string, string> mDictionary = new Dictionary<string, string>();
+
 	public static Localization instance
 	{
 		get
@@ -58,8 +63,23 @@ public class Localization : MonoBehaviour
 		}
 	}
 
+	// The language file, a text asset under Resources, read as NGUI reads it: "key = value" lines, "//" comments.
+	void Awake()
+	{
+		TextAsset tAsset = Resources.Load(startingLanguage) as TextAsset;
+		if (tAsset == null) { return; }
+		foreach (string tLine in tAsset.text.Split('\n'))
+		{
+			if (tLine.StartsWith("//")) { continue; }
+			string[] tSplit = tLine.Split(new char[] { '=' }, 2, StringSplitOptions.RemoveEmptyEntries);
+			if (tSplit.Length == 2) { mDictionary[tSplit[0].Trim()] = tSplit[1].Trim().Replace("\\n", "\n"); }
+		}
+	}
+
+	// a key the file lacks comes back as itself
 	public string Get(string key)
 	{
-		return key;
+		string tValue;
+		return mDictionary.TryGetValue(key, out tValue) ? tValue : key;
 	}
 }
