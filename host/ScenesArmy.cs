@@ -98,21 +98,24 @@ namespace Host
             army.seatsManager.seatsForEight = seats(army.seatsManager, 8);
         }
 
-        // The roll to the army (TopManager.rollArrange): its prefab "Others/RollRight" holds the ReelCamerist, whose
-        // scroll tween ends the roll.
+        // The rolls to the army (TopManager.rollArrange) and to the map (rollMap): their prefabs "Others/RollRight" and
+        // "Others/RollLeft" hold the ReelCamerist, whose scroll tween ends the roll.
         static void armyRoll()
         {
-            GameObject roll = (GameObject)Resources.Load("Others/RollRight");
-            if (roll.GetComponent<ReelCamerist>() != null)
+            foreach (string path in new[] { "Others/RollRight", "Others/RollLeft" })
             {
-                return;
+                GameObject roll = (GameObject)Resources.Load(path);
+                if (roll.GetComponent<ReelCamerist>() != null)
+                {
+                    continue;
+                }
+                ReelCamerist reel = roll.AddComponent<ReelCamerist>();
+                reel.fader = part(roll, "fader").AddComponent<ColorFader>();
+                reel.fader.gameObject.AddComponent<MeshRenderer>();
+                reel.fader.colorName = "_TintColor";
+                reel.scrollTweenPos.eventReceiver = roll;
+                reel.scrollTweenPos.callWhenFinished = "rollOver";
             }
-            ReelCamerist reel = roll.AddComponent<ReelCamerist>();
-            reel.fader = part(roll, "fader").AddComponent<ColorFader>();
-            reel.fader.gameObject.AddComponent<MeshRenderer>();
-            reel.fader.colorName = "_TintColor";
-            reel.scrollTweenPos.eventReceiver = roll;
-            reel.scrollTweenPos.callWhenFinished = "rollOver";
         }
 
         // The hero views' placeholder prefabs, as their inspectors wired them: the list's page table and tabs, the

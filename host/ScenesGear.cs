@@ -64,6 +64,14 @@ namespace Host
             hunt.pieceCellPosFor3 = pieceSeats(hunt.pieceCellsFor3, 3);
             hunt.pieceCellPosFor4 = pieceSeats(hunt.pieceCellsFor4, 4);
             hunt.pieceCellPosFor5 = pieceSeats(hunt.pieceCellsFor5, 5);
+
+            // the chooser of skills to pay (a marriage): tabs 0 all, 1 attribute skills, 2 battle skills
+            View_SkillMultipleChoose chooser = prefab<View_SkillMultipleChoose>("View_UI/View_Skills/View_SkillMultipleChoose/View_SkillMultipleChoose");
+            chooser.skillTable = part<PageTableView>(chooser.gameObject, "skillTable");
+            chooser.tabView = armyTabs(chooser.gameObject, 3);
+            View_SkillMultipleCell chooserCell = prefab<View_SkillMultipleCell>("View_UI/View_Skills/View_SkillMultipleChoose/View_SkillMultipleCell");
+            cellButtons(chooserCell);
+            chooserCell.chooseButton.gameObject.AddComponent<UIImageButton>();
         }
 
         // a blink plays a scale and a colour tween of its object

@@ -23,8 +23,15 @@ namespace Host
             {
                 a.SetActive(false);
             }
-            manager.activities[0].AddComponent<View_DestinationList>();
-            manager.activities[1].AddComponent<View_MeritList>();
+            manager.activities[0].AddComponent<View_DestinationList>().destinationTable = add<PageTableView>(manager.activities[0], "destinationTable");
+            manager.activities[1].AddComponent<View_MeritList>().meritTable = add<PageTableView>(manager.activities[1], "meritTable");
+            View_DestinationCell destinationCell = prefab<View_DestinationCell>("View_UI/View_Activities/View_Destination/View_DestinationCell");
+            View_MeritCell meritCell = prefab<View_MeritCell>("View_UI/View_Activities/View_Merit/View_MeritCell");
+            if (meritCell.stateSigns == null)
+            {
+                destinationCell.stateSigns = taskSigns(destinationCell);
+                meritCell.stateSigns = taskSigns(meritCell);
+            }
             manager.activities[2].AddComponent<GoldTreeScene>();
             DemandScene demand = manager.activities[3].AddComponent<DemandScene>();
             demand.multiSign = children(demand.gameObject, "multiSign", 3);
@@ -55,8 +62,21 @@ namespace Host
                 marry.skillIcons[i] = marry.skills[i].AddComponent<UISprite>();
                 marry.skillLevels[i] = add<UILabel>(marry.skills[i], "skillLevel_" + i);
             }
+            button(marry.gameObject, "buttonChooseSkills", marry.gameObject, "openSkillChoose");
             root.SetActive(true);
         }
+
+        // A task cell's state signs (0 to take, 1 taken, 2 not reached); the first holds the choose button.
+        static GameObject[] taskSigns(PageTableViewCell pCell)
+        {
+            GameObject[] signs = parts(pCell.gameObject, "stateSign", 3);
+            UIButtonMessage choose = part<UIButtonMessage>(signs[0], "chooseButton");
+            choose.target = pCell.gameObject;
+            choose.functionName = "choose";
+            return signs;
+        }
+
+        const int treasureLayer = 9;
 
         // land_0's social parts: two caravans (a land one and a water one) under TreasureManager, whose prefabs patrol
         // and take taps; the archery draw panel behind FM.ShootRewardUI; AddMoneySrc (the prize pool) on FM.AddMoneyObj
@@ -78,8 +98,11 @@ namespace Host
                 {
                     model.AddComponent<PatrolMoving>();
                     model.AddComponent<BoxCollider>();
+                    model.layer = treasureLayer;
                 }
             }
+            // the clicker's ray takes the caravans' layer
+            pFunc.treas.layerMask = 1 << treasureLayer;
 
             ShootRewardScene shoot = pFunc.ShootRewardUI.AddComponent<ShootRewardScene>();
             shoot.spriteRewards = new UISprite[8];
@@ -134,7 +157,8 @@ namespace Host
             }
         }
 
-        // The item tip (8007 and the rewards) lists the items in a table, with four empty cells to show.
+        // The item tip (8007 and the rewards) lists the items in a table, with four empty cells to show; a cell's type
+        // label sits in a part of its own, hidden for silver and gold.
         static void socialTipView()
         {
             TipMultiItemView tip = ((GameObject)Resources.Load("UI/PopViews/TipViews/TipMultiItemView")).GetComponent<TipMultiItemView>();
@@ -142,6 +166,8 @@ namespace Host
             {
                 tip.itemTable = add<OWTableView>(tip.gameObject, "itemTable");
                 tip.nullCells = children(tip.gameObject, "nullCell", 4);
+                TipMultiItemCell cell = prefab<TipMultiItemCell>("UI/PopViews/TipViews/TipMultiItemCell");
+                parent(part(cell.gameObject, "typePart"), cell.labelType);
             }
         }
     }

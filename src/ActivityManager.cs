@@ -32,14 +32,23 @@ public class ActivityManager : MonoBehaviour
 		showNotificationSigns();
 	}
 
-	// 切换活动
+	// 切换活动: 先关旧的, 再开新的, 旧列表不再收任务事件
 	public void chooseActivity(int pIndex)
 	{
+		if (activities[pIndex].GetComponent<DemandScene>() != null && !GameLimit.isLimitReleased(FunctionLimit.demand))
+		{
+			PopViewManager.showError(true, GameLimit.getLimitMessage(FunctionLimit.demand), false, false);
+			return;
+		}
 		GameData.singleTon().activityIndex = pIndex;
 		for (int i = 0; i < activities.Length; i++)
 		{
-			activities[i].SetActive(i == pIndex);
+			if (i != pIndex)
+			{
+				activities[i].SetActive(false);
+			}
 		}
+		activities[pIndex].SetActive(true);
 	}
 
 	void chooseActivityByStr(string pIndexStr)

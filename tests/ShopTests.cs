@@ -159,6 +159,8 @@ public class ShopTests
             s.waitFor("√ Day 1");
             s.tap("View_LoginRewardList(Clone)", "take");
             s.waitFor("money: 11000");
+            // the tip of the items got lists the silver
+            s.waitFor("labelItemName: Silver");
             Assert.True(s.runUntil(() => GameObject.Find("takeButton") == null), s.screen());
             Assert.False(GameData.singleTon().hasLoginReward);
             Assert.Equal(1, s.player("lgna").loginRewardsTaken);

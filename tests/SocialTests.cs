@@ -30,7 +30,7 @@ public class SocialTests
             Transform carriage = GameObject.Find("treasure_carriage(Clone)").transform;
             float x = carriage.localPosition.x;
             Assert.True(s.runUntil(() => carriage.localPosition.x != x), "the caravan does not move");
-            s.tap("treasure_0", "clickTreasure");
+            s.tap("treasure_carriage(Clone)");
             s.waitFor("money: 12000");
             Assert.True(s.runUntil(() => !s.screen().Contains("treasure_ship(Clone)")), s.screen());
             Assert.Contains("labelTitle: GetItem_Get", s.screen());
@@ -141,22 +141,81 @@ public class SocialTests
     }
 
     [Fact]
-    public void aDemandFromLevelTenGivesContributionAndBelowItIsRefused()
+    public void aDemandFromLevelTenGivesContribution()
     {
-        using (GameSession s = onMap("dema"))
+        using (GameSession s = new GameSession())
         {
+            s.player("dema").level = 10;
+            s.newPlayer("dema", "Pdema");
             s.tap("FunctionManager", "openCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("ActivityScene", "chooseActivityByStr", "3");
             s.waitFor("labelContribution: 0");
             s.tap("DemandScene", "executeDemand");
-            s.waitFor("errorLabel: level too low");
-            s.player("dema").level = 10;
-            s.tap("DemandScene", "executeDemand");
             Assert.True(s.runUntil(() => GameData.singleTon().activityDemandExecuteData != null));
             ActivityDemandExecuteData result = GameData.singleTon().activityDemandExecuteData;
             Assert.Equal(result.gainedContribution * result.multiple, s.player("dema").jungong);
             Assert.True(s.runUntil(() => GameData.singleTon().contributionRefreshMessage != null && GameData.singleTon().contributionRefreshMessage.contribution == s.player("dema").jungong));
+        }
+    }
+
+    [Fact]
+    public void theDemandIsClosedBelowLevelTen()
+    {
+        using (GameSession s = onMap("demb"))
+        {
+            s.tap("FunctionManager", "openCook");
+            Assert.True(s.runUntil(() => active("ActivityScene")));
+            s.tap("ActivityScene", "chooseActivityByStr", "3");
+            s.waitFor("errorLabel: GameLimit_Demand");
+            Assert.DoesNotContain("labelContribution", s.screen());
+        }
+    }
+
+    [Fact]
+    public void theMeritListTakesTheRewardOfAPassedStagesTask()
+    {
+        using (GameSession s = new GameSession())
+        {
+            // the first stage, open to a new player, is passed before the login
+            s.player("mert").stages[0].starCount = 1;
+            s.newPlayer("mert", "Pmert");
+            s.tap("FunctionManager", "openCook");
+            Assert.True(s.runUntil(() => active("ActivityScene")));
+            s.tap("ActivityScene", "chooseActivityByStr", "1");
+            s.waitFor("button chooseButton");
+            s.tap("chooseButton");
+            s.waitFor("view   TipMultiItemView");
+            Assert.True(s.runUntil(() => !s.screen().Contains("chooseButton")), s.screen());
+        }
+    }
+
+    [Fact]
+    public void aMarriagePaysTheTwoSkillsChosenForIt()
+    {
+        using (GameSession s = onMap("mars"))
+        {
+            s.tap("FunctionManager", "openCook");
+            Assert.True(s.runUntil(() => active("ActivityScene")));
+            s.tap("ActivityScene", "chooseActivityByStr", "7");
+            s.waitFor("labelTimes: Activity_MarryTimes");
+            s.tap("buttonChooseSkills");
+            s.waitFor("SkillList_AlreadyChoosed 0 5");
+            // the attribute skill (tab 1), then the first battle skill (tab 2)
+            s.tap("View_SkillMultipleChoose(Clone)", "chooseTab", "1");
+            Assert.True(s.runUntil(() => !s.screen().Contains("Arrow Rain") && s.screen().Contains("Iron Wall")));
+            s.tap("chooseButton");
+            s.waitFor("SkillList_AlreadyChoosed 1 5");
+            s.tap("View_SkillMultipleChoose(Clone)", "chooseTab", "2");
+            s.waitFor("Arrow Rain");
+            s.tap("chooseButton");
+            s.waitFor("SkillList_AlreadyChoosed 2 5");
+            s.tap("View_SkillMultipleChoose(Clone)", "sure");
+            s.waitFor("skillLevel_1: 1");
+            Assert.DoesNotContain("skillLevel_2", s.screen());
+            Assert.DoesNotContain("Activity_MarryTotalSP 0", s.screen());
+            s.tap("MarryScene", "executeMarry", "2");
+            s.waitFor("fortuneLabel: +");
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the FingerGestures plug-in's static gesture events (nothing raises them here: there is no touch input).
+// Stand-in for the FingerGestures plug-in's static gesture events (no touch input: only the host's world tap raises OnTap).
 using UnityEngine;
 
 public class FingerGestures : MonoBehaviour
@@ -18,4 +18,10 @@ public class FingerGestures : MonoBehaviour
 	public static event DragMoveEventHandler OnDragMove;
 	public static event DragEndEventHandler OnDragEnd;
 	public static event PinchMoveEventHandler OnPinchMove;
+
+	// the host's tap on the screen, heard as a one-finger tap
+	public static void tap(Vector2 pFingerPos)
+	{
+		if (OnTap != null) { OnTap(pFingerPos, 1); }
+	}
 }

@@ -102,25 +102,33 @@ namespace UnityEngine
         public TouchPhase phase { get; internal set; }
     }
 
-    // no colliders to hit
+    // No geometry: a ray hits only the collider under the finger of the tap being played (touched, which the host's
+    // world tap sets), when it is on and its layer is in the mask.
     public static class Physics
     {
+        public static Collider touched;
+
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
         {
             hitInfo = default(RaycastHit);
-            return false;
+            if (!Object.alive(touched) || !touched.enabled || !touched.gameObject.activeInHierarchy || (layerMask & (1 << touched.gameObject.layer)) == 0) return false;
+            hitInfo.hit = touched;
+            return true;
         }
     }
 
     public struct RaycastHit
     {
-        public Collider collider { get { return null; } }
+        internal Collider hit;
+        public Collider collider { get { return hit; } }
     }
 
+    // set as the scene file held it (an int of layer bits)
     public struct LayerMask
     {
         int mask;
         public int value { get { return mask; } }
+        public static implicit operator LayerMask(int pValue) { return new LayerMask { mask = pValue }; }
     }
 
     public sealed class SystemInfo
