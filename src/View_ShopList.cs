@@ -105,11 +105,6 @@ public class View_ShopList : BaseView
 
 	void sureBuy(int pCount)
 	{
-		if (GameData.singleTon().playerData.gold < goods[currentIndex].currentPrice * pCount)
-		{
-			PopViewManager.showError(true, Localization.instance.Get("Fortune_NotEnoughGold"), false, false);
-			return;
-		}
 		PopViewManager.showWaiting(true);
 		ItemDataRequester.requestBuyGoodsData(goods[currentIndex].goodsID, pCount);
 	}

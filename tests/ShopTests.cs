@@ -54,6 +54,21 @@ public class ShopTests
     }
 
     [Fact]
+    public void aShopBuyBeyondTheGoldIsRefusedByTheServerWithTheRechargeOffer()
+    {
+        using (GameSession s = onMap("shpb"))
+        {
+            s.tap("FunctionManager", "openShopList");
+            s.waitFor("Treasure Key X1  25");
+            s.tap("View_ShopList(Clone)", "buy", "2");
+            s.waitFor("labelTotalPrice");
+            s.tap("TipShopCountView(Clone)", "modifyNum", "4");
+            s.tap("TipShopCountView(Clone)", "sure");
+            s.waitFor("labelMessage: Fortune_NotEnoughGoldAndEarn");
+        }
+    }
+
+    [Fact]
     public void aVipPackNeedsItsVipLevelAndThenIsBoughtOnce()
     {
         using (GameSession s = onMap("vipa"))
