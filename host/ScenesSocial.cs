@@ -23,6 +23,14 @@ namespace Host
             {
                 a.SetActive(false);
             }
+            // the activities' buttons send their index
+            for (int i = 0; i < manager.activities.Length; i++)
+            {
+                UIButtonMessage activityButton = add<UIButtonMessage>(root, "activityButton_" + i);
+                activityButton.target = root;
+                activityButton.functionName = "chooseActivityByStr";
+                activityButton.message = i.ToString();
+            }
             manager.activities[0].AddComponent<View_DestinationList>().destinationTable = add<PageTableView>(manager.activities[0], "destinationTable");
             manager.activities[1].AddComponent<View_MeritList>().meritTable = add<PageTableView>(manager.activities[1], "meritTable");
             View_DestinationCell destinationCell = prefab<View_DestinationCell>("View_UI/View_Activities/View_Destination/View_DestinationCell");
@@ -63,6 +71,12 @@ namespace Host
                 marry.skillLevels[i] = add<UILabel>(marry.skills[i], "skillLevel_" + i);
             }
             button(marry.gameObject, "buttonChooseSkills", marry.gameObject, "openSkillChoose");
+            button(marry.guessStart, "buttonStartGuess", marry.gameObject, "startGuess");
+            GameObject bride = (GameObject)Resources.Load("View_UI/View_Activities/View_Marry/View_BrideCard");
+            if (bride.GetComponent<UIButtonMessage>() == null)
+            {
+                bride.AddComponent<UIButtonMessage>().functionName = "choose";
+            }
             root.SetActive(true);
         }
 

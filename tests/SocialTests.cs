@@ -166,7 +166,7 @@ public class SocialTests
         {
             s.tap("FunctionManager", "openCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
-            s.tap("ActivityScene", "chooseActivityByStr", "3");
+            s.tap("activityButton_3");
             s.waitFor("errorLabel: GameLimit_Demand");
             Assert.DoesNotContain("labelContribution", s.screen());
         }
@@ -182,7 +182,7 @@ public class SocialTests
             s.newPlayer("mert", "Pmert");
             s.tap("FunctionManager", "openCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
-            s.tap("ActivityScene", "chooseActivityByStr", "1");
+            s.tap("activityButton_1");
             s.waitFor("button chooseButton");
             s.tap("chooseButton");
             s.waitFor("view   TipMultiItemView");
@@ -197,7 +197,7 @@ public class SocialTests
         {
             s.tap("FunctionManager", "openCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
-            s.tap("ActivityScene", "chooseActivityByStr", "7");
+            s.tap("activityButton_7");
             s.waitFor("labelTimes: Activity_MarryTimes");
             s.tap("buttonChooseSkills");
             s.waitFor("SkillList_AlreadyChoosed 0 5");
