@@ -57,6 +57,21 @@ public class ShopTests
     }
 
     [Fact]
+    public void aShopBuyBeyondTheGoldIsRefusedByTheServerWithTheRechargeOffer()
+    {
+        using (GameSession s = onMap("shpb"))
+        {
+            s.tap("FunctionManager", "openShopList");
+            s.waitFor("Treasure Key X1  25");
+            s.tap("View_ShopList(Clone)", "buy", "2");
+            s.waitFor("labelTotalPrice");
+            s.tap("TipShopCountView(Clone)", "modifyNum", "4");
+            s.tap("TipShopCountView(Clone)", "sure");
+            s.waitFor("labelMessage: Fortune_NotEnoughGoldAndEarn");
+        }
+    }
+
+    [Fact]
     public void aVipPackNeedsItsVipLevelAndThenIsBoughtOnce()
     {
         using (GameSession s = onMap("vipa"))
@@ -173,6 +188,8 @@ public class ShopTests
             s.waitFor("√ Day 1");
             s.tap("View_LoginRewardList(Clone)", "take");
             s.waitFor("money: 11000");
+            // the tip of the items got lists the silver
+            s.waitFor("labelItemName: Silver");
             Assert.True(s.runUntil(() => GameObject.Find("takeButton") == null), s.screen());
             Assert.False(GameData.singleTon().hasLoginReward);
             Assert.Equal(1, s.player("lgna").loginRewardsTaken);
