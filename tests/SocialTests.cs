@@ -212,6 +212,8 @@ public class SocialTests
     {
         using (GameSession s = onMap("quiz"))
         {
+            ActivityExamDataRequester.requestActivityExamCheckData();
+            Assert.True(s.runUntil(() => GameData.singleTon().activityExamCheckData != null));
             ActivityExamDataRequester.requestActivityExamCheckQuestionData();
             Assert.True(s.runUntil(() => GameData.singleTon().activityExamCheckQuestionData != null));
             Assert.Equal("How many seats has a full army?", GameData.singleTon().activityExamCheckQuestionData.question);

@@ -1,6 +1,7 @@
 // Stand-in for the game server's player records, battle part: stage progress, the rewards of a won fight, and the
 // day's fight-through run.
 using System;
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
 namespace GameServerStandIn
@@ -8,6 +9,8 @@ namespace GameServerStandIn
     public partial class PlayerState
     {
         public int arenaWinStreak;
+        /// <summary>The chapter rewards taken (9002), by reward id.</summary>
+        public HashSet<long> chapterRewardsTaken = new HashSet<long>();
         public int arenaLoseStreak;
         /// <summary>When (unix ms) the sweep cooldown runs out; each sweep adds to it.</summary>
         public long sweepCoolUntil;

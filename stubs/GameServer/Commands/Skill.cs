@@ -1,6 +1,7 @@
-// Stand-in for the game server: skills (7002 equip, 7003 take off, 7004 change, 7005 upgrade, 7012 recycle), from
+// Stand-in for the game server: skills (7002 equip, 7003 take off, 7004 change, 7005 upgrade, 7006 bet, 7012 recycle), from
 // the player's state and the skill table (4003: each level's upgradeNeed and recyclReturn in skill points). Position 0
 // is a hero's talent skill; a change to what a hero uses pushes the arrangement (5000) and 13000.
+using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
@@ -160,28 +161,73 @@ namespace GameServerStandIn
             {
                 return Server.error(Server.failed, "nothing to recycle");
             }
-            List<HeroSkill> used = new List<HeroSkill>();
-            foreach (JsonNode node in ids)
-            {
-                HeroSkill skill = p.findSkill((long)node);
-                if (skill == null || skill.heroId != 0 || skill.isInnate == 1 || used.Contains(skill))
-                {
-                    return Server.error(Server.failed, "only spare skills can be recycled");
-                }
-                used.Add(skill);
-            }
-            int points = 0;
             JsonArray consumed = new JsonArray();
-            foreach (HeroSkill skill in used)
+            int points = pay(pSession, ids, consumed);
+            if (points < 0)
             {
-                JsonObject row = level(pSession, skill, skill.grade);
-                points += row == null ? 0 : Session.readInt(row, "recyclReturn");
-                consumed.Add(skill.id);
-                p.removeSkills(skill.Equals);
+                return Server.error(Server.failed, "only spare skills can be recycled");
             }
             p.skillPoint += points;
             Update.pushStates(pSession, 0, Update.skillState);
             return new JsonObject { ["addPoint"] = points, ["cosumeIds"] = consumed };
+        }
+
+        /// <summary>Takes the spare skills pIds (put into pConsumed) and gives back the skill points of their levels;
+        /// -1, and nothing taken, when one is not a spare skill.</summary>
+        private static int pay(Session pSession, JsonArray pIds, JsonArray pConsumed)
+        {
+            PlayerState p = pSession.player;
+            List<HeroSkill> used = new List<HeroSkill>();
+            foreach (JsonNode node in pIds)
+            {
+                HeroSkill skill = p.findSkill((long)node);
+                if (skill == null || skill.heroId != 0 || skill.isInnate == 1 || used.Contains(skill))
+                {
+                    return -1;
+                }
+                used.Add(skill);
+            }
+            int points = 0;
+            foreach (HeroSkill skill in used)
+            {
+                JsonObject row = level(pSession, skill, skill.grade);
+                points += row == null ? 0 : Session.readInt(row, "recyclReturn");
+                pConsumed.Add(skill.id);
+                p.removeSkills(skill.Equals);
+            }
+            return points;
+        }
+
+        private static readonly Random random = new Random();
+
+        /// <summary>7006 {mode, select ("big" or "small"), ids} → {result (0 won), mode, addPoint, cosumeIds, shakeDice
+        /// {flag, num1, num2, num3, sum}}: the spare skills paid are bet on three dice, big from 11; a right guess gives
+        /// twice their skill points, a wrong one nothing.</summary>
+        [Command(7006)]
+        static JsonObject bet(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            JsonArray ids = pRequest["ids"] as JsonArray;
+            JsonArray consumed = new JsonArray();
+            int points = ids == null || ids.Count == 0 ? -1 : pay(pSession, ids, consumed);
+            if (points < 0)
+            {
+                return Server.error(Server.failed, "only spare skills can be bet");
+            }
+            int[] dice = { random.Next(1, 7), random.Next(1, 7), random.Next(1, 7) };
+            int sum = dice[0] + dice[1] + dice[2];
+            string flag = sum >= 11 ? "big" : "small";
+            bool won = Session.readString(pRequest, "select") == flag;
+            p.skillPoint += won ? points * 2 : 0;
+            Update.pushStates(pSession, 0, Update.skillState);
+            return new JsonObject
+            {
+                ["result"] = won ? 0 : 1,
+                ["mode"] = Session.readInt(pRequest, "mode"),
+                ["addPoint"] = won ? points * 2 : 0,
+                ["cosumeIds"] = consumed,
+                ["shakeDice"] = new JsonObject { ["flag"] = flag, ["num1"] = dice[0], ["num2"] = dice[1], ["num3"] = dice[2], ["sum"] = sum }
+            };
         }
     }
 }
