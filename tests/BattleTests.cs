@@ -72,6 +72,44 @@ public class BattleTests
         }
     }
 
+    // stage 1-2 carries a talk: it opens the fight and closes it after the win board
+    [Fact]
+    public void aStagesTalkIsShownBeforeTheFightAndAfterTheWinBoard()
+    {
+        using (GameSession session = stageList("tlk"))
+        {
+            session.tap("View_StageList(Clone)", "fight");
+            session.waitFor("button exitButton", 60);
+            session.tap("exitButton");
+            session.waitFor("playerExp: 12/120");
+            session.tap("level01", "chooseMe");
+            session.waitFor("labelStageName: Stage 1-2");
+            session.tap("View_StageList(Clone)", "fight");
+            session.waitFor("heroLabel: Open the pass!");
+            session.tap("ConversationCom", "nextSentence");
+            session.waitFor("enemyLabel: None shall pass.");
+            session.tap("ConversationCom", "nextSentence");
+            session.waitFor("button exitButton", 60);
+            session.tap("exitButton");
+            session.waitFor("enemyLabel: The pass is yours.");
+            session.tap("ConversationCom", "nextSentence");
+            session.waitFor("[scene land_0]");
+        }
+    }
+
+    // morale follows the sides' force: enemies of greater force have it, and the initiative
+    [Fact]
+    public void strongerEnemiesHaveTheHigherMoraleAndTheInitiative()
+    {
+        using (GameSession session = stageList("mor"))
+        {
+            session.server.data.table("battle")["stageEnemies"]["wl"] = 5000;
+            session.tap("View_StageList(Clone)", "fight");
+            session.waitFor("moraleLabel: 1000");
+            Assert.Equal(0, GameData.singleTon().battleStageDetailData.firstChance);
+        }
+    }
+
     [Fact]
     public void arenaFightAgainstTheLowestRivalIsWonForContributionAndTheLadderPlacesSwap()
     {

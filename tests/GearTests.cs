@@ -283,7 +283,7 @@ public class GearTests
             waitServed(session, "game <- 2001 codeState 1");
             Assert.True(session.runUntil(() => Application.loadedLevelName == "scene_04"));
             Assert.True(GameData.singleTon().battleNPCData.succeed);
-            Assert.Equal(1, session.player("tra").pieces[2007][1]);
+            Assert.Equal(1, session.player("tra").pieces[100007][1]);
         }
     }
 
@@ -306,7 +306,7 @@ public class GearTests
         PlayerState other = pSession.player(pOtherAccount);
         other.name = "Holder";
         other.createRole(pSession.server, 1003);
-        other.pieceCounts(2007)[1] = 1;
+        other.pieceCounts(100007)[1] = 1;
         hunt(pSession);
         pSession.tap("View_TreasureHunt(Clone)", "findPiece");
         pSession.waitFor("labelName: Holder");
@@ -339,23 +339,23 @@ public class GearTests
             Assert.True(session.runUntil(() => Application.loadedLevelName == "scene_04"));
             int moved = GameData.singleTon().battlePlayerData.succeed ? 1 : 0;
             Assert.Equal(GameData.singleTon().battleStageDetailData.isVictory, moved);
-            Assert.Equal(moved, session.player("tre").pieces[2007][1]);
-            Assert.Equal(1 - moved, other.pieces[2007][1]);
+            Assert.Equal(moved, session.player("tre").pieces[100007][1]);
+            Assert.Equal(1 - moved, other.pieces[100007][1]);
         }
     }
 
     [Fact]
     public void allPiecesOfASkillMixIntoTheSkill()
     {
-        using (GameSession session = land("trd", (p, server) => p.pieces[2007] = new[] { 1, 1, 1, 1, 0, 0, 0, 0 }))
+        using (GameSession session = land("trd", (p, server) => p.pieces[100007] = new[] { 1, 1, 1, 1, 0, 0, 0, 0 }))
         {
             hunt(session);
             session.tap("View_TreasureHunt(Clone)", "mix");
             waitServed(session, "game <- 7008 codeState 1");
             PlayerState p = session.player("trd");
-            Assert.Contains(p.skills, s => s.skillId == 2007);
-            Assert.Equal(0, p.pieces[2007][0]);
-            Assert.True(session.runUntil(() => PlayerPieceData.getPlayerPieceByID(GameData.singleTon().playerPieceData, 2007).piece1Number == 0));
+            Assert.Contains(p.skills, s => s.skillId == 100007);
+            Assert.Equal(0, p.pieces[100007][0]);
+            Assert.True(session.runUntil(() => PlayerPieceData.getPlayerPieceByID(GameData.singleTon().playerPieceData, 100007).piece1Number == 0));
         }
     }
 }

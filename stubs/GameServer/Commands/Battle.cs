@@ -99,19 +99,27 @@ namespace GameServerStandIn
         }
 
         /// <summary>Plays the fight out and gives the battle detail without "result" (the caller adds it, with its
-        /// rewards). Each round every standing fighter acts once by seat, the side with the initiative first: a normal
-        /// attack on the first standing enemy, or, in the second round, its skill on all of them. When both sides
-        /// still stand after the rounds, a duel decides by the sides' health plus force.</summary>
+        /// rewards). A side's morale is its force (wl) over data/battle.json forcePerMorale; the higher morale has the
+        /// initiative (the heroes on a tie). Each round every standing fighter acts once by seat, the side with the
+        /// initiative first: a normal attack on the first standing enemy, or, in the second round, its skill on all of
+        /// them. Each blow hits, is a critical and is blocked by the chances of the table (hit grows with the force over
+        /// the target's, block with the target's defence); the draws are seeded by the fighters, so a fight is the same
+        /// each time. When both sides still stand after the rounds, a duel decides by the sides' health plus force.</summary>
         public static JsonObject fight(Server pServer, List<Fighter> pHeroes, List<Fighter> pEnemies, out bool pWin)
         {
             JsonObject table = pServer.data.table("battle");
             int normalAttack = Session.readInt(table, "normalAttackId");
             double intensity = (double)table["skillIntensity"];
+            JsonObject chance = table["chance"].AsObject();
+            int heroMorale = sum(pHeroes, f => f.wl) / Session.readInt(table, "forcePerMorale");
+            int enemyMorale = sum(pEnemies, f => f.wl) / Session.readInt(table, "forcePerMorale");
+            bool heroesFirst = heroMorale >= enemyMorale;
+            Random draw = new Random(sum(pHeroes, f => f.hp + (int)f.id) + sum(pEnemies, f => f.hp + (int)f.id));
             JsonObject detail = new JsonObject
             {
-                ["initiative"] = 1,
-                ["heroMorale"] = 0,
-                ["enemyMorale"] = 0,
+                ["initiative"] = heroesFirst ? 1 : 0,
+                ["heroMorale"] = heroMorale,
+                ["enemyMorale"] = enemyMorale,
                 ["heros"] = fighterList(pHeroes),
                 ["enemys"] = fighterList(pEnemies)
             };
@@ -122,7 +130,7 @@ namespace GameServerStandIn
                 JsonArray actions = new JsonArray();
                 for (int seat = 0; seat < 8; seat++)
                 {
-                    foreach (List<Fighter>[] sides in new[] { new[] { pHeroes, pEnemies }, new[] { pEnemies, pHeroes } })
+                    foreach (List<Fighter>[] sides in heroesFirst ? new[] { new[] { pHeroes, pEnemies }, new[] { pEnemies, pHeroes } } : new[] { new[] { pEnemies, pHeroes }, new[] { pHeroes, pEnemies } })
                     {
                         Fighter attacker = sides[0].Find(f => f.order == seat && f.hp > 0);
                         if (attacker == null || !standing(sides[1]))
@@ -139,9 +147,13 @@ namespace GameServerStandIn
                         JsonArray hurts = new JsonArray();
                         foreach (Fighter target in targets)
                         {
-                            int hurt = Math.Max(1, (int)Math.Round(attacker.ap * (cast ? intensity : 1)) - target.dp / 2);
+                            bool hit = draw.NextDouble() < Math.Max((double)chance["minHit"], (double)chance["hit"] + (attacker.wl - target.wl) * (double)chance["hitPerForce"]);
+                            bool crit = hit && draw.NextDouble() < (double)chance["crit"];
+                            bool block = hit && draw.NextDouble() < (double)chance["block"] + target.dp * (double)chance["blockPerDefence"];
+                            double factor = (crit ? (double)chance["critFactor"] : 1) * (block ? (double)chance["blockFactor"] : 1);
+                            int hurt = hit ? Math.Max(1, (int)Math.Round((attacker.ap * (cast ? intensity : 1) - target.dp / 2) * factor)) : 0;
                             target.hp = Math.Max(0, target.hp - hurt);
-                            hurts.Add(new JsonObject { ["hurtId"] = target.id, ["hurt"] = hurt, ["die"] = target.hp == 0 ? 1 : 0, ["baoji"] = 0, ["jizhong"] = 1, ["gedang"] = 0 });
+                            hurts.Add(new JsonObject { ["hurtId"] = target.id, ["hurt"] = hurt, ["die"] = target.hp == 0 ? 1 : 0, ["baoji"] = crit ? 1 : 0, ["jizhong"] = hit ? 1 : 0, ["gedang"] = block ? 1 : 0 });
                         }
                         actions.Add(new JsonObject { ["attackId"] = attacker.id, ["targetId"] = targets[0].id, ["skillId"] = cast ? attacker.skillId : normalAttack, ["hurts"] = hurts });
                     }

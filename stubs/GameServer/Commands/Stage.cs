@@ -85,8 +85,8 @@ namespace GameServerStandIn
                 detail["result"] = result(heroes, enemies, 0, 0, 0, false);
             }
             detail["mapId"] = stageId;
-            detail["startTalk"] = "";
-            detail["endTalk"] = "";
+            detail["startTalk"] = Session.readString(stage, "startTalk");
+            detail["endTalk"] = Session.readString(stage, "endTalk");
             detail["heroName"] = p.name;
             detail["enemyName"] = Session.readString(stage, "name");
             pSession.push(2900, detail);
