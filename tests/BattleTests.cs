@@ -99,14 +99,17 @@ public class BattleTests
 
     // morale follows the sides' force: enemies of greater force have it, and the initiative
     [Fact]
-    public void strongerEnemiesHaveTheHigherMoraleAndTheInitiative()
+    public void strongerEnemiesHaveTheHigherMoraleAndTheInitiativeAndAreMissed()
     {
         using (GameSession session = stageList("mor"))
         {
             session.server.data.table("battle")["stageEnemies"]["wl"] = 5000;
             session.tap("View_StageList(Clone)", "fight");
             session.waitFor("moraleLabel: 1000");
-            Assert.Equal(0, GameData.singleTon().battleStageDetailData.firstChance);
+            BattleStageDetailData detail = GameData.singleTon().battleStageDetailData;
+            Assert.Equal(0, detail.firstChance);
+            // against that force the heroes' blows may miss (the draws are seeded by the fighters)
+            Assert.Contains(detail.rounds, r => r.actions != null && r.actions.Exists(a => a.sufferers.Exists(h => h.isHit == 0)));
         }
     }
 
