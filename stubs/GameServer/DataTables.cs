@@ -90,6 +90,11 @@ namespace GameServerStandIn
                         stage["drops"] = new JsonArray(new JsonObject { ["itemId"] = drops[turn % drops.Count].DeepClone(), ["count"] = 1 },
                             new JsonObject { ["itemId"] = 1, ["count"] = Session.readInt(rule, "silverPerChapter") * c });
                     }
+                    if (rule["talks"]?[stage["id"].ToString()] is JsonObject talk)
+                    {
+                        stage["startTalk"] = talk["startTalk"].DeepClone();
+                        stage["endTalk"] = talk["endTalk"].DeepClone();
+                    }
                     stages.Add(stage);
                 }
                 chapter["stages"] = stages;
