@@ -82,7 +82,7 @@ public class BattleTests
             session.tap("View_StageList(Clone)", "fight");
             session.waitFor("button exitButton", 60);
             session.tap("exitButton");
-            session.waitFor("playerExp: 12/120");
+            session.waitFor("playerName: TLK");
             session.tap("level01", "chooseMe");
             session.waitFor("labelStageName: Stage 1-2");
             session.tap("View_StageList(Clone)", "fight");

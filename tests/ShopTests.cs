@@ -153,8 +153,19 @@ public class ShopTests
                 s.tap("level01", "chooseMe");
                 s.waitFor("labelChapterName: Chapter 1");
                 s.tap("View_StageList(Clone)", "fight");
+                // stage 1-2 opens and closes with a talk, tapped through
+                if (i == 1)
+                {
+                    s.waitFor("button ConversationCom");
+                    s.tap("ConversationCom");
+                }
                 s.waitFor("button exitButton", 60);
                 s.tap("exitButton");
+                if (i == 1)
+                {
+                    s.waitFor("The pass is yours.");
+                    s.tap("ConversationCom");
+                }
                 s.waitFor("playerName: Pglra");
             }
             s.waitFor("playerLevel: LV.4");
