@@ -200,24 +200,43 @@ public class ArmyTests
     }
 
     [Fact]
-    public void impartPassesAHerosExperienceToAnotherAndTheSourceIsGone()
+    public void aLeaderLevelledByAStageWinImpartsItsExperienceOnceOutOfTheArmy()
     {
-        using (GameSession s = onMap("imp", p => { Hero h = p.findHero(1006); h.grade = 3; h.exp = 10; h.expSum = 400; }, 1006))
+        using (GameSession s = new GameSession())
         {
+            int chapter;
+            GameServerStandIn.Stage.find(s.server, 101, out chapter)["rewardExp"] = 100;
+            s.newPlayer("imp", "Pimp");
             PlayerState p = s.player("imp");
+            s.tap("level01", "chooseMe");
+            s.waitFor("labelChapterName: Chapter 1");
+            s.tap("View_StageList(Clone)", "fight");
+            s.waitFor("view   TipMultiItemView", 60);
+            s.tap("TipMultiItemView(Clone)", "closeView");
+            s.waitFor("button exitButton");
+            s.tap("exitButton");
+            s.waitFor("playerExp: 100/120");
+            // the leader (LV.2 now) leaves its seat to the spearman
+            s.tap("FunctionManager", "openBoard");
+            s.waitFor("numberLabel: 1 / 2");
+            s.tap("ArmyMaster", "openHeroDetail", "0");
+            s.waitFor("labelLeftFunction: HeroList_Change");
+            s.tap("View_HeroDetail(Clone)", "clickLeft");
+            s.waitFor("labelFunction: HeroList_Change");
+            s.tap("chooseButton");
+            Assert.True(s.runUntil(() => GameData.singleTon().playerHeroData.playerHeroes.Find(h => h.heroID == 1004).state == 1), s.screen());
             s.tap("FunctionManager", "openView_HeroList");
-            s.waitFor("labelName: Shield Guard");
-            int target = GameData.singleTon().playerHeroData.playerHeroes.FindIndex(h => h.heroID == p.roleHeroId);
+            s.waitFor("labelName: Spearman");
+            int target = GameData.singleTon().playerHeroData.playerHeroes.FindIndex(h => h.heroID == 1004);
             s.tap("View_HeroList(Clone)", "chooseHero", target.ToString());
             s.waitFor("targetHeroName:");
             s.tap("View_HeroImpart(Clone)", "openHeroList");
             Assert.True(s.runUntil(() => impartList() != null), s.screen());
             impartList().SendMessage("chooseHero", 0);
-            s.waitFor("labelAvailableEXP: 320");
+            s.waitFor("labelAvailableEXP: 80");
             s.tap("View_HeroImpart(Clone)", "clickImpart80");
-            Assert.True(s.runUntil(() => s.served("game <- 5012 codeState 1") && s.screen().Contains("targetHeroLevel: LV.3")), s.screen());
-            Assert.Null(p.findHero(1006));
-            Assert.Equal(320, p.findHero(p.roleHeroId).expSum);
+            Assert.True(s.runUntil(() => s.served("game <- 5012 codeState 1") && s.screen().Contains("targetHeroLevel: LV.2")), s.screen());
+            Assert.Null(p.findHero(p.roleHeroId));
         }
     }
 

@@ -24,9 +24,12 @@ public class BattleTests
         {
             session.tap("View_StageList(Clone)", "fight");
             session.waitFor("[scene scene_03]");
-            session.waitFor("button exitButton", 60);
-            session.waitFor("fortuneLabel: 200");
+            session.waitFor("fortuneLabel: 200", 60);
             Assert.Contains("expLabel: EXP + 12", session.screen());
+            // the stage's drops in the reward tip, then the board's buttons
+            session.waitFor("labelItemName: Iron Helmet");
+            session.tap("TipMultiItemView(Clone)", "closeView");
+            session.waitFor("button exitButton");
             session.tap("exitButton");
             session.waitFor("playerExp: 12/120");
             Assert.Contains("money: 10200", session.screen());
@@ -42,7 +45,9 @@ public class BattleTests
         using (GameSession session = stageList("rep", p => p.level = 2))
         {
             session.tap("View_StageList(Clone)", "fight");
-            session.waitFor("button replayButton", 60);
+            session.waitFor("view   TipMultiItemView", 60);
+            session.tap("TipMultiItemView(Clone)", "closeView");
+            session.waitFor("button replayButton");
             session.tap("replayButton");
             session.waitFor("[scene TransitionScene]");
             session.waitFor("button exitButton", 60);
@@ -121,6 +126,7 @@ public class BattleTests
             session.waitFor("labelSweepCount: 9/10");
             session.tap("stopButton");
             session.waitFor("labelMoney: 200");
+            session.waitFor("labelItemName: Iron Helmet");
             Assert.Contains("playerOrder: 9/10", session.screen());
             Assert.Equal(1, session.player("swe").stages[0].clgCount);
         }

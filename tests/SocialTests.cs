@@ -103,7 +103,8 @@ public class SocialTests
             Assert.True(s.runUntil(() => active("CookScene") && GameData.singleTon().activityCookCheckData != null));
             s.tap("CookScene", "chooseHero", "0");
             s.tap("CookScene", "excuteCook", "1");
-            s.waitFor("labelEXP: 500/");
+            s.waitFor("labelEXP: 250/450");
+            Assert.Contains("labelLevel: Lv.3", s.screen());
             Assert.Single(GameData.singleTon().activityCookCheckData.wines);
         }
     }

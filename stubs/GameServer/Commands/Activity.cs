@@ -223,8 +223,7 @@ namespace GameServerStandIn
                 return Server.error(Server.failed, "no such hero or wine");
             }
             int gain = wine.exp * Math.Max(1, Session.readInt(pRequest, "mode", 1));
-            hero.exp += gain;
-            hero.expSum += gain;
+            p.addExp(pSession.server, hero, gain);
             p.wines.Remove(wine);
             Update.pushStates(pSession, Update.heroState);
             return cookCheck(pSession, pRequest);

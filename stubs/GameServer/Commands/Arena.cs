@@ -163,7 +163,7 @@ namespace GameServerStandIn
                 ladder[theirs] = p.playerId;
                 ladder[mine] = targetId;
             }
-            JsonObject result = Battle.result(heroes, enemies, f => f.level);
+            JsonObject result = Battle.result(heroes, enemies, f => p.findHeroByPkid(f.id).grade);
             result["prestige"] = prestige;
             result["silver"] = 0;
             result["jungong"] = contribution;

@@ -208,7 +208,7 @@ namespace GameServerStandIn
             int wave = r.wave;
             bool win;
             JsonObject detail = Battle.fight(pSession.server, heroes, band, out win);
-            JsonObject result = Battle.result(heroes, band, f => f.level);
+            JsonObject result = Battle.result(heroes, band, f => p.findHeroByPkid(f.id).grade);
             int stars = win ? Battle.stars(heroes) : 0;
             int silver = win ? Session.readInt(t, "silverPerWave") * r.wave : 0;
             result["prestige"] = 0;

@@ -25,8 +25,9 @@ namespace GameServerStandIn
         }
 
         /// <summary>2000 {counterpartId} → {} and the push 2900: the fight against the stage's enemies. It costs
-        /// order and counts a challenge; a win gives the stage's experience, silver drops, stars, and opens the next
-        /// stage (after the chapter's last normal stage: its elite stage and the next chapter). Then 13000 [0, 8].</summary>
+        /// order and counts a challenge; a win gives the stage's experience (the heroes' by their exp table), its drops
+        /// (8007 after the fight), stars, and opens the next stage (after the chapter's last normal stage: its elite
+        /// stage and the next chapter). Then 13000 [0, 8].</summary>
         [Command(2000)]
         static JsonObject fight(Session pSession, JsonObject pRequest)
         {
@@ -67,22 +68,21 @@ namespace GameServerStandIn
                     }
                 }
                 silver += Session.readInt(stage, "rewardGold");
-                p.silver += silver;
+                // the drops are given after the fight
+                p.silver += Session.readInt(stage, "rewardGold");
                 p.addPrestige(pSession.server, exp);
                 bool perfect = stars == 3 && progress.starCount < 3;
                 progress.starCount = Math.Max(progress.starCount, stars);
                 openNext(pSession.server, p, stage, chapterIndex);
                 foreach (Fighter f in heroes)
                 {
-                    Hero h = p.findHeroByPkid(f.id);
-                    h.exp += exp;
-                    h.expSum += exp;
+                    p.addExp(pSession.server, p.findHeroByPkid(f.id), exp);
                 }
-                detail["result"] = result(heroes, enemies, exp, silver, stars, perfect);
+                detail["result"] = result(p, heroes, enemies, exp, silver, stars, perfect);
             }
             else
             {
-                detail["result"] = result(heroes, enemies, 0, 0, 0, false);
+                detail["result"] = result(p, heroes, enemies, 0, 0, 0, false);
             }
             detail["mapId"] = stageId;
             detail["startTalk"] = "";
@@ -90,6 +90,10 @@ namespace GameServerStandIn
             detail["heroName"] = p.name;
             detail["enemyName"] = Session.readString(stage, "name");
             pSession.push(2900, detail);
+            if (win)
+            {
+                p.socialRewards(pSession, stage["drops"].AsArray());
+            }
             Update.pushStates(pSession, 0, 8, Update.heroState);
             return new JsonObject();
         }
@@ -114,7 +118,7 @@ namespace GameServerStandIn
 
         /// <summary>9021 {counterpartId} → {prestige, silver, exp} and the sweep state: a three-star stage won again
         /// without a fight, at a fight's cost in order and challenges, adding perTime to the cooldown (1205 when no
-        /// sweep is left). Then 13000 [0, 8, 4].</summary>
+        /// sweep is left). Its drops (8007) go out before the answer; then 13000 [0, 8, 4].</summary>
         [Command(9021)]
         static JsonObject sweepExecute(Session pSession, JsonObject pRequest)
         {
@@ -148,6 +152,8 @@ namespace GameServerStandIn
             p.sweepCoolUntil = now + cool + Session.readInt(sweep, "perTimeMs");
             int exp = Session.readInt(stage, "rewardExp");
             int silver = Session.readInt(stage, "rewardGold");
+            // the drops are given below
+            p.silver += silver;
             foreach (JsonNode drop in stage["drops"].AsArray())
             {
                 if (Session.readInt(drop.AsObject(), "itemId") == 1)
@@ -155,13 +161,12 @@ namespace GameServerStandIn
                     silver += Session.readInt(drop.AsObject(), "count");
                 }
             }
-            p.silver += silver;
             p.addPrestige(pSession.server, exp);
             foreach (Hero h in p.army())
             {
-                h.exp += exp;
-                h.expSum += exp;
+                p.addExp(pSession.server, h, exp);
             }
+            p.socialRewards(pSession, stage["drops"].AsArray(), true);
             Update.pushStates(pSession, 0, 8, Update.heroState);
             return sweepState(pSession.server, p, new JsonObject { ["prestige"] = exp, ["silver"] = silver, ["exp"] = exp });
         }
@@ -217,9 +222,9 @@ namespace GameServerStandIn
             return new JsonObject { ["updateProgressList"] = list };
         }
 
-        private static JsonObject result(System.Collections.Generic.List<Fighter> pHeroes, System.Collections.Generic.List<Fighter> pEnemies, int pExp, int pSilver, int pStars, bool pPerfect)
+        private static JsonObject result(PlayerState pPlayer, System.Collections.Generic.List<Fighter> pHeroes, System.Collections.Generic.List<Fighter> pEnemies, int pExp, int pSilver, int pStars, bool pPerfect)
         {
-            JsonObject json = Battle.result(pHeroes, pEnemies, f => f.level);
+            JsonObject json = Battle.result(pHeroes, pEnemies, f => pPlayer.findHeroByPkid(f.id).grade);
             json["prestige"] = pExp;
             json["silver"] = pSilver;
             json["jungong"] = 0;
