@@ -106,15 +106,24 @@ public class StartTests
     }
 
     [Fact]
-    public void levelUpPushIsKeptForTheTipAfterTheBattle()
+    public void aStageWinThatRaisesTheLevelShowsItOnTheWinBoardAndThenTheUpgradeTip()
     {
         using (GameSession session = new GameSession())
         {
+            int chapter;
+            GameServerStandIn.Stage.find(session.server, 101, out chapter)["rewardExp"] = 120;
             session.newPlayer("ivy", "Ivy");
-            GameData.singleTon().receiveJSON("{\"cmd\":3012,\"codeState\":1,\"newLevel\":2,\"gold\":5,\"silver\":100,\"heroSlot\":1}");
-            session.runUntil(() => GameData.singleTon().upgradeLevelData != null);
-            Assert.Equal(2, GameData.singleTon().upgradeLevelData.Level);
-            Assert.True(GuideMananger.Instance.isShowUpgradeLvTipView);
+            session.tap("level01", "chooseMe");
+            session.waitFor("labelChapterName: Chapter 1");
+            session.tap("View_StageList(Clone)", "fight");
+            session.waitFor("view   UpgradeTipView", 60);
+            string screen = session.screen();
+            // the player's level on the board, then the hero's; the tip with the level's reward
+            Assert.Contains("newLevelLabel: LV.2\n  label  oldLevelLabel: LV.1\n  label  prestigeLabel", screen);
+            Assert.Contains("expLabel: EXP + 120\n  label  oldLevelLabel: LV.1\n  label  newLevelLabel: LV.2", screen);
+            Assert.Contains("sliver: 1000", screen);
+            session.tap("UpgradeTipView(Clone)", "closeView");
+            session.waitFor("labelItemName: Iron Helmet");
         }
     }
 

@@ -38,6 +38,30 @@ namespace GameServerStandIn
                 level++;
             }
         }
+
+        /// <summary>After a command that raised the level from pOldLevel: each level's reward (player.json
+        /// levelUpReward) and the push 3012 {newLevel, gold, silver, heroSlot (the army seats it opened)}.</summary>
+        public void levelUp(Session pSession, int pOldLevel)
+        {
+            if (level <= pOldLevel)
+            {
+                return;
+            }
+            JsonObject reward = pSession.server.data.table("player")["levelUpReward"].AsObject();
+            int gainGold = Session.readInt(reward, "gold") * (level - pOldLevel);
+            int gainSilver = Session.readInt(reward, "silver") * (level - pOldLevel);
+            gold += gainGold;
+            silver += gainSilver;
+            int slots = 0;
+            foreach (JsonNode node in pSession.server.data.table("army")["seatOpenLevels"].AsArray())
+            {
+                if ((int)node > pOldLevel && (int)node <= level)
+                {
+                    slots++;
+                }
+            }
+            pSession.push(3012, new JsonObject { ["newLevel"] = level, ["gold"] = gainGold, ["silver"] = gainSilver, ["heroSlot"] = slots });
+        }
     }
 
     /// <summary>A fight-through run: the waves won, the food gathered (total) and left (unspent), the attribute

@@ -165,7 +165,10 @@ namespace GameServerStandIn
                 {
                     lock (stateLock)
                     {
+                        PlayerState player = pSession.player;
+                        int level = player == null ? 0 : player.level;
                         answer = handler(pSession, pRequest) ?? new JsonObject();
+                        player?.levelUp(pSession, level);
                     }
                 }
                 catch (Exception e)
