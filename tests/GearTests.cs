@@ -264,6 +264,7 @@ public class GearTests
             waitServed(session, "game <- 2001 codeState 1");
             Assert.True(session.runUntil(() => Application.loadedLevelName == "scene_04"));
             Assert.True(GameData.singleTon().battleNPCData.succeed);
+            session.waitFor("expLabel: EXP + 20", 60);
             Assert.Equal(1, session.player("tra").pieces[2007][1]);
         }
     }

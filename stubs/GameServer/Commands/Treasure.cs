@@ -105,7 +105,8 @@ namespace GameServerStandIn
             return rob(pSession, enemies, target.name, target);
         }
 
-        /// <summary>The fight for the found piece; won, the piece moves to the player (from pHolder, if any).</summary>
+        /// <summary>The fight for the found piece; won, the piece moves to the player (from pHolder, if any) and
+        /// data/gear.json robReward gives prestige, silver, jungong and the heroes' exp.</summary>
         private static JsonObject rob(Session pSession, List<Fighter> pEnemies, string pEnemyName, PlayerState pHolder)
         {
             PlayerState p = pSession.player;
@@ -120,6 +121,7 @@ namespace GameServerStandIn
                 // the piece went meanwhile
                 win = false;
             }
+            JsonObject reward = pSession.server.data.table("gear")["robReward"].AsObject();
             if (win)
             {
                 p.pieceCounts(skillId)[slot]++;
@@ -127,13 +129,17 @@ namespace GameServerStandIn
                 {
                     pHolder.pieceCounts(skillId)[slot]--;
                 }
+                p.addPrestige(pSession.server, Session.readInt(reward, "prestige"));
+                p.silver += Session.readInt(reward, "silver");
+                p.jungong += Session.readInt(reward, "jungong");
+                heroes.ForEach(f => p.addExp(pSession.server, p.findHeroByPkid(f.id), Session.readInt(reward, "exp")));
             }
             p.foundType = -1;
-            JsonObject result = Battle.result(heroes, pEnemies, f => f.level);
-            result["prestige"] = 0;
-            result["silver"] = 0;
-            result["jungong"] = 0;
-            result["exp"] = 0;
+            JsonObject result = Battle.result(heroes, pEnemies, f => p.findHeroByPkid(f.id).grade);
+            foreach (string key in new[] { "prestige", "silver", "jungong", "exp" })
+            {
+                result[key] = win ? Session.readInt(reward, key) : 0;
+            }
             result["starLv"] = win ? Battle.stars(heroes) : 0;
             result["perfectPass"] = 0;
             detail["result"] = result;
@@ -141,7 +147,7 @@ namespace GameServerStandIn
             detail["heroName"] = p.name;
             detail["enemyName"] = pEnemyName;
             pSession.push(2902, detail);
-            Update.pushStates(pSession, 0, 3);
+            Update.pushStates(pSession, 0, 3, Update.heroState);
             string tip = win ? "" : Session.readString(pSession.server.data.table("gear"), "robLoseTip");
             return new JsonObject { ["succeed"] = win ? 1 : 0, ["tips"] = tip };
         }
