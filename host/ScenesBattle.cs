@@ -49,6 +49,10 @@ namespace Host
             {
                 cell.stars = children(cell.gameObject, "star", 3);
             }
+            // the level-up tip after a battle: its level and seat lines hold the "#" it fills in
+            UpgradeTipView upgrade = prefab<UpgradeTipView>("UI/PopViews/TipViews/UpgradeTipView");
+            upgrade.level.text = "LV.#";
+            upgrade.hero.text = "+#";
         }
 
         // ---- the battle scenes ----
