@@ -170,12 +170,15 @@ namespace GameServerStandIn
                 {
                     lock (stateLock)
                     {
+                        PlayerState player = pSession.player;
+                        int level = player == null ? 0 : player.level;
                         answer = handler(pSession, pRequest) ?? new JsonObject();
                         // what the player did counts for the tasks; the client hears of their new progress (22002)
                         if (!answer.ContainsKey("codeState") && pSession.player != null && pSession.player.countDone(this, pCmd, answer))
                         {
                             pSession.push(22002, Tasks.list(pSession, null));
                         }
+                        player?.levelUp(pSession, level);
                     }
                 }
                 catch (Exception e)
