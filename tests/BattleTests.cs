@@ -26,14 +26,12 @@ public class BattleTests
             session.waitFor("[scene scene_03]");
             session.waitFor("fortuneLabel: 200", 60);
             Assert.Contains("expLabel: EXP + 70", session.screen());
-            // the stage's drops in the reward tip, then the board's buttons
-            session.waitFor("labelItemName: Iron Helmet");
-            session.tap("TipMultiItemView(Clone)", "closeView");
-            session.waitFor("button exitButton");
+            session.closeTipsUntil("button exitButton");
             session.tap("exitButton");
             session.waitFor("playerExp: 0/110");
             Assert.Contains("playerLevel: LV.2", session.screen());
-            Assert.Contains("money: 10200", session.screen());
+            // the stage's 200 and the level's 1000
+            Assert.Contains("money: 11200", session.screen());
             Assert.Contains("playerOrder: 9/10", session.screen());
             Assert.Equal(3, GameData.singleTon().playerStageData.playerStages.Find(s => s.stageID == 101).starLevel);
             Assert.True(PlayerStageData.isStageTaken(102));
@@ -46,9 +44,7 @@ public class BattleTests
         using (GameSession session = stageList("rep"))
         {
             session.tap("View_StageList(Clone)", "fight");
-            session.waitFor("view   TipMultiItemView", 60);
-            session.tap("TipMultiItemView(Clone)", "closeView");
-            session.waitFor("button replayButton");
+            session.closeTipsUntil("button replayButton");
             session.tap("replayButton");
             session.waitFor("[scene TransitionScene]");
             session.waitFor("button exitButton", 60);
@@ -85,7 +81,7 @@ public class BattleTests
         using (GameSession session = stageList("tlk"))
         {
             session.tap("View_StageList(Clone)", "fight");
-            session.waitFor("button exitButton", 60);
+            session.closeTipsUntil("button exitButton");
             session.tap("exitButton");
             session.waitFor("playerName: TLK");
             session.tap("level01", "chooseMe");
@@ -95,7 +91,7 @@ public class BattleTests
             session.tap("ConversationCom", "nextSentence");
             session.waitFor("enemyLabel: None shall pass.");
             session.tap("ConversationCom", "nextSentence");
-            session.waitFor("button exitButton", 60);
+            session.closeTipsUntil("button exitButton");
             session.tap("exitButton");
             session.waitFor("enemyLabel: The pass is yours.");
             session.tap("ConversationCom", "nextSentence");

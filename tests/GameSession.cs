@@ -81,6 +81,22 @@ public class GameSession : IDisposable
         Assert.True(runUntil(() => screen().Contains(pText), pSeconds), "not shown: " + pText + "\n" + screen() + "\n" + string.Join("\n", serverLog));
     }
 
+    // Closes the tips that follow a win board (level-up, new function, reward) until pText shows.
+    public void closeTipsUntil(string pText, double pSeconds = 60)
+    {
+        Assert.True(runUntil(() =>
+        {
+            foreach (string tip in new[] { "UpgradeTipView(Clone)", "NewFunctionTipView(Clone)", "TipMultiItemView(Clone)" })
+            {
+                if (GameObject.Find(tip) != null)
+                {
+                    tap(tip, "closeView");
+                }
+            }
+            return screen().Contains(pText);
+        }, pSeconds), "not shown: " + pText + "\n" + screen());
+    }
+
     public bool served(string pLogPart)
     {
         lock (serverLog)

@@ -159,7 +159,7 @@ public class ShopTests
                     s.waitFor("button ConversationCom");
                     s.tap("ConversationCom");
                 }
-                s.waitFor("button exitButton", 60);
+                s.closeTipsUntil("button exitButton");
                 s.tap("exitButton");
                 if (i == 1)
                 {

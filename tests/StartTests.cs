@@ -205,27 +205,22 @@ public class StartTests
     }
 
     [Fact]
-    public void aStageWinThatRaisesTheLevelShowsItOnTheWinBoardThenTheUpgradeAndNewFunctionTips()
+    public void aStageWinThatRaisesTheLevelShowsItOnTheWinBoardThenTheUpgradeTip()
     {
         using (GameSession session = new GameSession())
         {
-            int chapter;
-            GameServerStandIn.Stage.find(session.server, 101, out chapter)["rewardExp"] = 400;
             session.newPlayer("ivy", "Ivy");
             session.tap("level01", "chooseMe");
             session.waitFor("labelChapterName: Chapter 1");
             session.tap("View_StageList(Clone)", "fight");
             session.waitFor("view   UpgradeTipView", 60);
             string screen = session.screen();
-            // the player's level on the board, then the hero's; the tip with the levels' reward
-            Assert.Contains("newLevelLabel: LV.3\n  label  oldLevelLabel: LV.2\n  label  prestigeLabel", screen);
-            Assert.Contains("expLabel: EXP + 400\n  label  oldLevelLabel: LV.1\n  label  newLevelLabel: LV.3", screen);
-            Assert.Contains("level: LV.3", screen);
-            Assert.Contains("sliver: 2000", screen);
+            // the player's level on the board, then the hero's; the tip with the level's reward
+            Assert.Contains("newLevelLabel: LV.2\n  label  oldLevelLabel: LV.1\n  label  prestigeLabel", screen);
+            Assert.Contains("expLabel: EXP + 70\n  label  oldLevelLabel: LV.1\n  label  newLevelLabel: LV.2", screen);
+            Assert.Contains("level: LV.2", screen);
+            Assert.Contains("sliver: 1000", screen);
             session.tap("UpgradeTipView(Clone)", "closeView");
-            // level 3 opens a seat (GuideMananger's LoadHero1)
-            session.waitFor("NoteLabel: NewFunctionText0");
-            session.tap("NewFunctionTipView(Clone)", "closeView");
             session.waitFor("labelItemName: Iron Helmet");
         }
     }

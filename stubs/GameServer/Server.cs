@@ -171,7 +171,8 @@ namespace GameServerStandIn
                     lock (stateLock)
                     {
                         PlayerState player = pSession.player;
-                        int level = player == null ? 0 : player.level;
+                        // a role made by this command starts at its level (the veteran start's too): no level-up for it
+                        int level = player == null || !player.hasRole ? int.MaxValue : player.level;
                         answer = handler(pSession, pRequest) ?? new JsonObject();
                         // what the player did counts for the tasks; the client hears of their new progress (22002)
                         if (!answer.ContainsKey("codeState") && pSession.player != null && pSession.player.countDone(this, pCmd, answer))
