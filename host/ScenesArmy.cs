@@ -247,7 +247,7 @@ namespace Host
             {
                 return;
             }
-            star.tabs = new UIImageButton[] { part<UIImageButton>(star.gameObject, "tab_0"), part<UIImageButton>(star.gameObject, "tab_1") };
+            star.tabs = tabRow(star.gameObject, 2);
             star.heroTable = part<OWTableView>(star.gameObject, "heroTable");
             star.heroSoulTable = part<OWTableView>(star.gameObject, "heroSoulTable");
             foreach (UILabel label in new[] { star.labelAP, star.labelDP, star.labelHP, star.labelMP })
@@ -268,21 +268,27 @@ namespace Host
             return view;
         }
 
-        // a tab row (tab_<i>), each tab a button sending its index to the tab view; a view's tab is chosen with
-        // `tap <view>(Clone) chooseTab <i>`, the view's own handler of its tab view
+        // a tab view's row of tabs; a view's tab is chosen with `tap tab_<i>`
         static TabView armyTabs(GameObject pParent, int pCount)
         {
             TabView view = part<TabView>(pParent, "tabView");
-            view.tabs = new UIImageButton[pCount];
+            view.tabs = tabRow(view.gameObject, pCount);
+            return view;
+        }
+
+        // a row of tabs (tab_<i>), each a button sending its index to the receiver's chooseTab
+        static UIImageButton[] tabRow(GameObject pReceiver, int pCount)
+        {
+            UIImageButton[] tabs = new UIImageButton[pCount];
             for (int i = 0; i < pCount; i++)
             {
-                view.tabs[i] = part<UIImageButton>(view.gameObject, "tab_" + i);
-                UIButtonMessage message = view.tabs[i].gameObject.AddComponent<UIButtonMessage>();
-                message.target = view.gameObject;
+                tabs[i] = part<UIImageButton>(pReceiver, "tab_" + i);
+                UIButtonMessage message = tabs[i].gameObject.AddComponent<UIButtonMessage>();
+                message.target = pReceiver;
                 message.functionName = "chooseTab";
                 message.message = i.ToString();
             }
-            return view;
+            return tabs;
         }
 
         static TintColorFader fader(GameObject pParent, string pName)

@@ -16,8 +16,12 @@ namespace Host
             View_StageList list = prefab<View_StageList>("View_UI/View_Battles/View_Stage/View_StageList/View_StageList");
             if (list.tabView == null)
             {
-                list.tabView = add<TabView>(list.gameObject, "tabView");
-                list.tabView.tabs = new UIImageButton[] { add<UIImageButton>(list.tabView.gameObject, "tab_0"), add<UIImageButton>(list.tabView.gameObject, "tab_1") };
+                // the elite tab takes taps once the last stage is passed (the list enables the tabs' colliders)
+                list.tabView = armyTabs(list.gameObject, 2);
+                foreach (UIImageButton tab in list.tabView.tabs)
+                {
+                    tab.gameObject.AddComponent<BoxCollider>();
+                }
                 list.stageTable = add<OWTableView>(list.gameObject, "stageTable");
                 list.spriteItemIcons = new UISprite[3];
                 for (int i = 0; i < 3; i++)
@@ -468,12 +472,7 @@ namespace Host
             View_FightThroughRankList list = prefab<View_FightThroughRankList>("View_UI/View_Battles/View_FightThrough/View_FightThroughRankList");
             if (list.tabView == null)
             {
-                list.tabView = add<TabView>(list.gameObject, "tabView");
-                list.tabView.tabs = new UIImageButton[4];
-                for (int i = 0; i < 4; i++)
-                {
-                    list.tabView.tabs[i] = add<UIImageButton>(list.tabView.gameObject, "tab_" + i);
-                }
+                list.tabView = armyTabs(list.gameObject, 4);
                 list.rankTable = add<OWTableView>(list.gameObject, "rankTable");
                 list.rankTable.dragPanel = list.rankTable.tablePanel.gameObject.AddComponent<UIDraggablePanel>();
             }

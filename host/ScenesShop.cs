@@ -41,7 +41,7 @@ namespace Host
             if (glories.gloryTable == null)
             {
                 glories.gloryTable = shopTable(glories.gameObject, "gloryTable");
-                glories.tabs = new UIImageButton[] { part<UIImageButton>(glories.gameObject, "tab_0"), part<UIImageButton>(glories.gameObject, "tab_1") };
+                glories.tabs = tabRow(glories.gameObject, 2);
             }
         }
 

@@ -76,6 +76,7 @@ namespace Host
             if (bride.GetComponent<UIButtonMessage>() == null)
             {
                 bride.AddComponent<UIButtonMessage>().functionName = "choose";
+                bride.AddComponent<BrideCardPlace>();
             }
             root.SetActive(true);
         }
@@ -129,6 +130,10 @@ namespace Host
             for (int i = 0; i < 3; i++)
             {
                 shoot.tabView.tabs[i] = add<UIImageButton>(shoot.tabView.gameObject, "tab_" + i);
+                UIButtonMessage message = shoot.tabView.tabs[i].gameObject.AddComponent<UIButtonMessage>();
+                message.target = shoot.tabView.gameObject;
+                message.functionName = "chooseTab";
+                message.message = i.ToString();
             }
             shoot.rollingRewardView = add<RollingRewardView>(shoot.gameObject, "rollingRewardView");
             shoot.rollingRewardView.spriteRewards1 = new UISprite[0];
@@ -164,8 +169,7 @@ namespace Host
             if (chat.chatTable == null)
             {
                 chat.chatTable = add<OWTableView>(chat.gameObject, "chatTable");
-                chat.tabView = add<TabView>(chat.gameObject, "tabView");
-                chat.tabView.tabs = new UIImageButton[] { add<UIImageButton>(chat.tabView.gameObject, "tab_0") };
+                chat.tabView = armyTabs(chat.gameObject, 1);
                 chat.cdBar = add<UISlider>(chat.gameObject, "cdBar");
                 chat.cdBar.gameObject.AddComponent<SliderController>();
             }
@@ -183,6 +187,16 @@ namespace Host
                 TipMultiItemCell cell = prefab<TipMultiItemCell>("UI/PopViews/TipViews/TipMultiItemCell");
                 parent(part(cell.gameObject, "typePart"), cell.labelType);
             }
+        }
+    }
+
+    // A bride card is named by its place in the row (MarryScene lays card i at x = -150 + 150 i): brideCard_<i>, so a
+    // tap reaches the card the player means.
+    public class BrideCardPlace : MonoBehaviour
+    {
+        void Start()
+        {
+            name = "brideCard_" + Mathf.RoundToInt((transform.localPosition.x + 150f) / 150f);
         }
     }
 }
