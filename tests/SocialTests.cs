@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -162,15 +161,6 @@ public class SocialTests
         }
     }
 
-    // The first spare skill the client lists is paid as the skill chooser hands its choice to MarryScene (the
-    // chooser's table is the host's part), then the sure card is taken.
-    static void marryByTheSureCard(GameSession s)
-    {
-        PlayerSkill spare = GameData.singleTon().playerSkillData.playerSkills.Find(k => k.heroID < 0);
-        GameObject.Find("MarryScene").SendMessage("sureChoosed", new List<long> { spare.skillIndex });
-        s.tap("MarryScene", "executeMarry", "2");
-    }
-
     [Fact]
     public void theDemandIsClosedBelowLevelTen()
     {
@@ -203,14 +193,20 @@ public class SocialTests
     }
 
     [Fact]
-    public void aMarriagePaysTheTwoSkillsChosenForIt()
+    public void aMarriagePaysTheSkillsChosenForItTwiceTheirValue()
     {
-        using (GameSession s = onMap("mars"))
+        using (GameSession s = new GameSession())
         {
+            // gold for three sure cards (test-only setup before the login)
+            s.player("mars").gold = 150;
+            s.newPlayer("mars", "Pmars");
             s.tap("FunctionManager", "openCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("activityButton_7");
-            s.waitFor("labelTimes: Activity_MarryTimes");
+            s.waitFor("labelTimes: Activity_MarryTimes [00FF00]3");
+            s.tap("MarryScene", "executeMarry", "2");
+            s.waitFor("errorLabel: no skill paid");
+            s.tap("ErrorView(Clone)", "closeView");
             s.tap("buttonChooseSkills");
             s.waitFor("SkillList_AlreadyChoosed 0 5");
             // the attribute skill (tab 1), then the first battle skill (tab 2)
@@ -223,33 +219,28 @@ public class SocialTests
             s.tap("chooseButton");
             s.waitFor("SkillList_AlreadyChoosed 2 5");
             s.tap("View_SkillMultipleChoose(Clone)", "sure");
-            s.waitFor("skillLevel_1: 1");
-            Assert.DoesNotContain("skillLevel_2", s.screen());
-            Assert.DoesNotContain("Activity_MarryTotalSP 0", s.screen());
+            // a level-1 skill recycles for 10 points; doubling costs 20 gold a skill, the sure card 50
+            s.waitFor("labelTotalSP: Activity_MarryTotalSP 20 X2");
+            Assert.Contains("labelTotalGold: 40", s.screen());
+            s.tap("buttonStartGuess");
+            s.waitFor("labelTrickGold: 100");
             s.tap("MarryScene", "executeMarry", "2");
-            s.waitFor("fortuneLabel: +");
-        }
-    }
-
-    [Fact]
-    public void marryingByTheSureCardPaysTheSkillsForTwiceTheirValueAndOnlyWithSkills()
-    {
-        using (GameSession s = onMap("marr"))
-        {
-            s.tap("FunctionManager", "openCook");
-            Assert.True(s.runUntil(() => active("ActivityScene")));
-            s.tap("ActivityScene", "chooseActivityByStr", "7");
-            Assert.True(s.runUntil(() => GameData.singleTon().activityMarryCheckData != null));
-            s.tap("MarryScene", "executeMarry", "2");
-            s.waitFor("errorLabel: no skill paid");
-            s.tap("ErrorView(Clone)", "closeView");
-            marryByTheSureCard(s);
-            // a level-1 skill recycles for 10 points; the sure card costs 50 gold a skill
-            s.waitFor("labelSP: 20");
+            s.waitFor("fortuneLabel: +40");
             s.waitFor("labelGold: 50");
-            // the paid skill is gone from the client's list, so the next one pays another
-            marryByTheSureCard(s);
-            s.waitFor("labelSP: 40");
+            s.tap("TipGetFortuneView(Clone)", "closeView");
+            // the paid skills are gone from the chooser: the second marriage pays the third
+            s.waitFor("Activity_MarryTimes [00FF00]2");
+            s.tap("buttonChooseSkills");
+            s.waitFor("labelName: Piercing Thrust");
+            Assert.DoesNotContain("Iron Wall", s.screen());
+            Assert.DoesNotContain("Arrow Rain", s.screen());
+            s.tap("chooseButton");
+            s.tap("View_SkillMultipleChoose(Clone)", "sure");
+            s.waitFor("Activity_MarryTotalSP 10 X2");
+            s.tap("MarryScene", "executeMarry", "2");
+            s.waitFor("fortuneLabel: +20");
+            s.waitFor("labelSP: 60");
+            s.waitFor("labelGold: 0");
         }
     }
 
