@@ -18,6 +18,14 @@ namespace Host
                     items.nullCells[i] = part<Transform>(items.gameObject, "nullCell_" + i).gameObject;
                 }
             }
+            // the bag's cell: its use button, which the cell shows for the usable types only
+            View_ItemCell itemCell = prefab<View_ItemCell>("View_UI/View_Items/View_ItemList/View_ItemCell");
+            if (itemCell.chooseButton.GetComponent<UIButtonMessage>() == null)
+            {
+                UIButtonMessage use = itemCell.chooseButton.AddComponent<UIButtonMessage>();
+                use.target = itemCell.gameObject;
+                use.functionName = "choose";
+            }
             // the VIP and recharge prefabs are named otherwise than their views
             GameObject vipPrefab = (GameObject)Resources.Load("View_UI/View_VIP/VIP");
             if (vipPrefab.GetComponent<View_Vip>() == null)

@@ -25,13 +25,13 @@ public class ShopTests
         {
             s.tap("FunctionManager", "openView_ItemList");
             s.waitFor("labelName: Order Card");
-            s.tap("View_ItemCell(Clone)", "choose");
+            s.tap("chooseButton");
             s.waitFor("fortuneLabel: +5");
+            // the bag reads the consume-item type (an order card), not the item table's (a consume item): the tip shows orders
+            Assert.Equal("button_lingpai", GameObject.Find("fortuneSprite").GetComponent<UISprite>().spriteName);
             s.waitFor("playerOrder: 15/10");
             s.waitFor("labelCount: 1");
             Assert.Equal(1, s.player("itma").items.Find(pItem => pItem.itemId == 10001).count);
-            // the bag reads the consume-item type (an order card), not the item table's (a consume item)
-            Assert.Equal((int)ConsumeItemType.orderCard, GameData.singleTon().playerItemData.items.Find(pItem => pItem.itemID == 10001).type);
         }
     }
 
