@@ -49,6 +49,12 @@ namespace Host
             {
                 cell.stars = children(cell.gameObject, "star", 3);
             }
+            // a star task's tip on the stage list's task bar: its two reward icons
+            View_StageRewardTip tip = prefab<View_StageRewardTip>("View_UI/View_Battles/View_Stage/View_StageReward/View_StageRewardTip");
+            if (tip.spriteItemIcons == null)
+            {
+                tip.spriteItemIcons = new UISprite[] { add<UISprite>(tip.gameObject, "item_0"), add<UISprite>(tip.gameObject, "item_1") };
+            }
             // the level-up tip after a battle: its level and seat lines hold the "#" it fills in
             UpgradeTipView upgrade = prefab<UpgradeTipView>("UI/PopViews/TipViews/UpgradeTipView");
             upgrade.level.text = "LV.#";
