@@ -126,7 +126,7 @@ public class GearTests
     [Fact]
     public void refiningWithAllTheMaterialsTakesThemOutOfTheBag()
     {
-        using (GameSession session = land("eqr", (p, server) => p.level = 4))
+        using (GameSession session = land("eqr", null, "veteran"))
         {
             improveBlade(session);
             session.tap("View_EquipmentImprove(Clone)", "chooseTab", "1");

@@ -187,11 +187,15 @@ public class SocialTests
     [Fact]
     public void theMeritListTakesTheRewardOfAPassedStagesTask()
     {
-        using (GameSession s = new GameSession())
+        using (GameSession s = onMap("mert"))
         {
-            // the first stage, open to a new player, is passed before the login
-            s.player("mert").stages[0].starCount = 1;
-            s.newPlayer("mert", "Pmert");
+            // the first stage is won
+            s.tap("level01", "chooseMe");
+            s.waitFor("labelChapterName: Chapter 1");
+            s.tap("View_StageList(Clone)", "fight");
+            s.closeTipsUntil("button exitButton");
+            s.tap("exitButton");
+            s.waitFor("playerLevel: LV.2");
             s.tap("FunctionManager", "openCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("activityButton_1");
