@@ -202,7 +202,16 @@ namespace Host
             chapters.funcMgr = func;
             chapters.mapDragCom = func.mapDragCom;
             chapters.levelClicker = func.levelClickerCom;
-            chapters.quickButtons = children(chapters.gameObject, "quickButton", 5);
+            chapters.quickButtons = children(func.map, "quickButton", 5);
+            // the quick buttons to the functions on the map, shown by ChapterChoose once their gates are open
+            string[] quick = { "openArenaListView", "openTreasureHuntView", "openFightThrough", "openBoss", "openAdvanture" };
+            for (int i = 0; i < quick.Length; i++)
+            {
+                UIButtonMessage message = chapters.quickButtons[i].AddComponent<UIButtonMessage>();
+                message.target = func.gameObject;
+                message.functionName = quick[i];
+                chapters.quickButtons[i].SetActive(false);
+            }
             parent(func.map, chapters.levelContainer);
             // a function element reads the chapter of its own index too, so there are no more of them than chapters
             int count = GameData.singleTon().stagePrototype.chapters.Count;
