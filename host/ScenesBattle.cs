@@ -49,6 +49,12 @@ namespace Host
             {
                 cell.stars = children(cell.gameObject, "star", 3);
             }
+            // the chapter's star-task tips on the list's bar: the icons of their (one or two) rewards
+            View_StageRewardTip taskTip = prefab<View_StageRewardTip>("View_UI/View_Battles/View_Stage/View_StageReward/View_StageRewardTip");
+            if (taskTip.spriteItemIcons == null)
+            {
+                taskTip.spriteItemIcons = new UISprite[] { add<UISprite>(taskTip.gameObject, "icon_0"), add<UISprite>(taskTip.gameObject, "icon_1") };
+            }
             // the level-up tip after a battle: its level and seat lines hold the "#" it fills in
             UpgradeTipView upgrade = prefab<UpgradeTipView>("UI/PopViews/TipViews/UpgradeTipView");
             upgrade.level.text = "LV.#";

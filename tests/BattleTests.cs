@@ -35,6 +35,9 @@ public class BattleTests
             Assert.Contains("playerOrder: 9/10", session.screen());
             Assert.Equal(3, GameData.singleTon().playerStageData.playerStages.Find(s => s.stageID == 101).starLevel);
             Assert.True(PlayerStageData.isStageTaken(102));
+            // the list, opened again, counts the stage's stars up
+            session.tap("level01", "chooseMe");
+            session.waitFor("labelStarCount: 3/36");
         }
     }
 

@@ -181,10 +181,13 @@ public class StartTests
         {
             first.newPlayer("uma", "Uma");
             first.waitFor("view   10401(Clone)");
-            while (GuideMananger.Instance.Enabled)
+            // the player taps each cover; where a cover leaves the next to the screen it leads to, the roll to the army shows it
+            Assert.True(first.runUntil(() =>
             {
-                GuideMananger.Instance.NextSetp();
-            }
+                string cover = Array.Find(first.screen().Split('\n'), l => l.EndsWith("(Clone): NextStep, closeView"));
+                first.tap(cover == null ? "land_0" : cover.Substring(9, cover.IndexOf(':') - 9), cover == null ? "rollArrange" : "NextStep");
+                return !GuideMananger.Instance.Enabled;
+            }, 60));
             GameData.singleTon().closeConnection();
             first.waitFor("ReconnectionView", 40);
             first.tap("ReconnectionView(Clone)", "reconnect");
