@@ -49,6 +49,18 @@ namespace Host
             {
                 cell.stars = children(cell.gameObject, "star", 3);
             }
+            // a chapter's star tasks: each tip on the star bar opens its reward list, whose take button takes the reward
+            View_StageRewardTip tip = prefab<View_StageRewardTip>("View_UI/View_Battles/View_Stage/View_StageReward/View_StageRewardTip");
+            if (tip.spriteItemIcons == null)
+            {
+                tip.spriteItemIcons = new UISprite[] { part<UISprite>(tip.gameObject, "icon_0"), part<UISprite>(tip.gameObject, "icon_1") };
+                buttonOn(tip.gameObject, tip.gameObject, "check");
+                View_StageRewardDetailList detail = prefab<View_StageRewardDetailList>("View_UI/View_Battles/View_Stage/View_StageReward/View_StageRewardDetailList");
+                detail.stateSigns = parts(detail.gameObject, "stateSign", 3);
+                detail.nullCells = parts(detail.gameObject, "nullCell", 3);
+                detail.itemTable = part<OWTableView>(detail.gameObject, "itemTable");
+                buttonOn(part(detail.gameObject, "takeButton"), detail.gameObject, "take");
+            }
             // the level-up tip after a battle: its level and seat lines hold the "#" it fills in
             UpgradeTipView upgrade = prefab<UpgradeTipView>("UI/PopViews/TipViews/UpgradeTipView");
             upgrade.level.text = "LV.#";
