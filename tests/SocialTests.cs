@@ -145,18 +145,17 @@ public class SocialTests
     [Fact]
     public void aDemandFromLevelTenGivesContribution()
     {
-        using (GameSession s = new GameSession())
+        using (GameSession s = new GameSession(pStart: "veteran"))
         {
-            s.player("dema").level = 10;
             s.newPlayer("dema", "Pdema");
             s.tap("FunctionManager", "openCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
-            s.tap("ActivityScene", "chooseActivityByStr", "3");
-            s.waitFor("labelContribution: 0");
+            s.tap("activityButton_3");
+            s.waitFor("labelContribution: 1000");
             s.tap("DemandScene", "executeDemand");
             Assert.True(s.runUntil(() => GameData.singleTon().activityDemandExecuteData != null));
             ActivityDemandExecuteData result = GameData.singleTon().activityDemandExecuteData;
-            Assert.Equal(result.gainedContribution * result.multiple, s.player("dema").jungong);
+            Assert.Equal(1000 + result.gainedContribution * result.multiple, s.player("dema").jungong);
             Assert.True(s.runUntil(() => GameData.singleTon().contributionRefreshMessage != null && GameData.singleTon().contributionRefreshMessage.contribution == s.player("dema").jungong));
         }
     }
