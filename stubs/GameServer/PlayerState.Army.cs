@@ -10,10 +10,16 @@ namespace GameServerStandIn
         /// <summary>The seats open at the player's level (data/army.json seatOpenLevels).</summary>
         public int openSeats(Server pServer)
         {
+            return openSeats(pServer, level);
+        }
+
+        /// <summary>The seats open at pLevel.</summary>
+        public int openSeats(Server pServer, int pLevel)
+        {
             int count = 0;
             foreach (JsonNode node in pServer.data.table("army")["seatOpenLevels"].AsArray())
             {
-                if ((int)node <= level)
+                if ((int)node <= pLevel)
                 {
                     count++;
                 }

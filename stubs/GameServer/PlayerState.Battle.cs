@@ -55,14 +55,7 @@ namespace GameServerStandIn
             int gainSilver = Session.readInt(reward, "silver") * (level - pOldLevel);
             gold += gainGold;
             silver += gainSilver;
-            int slots = 0;
-            foreach (JsonNode node in pSession.server.data.table("army")["seatOpenLevels"].AsArray())
-            {
-                if ((int)node > pOldLevel && (int)node <= level)
-                {
-                    slots++;
-                }
-            }
+            int slots = openSeats(pSession.server) - openSeats(pSession.server, pOldLevel);
             pSession.push(3012, new JsonObject { ["newLevel"] = level, ["gold"] = gainGold, ["silver"] = gainSilver, ["heroSlot"] = slots });
         }
     }
