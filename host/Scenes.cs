@@ -195,6 +195,7 @@ namespace Host
             func.treas = add<TreasureClicker>(root, "TreasureClicker");
             func.clickPlayCom = add<ClickPlayAnimation>(root, "ClickPlayAnimation");
             landSocial(root, func);
+            landButtons(top, func);
             armyBoard(func);
             gearViews();
 
@@ -243,6 +244,35 @@ namespace Host
             scene.LightMapTexttures = new Texture2D[0];
             scene.topman = top;
             root.SetActive(true);
+        }
+
+        // The map's buttons (UIButtonMessages calling FunctionManager and TopManager by name): the three function buttons
+        // FunctionManager shows by level (recruit, hero stars at 15, the cumulative login reward), the charge, VIP and
+        // shoot-reward buttons it holds, the army's system buttons (shown with the army), the rest of the bar, and
+        // TopManager's rolls: buttonArmy on the map, buttonFight with the army.
+        static void landButtons(TopManager pTop, FunctionManager pFunc)
+        {
+            GameObject[] holders = { pFunc.functionButtons[0], pFunc.functionButtons[1], pFunc.functionButtons[2],
+                pFunc.chargeButton, pFunc.vipButton, pFunc.Button_ShootReward, pTop.buttonArmy, pTop.buttonFight };
+            string[] held = { "openHeroRecruitView", "openHeroStarView", "openLoginReward", "openCharge", "openVIP", "openShootReward",
+                "rollArrange", "rollMap" };
+            for (int i = 0; i < held.Length; i++)
+            {
+                UIButtonMessage message = holders[i].AddComponent<UIButtonMessage>();
+                message.target = i < 6 ? pFunc.gameObject : pTop.gameObject;
+                message.functionName = held[i];
+            }
+            string[,] bar = {
+                { "buttonBoard", "openBoard" }, { "buttonHeroes", "openView_HeroList" }, { "buttonEquipment", "openView_EquipmentList" },
+                { "buttonSkills", "openView_SkillList" }, { "buttonItems", "openView_ItemList" }, { "buttonShop", "openShopList" },
+                { "buttonMail", "openMailView" }, { "buttonChat", "openView_ChatList" }, { "buttonDailyTasks", "openView_DailyTaskList" },
+                { "buttonGlory", "openDetail" }, { "buttonAnnounce", "openAnnounceList" }, { "buttonSettings", "openSettingView" },
+                { "buttonVisitEmperor", "openVisitEmperor" }, { "buttonDeclareWar", "openDeclareWar" }, { "buttonCook", "openCook" },
+                { "buttonBuyEnergy", "openBuyEnergy" }, { "buttonBuyOrder", "openBuyOrder" }, { "buttonAddMoney", "AddMoney" } };
+            for (int i = 0; i < bar.GetLength(0); i++)
+            {
+                button(i < 5 ? pTop.buttonSystems : pFunc.wholeUI, bar[i, 0], pFunc.gameObject, bar[i, 1]);
+            }
         }
 
         // The character prefabs hold HeroStandBy and an Animation, as the code expects of them.

@@ -115,6 +115,9 @@ namespace Host
                 reel.fader.colorName = "_TintColor";
                 reel.scrollTweenPos.eventReceiver = roll;
                 reel.scrollTweenPos.callWhenFinished = "rollOver";
+                // the tweens wait, off, until startRoll plays them after the fade
+                reel.reelTweenPos.enabled = false;
+                reel.scrollTweenPos.enabled = false;
             }
         }
 
