@@ -168,7 +168,8 @@ namespace Host
             }
         }
 
-        // The hero show: its tabs (0 detail, 1 relations, 2 train, 3 reincarnate), the train and reincarnate parts,
+        // The hero show: its tabs (0 detail, 1 relations, 2 train, 3 reincarnate), the train part (its change labels in
+        // the part the view hides) and the reincarnate part,
         // equipment and skill slots (three each), the signs.
         static void heroShowView()
         {
@@ -190,6 +191,8 @@ namespace Host
                 show.relationDetailLabels[i] = part<UILabel>(show.relationPart, "relationDetail_" + i);
             }
             show.heroTrainView = part<View_HeroTrain>(show.heroTrainPart, "heroTrainView");
+            parent(show.heroTrainView.changeValuePart, show.heroTrainView.apChangeLabel, show.heroTrainView.dpChangeLabel,
+                show.heroTrainView.hpChangeLabel, show.heroTrainView.mpChangeLabel);
             show.heroReincarnateView = part<View_HeroReincarnate>(show.heroReincarnatePart, "heroReincarnateView");
             show.heroReincarnateView.reincarnateMats = new View_ReincarnateMat[4];
             for (int i = 0; i < 4; i++)

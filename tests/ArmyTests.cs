@@ -186,6 +186,7 @@ public class ArmyTests
             s.tap("heroTrainView", "accept");
             s.waitFor("potentialLabel: 4");
             Assert.Contains("bApLabel: " + (before + ap), s.screen());
+            Assert.DoesNotContain("ChangeLabel:", s.screen());
             Assert.Equal(ap, p.trained[hero.pkid][0]);
         }
     }
@@ -301,7 +302,7 @@ public class ArmyTests
     }
 
     [Fact]
-    public void aReincarnationUsesTheCardsAndRunesAndRaisesTheHero()
+    public void reincarnationsUseTheCardsAndRunesOfTheirLevelAndRaiseTheHero()
     {
         using (GameSession s = onMap("rei", null, 0, "veteran"))
         {
@@ -311,11 +312,18 @@ public class ArmyTests
             View_HeroShow show = GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>();
             show.tabView.setChoosedTab(3);
             s.waitFor("labelNewAP:");
+            Assert.Contains("labelReincarnateName: HeroReincarnate_Name 10 1", s.screen());
             string newAP = GameData.singleTon().heroReincarnateCheckData.newAttribute.ap.ToString();
             s.tap("heroReincarnateView", "executeReincarnate");
             Assert.True(s.runUntil(() => s.served("game <- 5017 codeState 1") && s.screen().Contains("labelOldAP: " + newAP)), s.screen());
+            // the second reincarnation's row: a higher hero level and twice the items
+            s.waitFor("labelReincarnateName: HeroReincarnate_Name 15 2");
+            Assert.Contains("labelMatCount: 20/20", s.screen());
             Assert.Equal(1, p.findHero(p.roleHeroId).reincarnLevel);
-            Assert.Equal(1, p.items.Find(i => i.itemId == 9015001).count);
+            Assert.Equal(2, p.items.Find(i => i.itemId == 9015001).count);
+            s.tap("heroReincarnateView", "executeReincarnate");
+            s.waitFor("labelReincarnateName: HeroReincarnate_Name 20 3");
+            Assert.Equal(2, p.findHero(p.roleHeroId).reincarnLevel);
             Assert.Null(p.items.Find(i => i.itemId == 9016001));
         }
     }

@@ -392,7 +392,8 @@ namespace GameServerStandIn
             return null;
         }
 
-        /// <summary>5016 {pkid} → {pkid, oldAttr, newAttr}: the hero's attributes now and after its next reincarnation.</summary>
+        /// <summary>5016 {pkid} → {pkid, oldAttr, newAttr}: the hero's attributes now and after its next reincarnation,
+        /// while the hero's reincarnList (4001) has a row for it.</summary>
         [Command(5016)]
         static JsonObject reincarnateCheck(Session pSession, JsonObject pRequest)
         {
@@ -401,6 +402,10 @@ namespace GameServerStandIn
             if (hero == null)
             {
                 return fail("no such hero");
+            }
+            if (nextReincarnation(pSession, hero) == null)
+            {
+                return fail("no more reincarnation");
             }
             JsonObject old = attribute(pSession, hero);
             hero.reincarnLevel++;
