@@ -41,13 +41,25 @@ namespace Host
                 meritCell.stateSigns = taskSigns(meritCell);
             }
             manager.activities[2].AddComponent<GoldTreeScene>();
+            // the demand's first screen (the day's times, the button that rolls a result) and its result part (the
+            // rolling cells, the multiple, the reward, the cost of a change under its own parent, change and take)
             DemandScene demand = manager.activities[3].AddComponent<DemandScene>();
-            demand.multiSign = children(demand.gameObject, "multiSign", 3);
+            demand.multiSign = children(demand.detailPart, "multiSign", 3);
             demand.rewards = new View_BanditCell[5];
             for (int i = 0; i < demand.rewards.Length; i++)
             {
-                demand.rewards[i] = add<View_BanditCell>(demand.gameObject, "reward_" + i);
+                demand.rewards[i] = add<View_BanditCell>(demand.detailPart, "reward_" + i);
+                demand.rewards[i].spriteRewards1 = new UISprite[0];
+                demand.rewards[i].spriteRewards2 = new UISprite[0];
             }
+            parent(demand.checkPart, demand.labelDemandTimes, demand.labelNextVipTimes);
+            button(demand.checkPart, "buttonDemand", demand.gameObject, "changeResult");
+            parent(demand.detailPart, demand.labelDemandTimes2, demand.labelFreeTimes, demand.labelMultiple, demand.labelReward, demand.demandMask);
+            parent(child(demand.detailPart, "costPart"), demand.labelCost);
+            button(demand.detailPart, "buttonChange", demand.gameObject, "changeResult");
+            button(demand.detailPart, "buttonTake", demand.gameObject, "executeDemand");
+            demand.detailPart.SetActive(false);
+            demand.demandMask.SetActive(false);
             manager.activities[4].AddComponent<VisitEmperorScene>();
             manager.activities[5].AddComponent<DeclareWarScene>();
             CookScene cook = manager.activities[6].AddComponent<CookScene>();
@@ -78,6 +90,8 @@ namespace Host
                 bride.AddComponent<UIButtonMessage>().functionName = "choose";
                 bride.AddComponent<BrideCardPlace>();
             }
+            // the way back to the map
+            button(root, "buttonBack", root, "exit");
             root.SetActive(true);
         }
 

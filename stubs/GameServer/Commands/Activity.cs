@@ -267,14 +267,11 @@ namespace GameServerStandIn
             };
         }
 
-        /// <summary>Rolls the demand's number and multiple; the contribution follows the multiple (push 1001).</summary>
-        private static JsonObject rollDemand(Session pSession, PlayerState p, JsonObject pDemand)
+        /// <summary>Rolls the demand's number and multiple, not yet paid.</summary>
+        private static JsonObject rollDemand(PlayerState p, JsonObject pDemand)
         {
-            int before = p.demandGifts;
             p.demandWin = random.Next(1, 10);
             p.demandGifts = random.Next(1, 4);
-            p.jungong += Session.readInt(pDemand, "contribution") * (p.demandGifts - before);
-            pSession.push(1001, new JsonObject { ["militaryExploit"] = p.jungong, ["militaryExploitLastRecoverTime"] = 0 });
             return demandResult(p, pDemand);
         }
 
@@ -291,33 +288,41 @@ namespace GameServerStandIn
             return answer;
         }
 
-        /// <summary>12083: a demand (one of the day's times, from level minLevel) gives a result.</summary>
+        /// <summary>12083: the open result is paid (the contribution times the multiple, push 1001) and closed.</summary>
         [Command(12083)]
         static JsonObject demand(Session pSession, JsonObject pRequest)
-        {
-            PlayerState p = pSession.player;
-            p.startSocialDay(pSession.server);
-            JsonObject d = social(pSession, "demand");
-            if (p.level < Session.readInt(d, "minLevel") || p.demandTimes <= 0)
-            {
-                return Server.error(Server.failed, p.demandTimes <= 0 ? "no demand left today" : "level too low");
-            }
-            p.demandTimes--;
-            p.demandGifts = 0;
-            return rollDemand(pSession, p, d);
-        }
-
-        /// <summary>12084: rolls the open result again, free or for the cost in gold.</summary>
-        [Command(12084)]
-        static JsonObject demandChange(Session pSession, JsonObject pRequest)
         {
             PlayerState p = pSession.player;
             JsonObject d = social(pSession, "demand");
             if (p.demandWin == 0)
             {
-                return Server.error(Server.failed, "no demand result to change");
+                return Server.error(Server.failed, "no demand result to take");
             }
-            if (p.demandFreeTimes > 0)
+            p.jungong += Session.readInt(d, "contribution") * p.demandGifts;
+            pSession.push(1001, new JsonObject { ["militaryExploit"] = p.jungong, ["militaryExploitLastRecoverTime"] = 0 });
+            JsonObject answer = demandResult(p, d);
+            p.demandWin = 0;
+            p.demandGifts = 0;
+            return answer;
+        }
+
+        /// <summary>12084: rolls a result: a demand (one of the day's times, from level minLevel) when none is open,
+        /// else a change of the open one, free or for the cost in gold.</summary>
+        [Command(12084)]
+        static JsonObject demandChange(Session pSession, JsonObject pRequest)
+        {
+            PlayerState p = pSession.player;
+            p.startSocialDay(pSession.server);
+            JsonObject d = social(pSession, "demand");
+            if (p.demandWin == 0)
+            {
+                if (p.level < Session.readInt(d, "minLevel") || p.demandTimes <= 0)
+                {
+                    return Server.error(Server.failed, p.demandTimes <= 0 ? "no demand left today" : "level too low");
+                }
+                p.demandTimes--;
+            }
+            else if (p.demandFreeTimes > 0)
             {
                 p.demandFreeTimes--;
             }
@@ -330,7 +335,7 @@ namespace GameServerStandIn
                 p.gold -= Session.readInt(d, "cost");
                 Update.pushStates(pSession, 0);
             }
-            return rollDemand(pSession, p, d);
+            return rollDemand(p, d);
         }
 
         /// <summary>12101 → {times, nextLevel, nextTimes, doubledcost, killcost}.</summary>
