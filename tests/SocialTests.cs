@@ -67,7 +67,7 @@ public class SocialTests
             s.tap("VisitEmperorScene", "visit");
             s.waitFor("labelDoneCount:");
             Assert.Equal(1, s.player("visi").visitCount);
-            s.tap("ActivityScene", "exit");
+            s.tap("buttonBack");
             s.waitFor("playerEnergy: 80/60");
         }
     }
@@ -142,8 +142,10 @@ public class SocialTests
         }
     }
 
+    // a demand rolls its result, a change rolls it again (the free one, then for gold), the take pays that result
+    // once and goes back to the first screen; the day's three are used, the fourth is refused
     [Fact]
-    public void aDemandFromLevelTenGivesContribution()
+    public void aDemandPaysTheResultTakenAndClosesIt()
     {
         using (GameSession s = new GameSession(pStart: "veteran"))
         {
@@ -152,11 +154,31 @@ public class SocialTests
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("activityButton_3");
             s.waitFor("labelContribution: 1000");
-            s.tap("DemandScene", "executeDemand");
-            Assert.True(s.runUntil(() => GameData.singleTon().activityDemandExecuteData != null));
-            ActivityDemandExecuteData result = GameData.singleTon().activityDemandExecuteData;
-            Assert.Equal(1000 + result.gainedContribution * result.multiple, s.player("dema").jungong);
-            Assert.True(s.runUntil(() => GameData.singleTon().contributionRefreshMessage != null && GameData.singleTon().contributionRefreshMessage.contribution == s.player("dema").jungong));
+            s.tap("buttonDemand");
+            s.waitFor("labelFreeTimes: Activity_DemandFreeTimes 1");
+            Assert.DoesNotContain("buttonDemand", s.screen());
+            s.tap("buttonChange");
+            s.waitFor("labelCost: Activity_DemandCost 10");
+            int multiple = int.Parse(Array.Find(s.screen().Split('\n'), pLine => pLine.Contains("labelMultiple:")).Trim().Split(' ')[^1]);
+            s.waitFor("labelReward: Activity_DemandRewards 50 " + multiple + " " + 50 * multiple);
+            s.tap("buttonTake");
+            s.waitFor("labelContribution: " + (1000 + 50 * multiple));
+            Assert.Contains("fortuneLabel: +" + 50 * multiple, s.screen());
+            Assert.Contains("labelDemandTimes: Activity_DemandTimes [00FF00]2", s.screen());
+            Assert.DoesNotContain("labelMultiple", s.screen());
+            for (int i = 0; i < 2; i++)
+            {
+                s.tap("buttonDemand");
+                s.waitFor("button buttonTake");
+                s.runUntil(() => false, 1.2);
+                s.tap("buttonTake");
+                s.waitFor("button buttonDemand");
+            }
+            s.waitFor("labelDemandTimes: Activity_DemandTimes [FF0000]0");
+            s.tap("buttonDemand");
+            s.waitFor("errorLabel: no demand left today");
+            s.tap("buttonBack");
+            s.waitFor("[scene land_0]");
         }
     }
 
