@@ -35,6 +35,10 @@ namespace Host
             if (arena.arenaTable == null)
             {
                 arena.arenaTable = add<OWTableView>(arena.gameObject, "arenaTable");
+                // a cell's buttons: check (a top player) and fight (a challenger)
+                View_ArenaCell arenaCell = prefab<View_ArenaCell>("View_UI/View_Battles/View_Arena/View_ArenaCell");
+                buttonOn(arenaCell.checkButton, arenaCell.gameObject, "check");
+                buttonOn(arenaCell.fightButton, arenaCell.gameObject, "choose");
             }
             View_Sweep sweep = prefab<View_Sweep>("View_UI/View_Battles/View_Stage/View_Sweep/View_Sweep");
             if (sweep.sliderSweep == null)
@@ -247,11 +251,12 @@ namespace Host
         }
 
         // a button on an existing object: its UIButtonMessage sends pFunction to pTarget
-        static void buttonOn(GameObject pButton, GameObject pTarget, string pFunction)
+        static UIButtonMessage buttonOn(GameObject pButton, GameObject pTarget, string pFunction)
         {
             UIButtonMessage message = pButton.AddComponent<UIButtonMessage>();
             message.target = pTarget;
             message.functionName = pFunction;
+            return message;
         }
 
         // The battle figures (HeroBehavior with its animations, a DropBlood for the damage numbers), the state
@@ -442,6 +447,12 @@ namespace Host
             parent(scene.enemies, scene.normalTrans, scene.eliteTrans);
             scene.normalBox = add<ChallengeBox>(scene.chooseChallengePart, "normalBox");
             scene.eliteBox = add<ChallengeBox>(scene.chooseChallengePart, "eliteBox");
+            // the bands are chosen by their boxes: 0 the normal one, 1 the elite one
+            buttonOn(scene.normalBox.gameObject, root, "chooseChallenge").message = "0";
+            buttonOn(scene.eliteBox.gameObject, root, "chooseChallenge").message = "1";
+            // the initial increment taken (1) or declined (0)
+            buttonOn(child(scene.initIncrementPart, "buttonTakeIncrement"), root, "chooseInitIncrement").message = "1";
+            buttonOn(child(scene.initIncrementPart, "buttonNoIncrement"), root, "chooseInitIncrement").message = "0";
             parent(scene.rewardPart, scene.rewardOpenPart, scene.rewardBoardPart);
             scene.rewardCells = new RewardCell[3];
             for (int i = 0; i < 3; i++)
@@ -452,6 +463,11 @@ namespace Host
             for (int i = 0; i < 4; i++)
             {
                 scene.additionAttrs[i] = add<AdditionAttribute>(scene.additionIncrementPart, "additionAttr_" + i);
+                // each buys its attribute's increment (0 ap, 1 dp, 2 hp, 3 mp)
+                scene.additionAttrs[i].attributeButton.target = root;
+                scene.additionAttrs[i].attributeButton.functionName = "chooseAdditionIncrement";
+                scene.additionAttrs[i].attributeButton.message = i.ToString();
+                scene.additionAttrs[i].attributeButton.name = "attributeButton_" + i;
                 scene.additionAttrs[i].gameObject.SetActive(false);
             }
             scene.fogFader1 = fog(root, "fog1");
@@ -478,12 +494,13 @@ namespace Host
             return fader;
         }
 
-        // the ranking view: its tabs by army size and its table
+        // the ranking view: its tabs by army size and its table; a cell is tapped to check its player
         static void fightThroughRankList()
         {
             View_FightThroughRankList list = prefab<View_FightThroughRankList>("View_UI/View_Battles/View_FightThrough/View_FightThroughRankList");
             if (list.tabView == null)
             {
+                prefab<View_FightThroughRankCell>("View_UI/View_Battles/View_FightThrough/View_FightThroughRankCell").gameObject.AddComponent<UIButtonMessage>().functionName = "click";
                 list.tabView = armyTabs(list.gameObject, 4);
                 list.rankTable = add<OWTableView>(list.gameObject, "rankTable");
                 list.rankTable.dragPanel = list.rankTable.tablePanel.gameObject.AddComponent<UIDraggablePanel>();

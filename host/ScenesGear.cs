@@ -38,6 +38,8 @@ namespace Host
             for (int i = 0; i < refine.materials.Length; i++)
             {
                 refine.materials[i] = part<MaterialCell>(refine.gameObject, "material_" + i);
+                // a tap adds one of the cell's material
+                buttonOn(refine.materials[i].gameObject, refine.materials[i].gameObject, "click");
             }
 
             View_SkillList skillList = prefab<View_SkillList>("View_UI/View_Skills/View_SkillList/View_SkillList");
@@ -46,6 +48,12 @@ namespace Host
             skillList.tabView = armyTabs(skillList.gameObject, 3);
             skillList.nullCells = parts(skillList.gameObject, "nullCell", 4);
             cellButtons(prefab<View_SkillCell>("View_UI/View_Skills/View_SkillList/View_SkillCell"));
+
+            // the detail's choose button is its right function's (clickRight), shown with it
+            View_SkillDetail skillDetail = prefab<View_SkillDetail>("View_UI/View_Skills/View_SkillDetail/View_SkillDetail");
+            parent(skillDetail.functionRight, skillDetail.chooseButton);
+            skillDetail.chooseButton.target = skillDetail.gameObject;
+            skillDetail.chooseButton.functionName = "clickRight";
 
             View_SkillUpgrade upgrade = prefab<View_SkillUpgrade>("View_UI/View_Skills/View_SkillImprove/View_SkillUpgrade");
             upgrade.blinkArrow = gearBlink(part(upgrade.gameObject, "blinkArrow"));

@@ -44,6 +44,10 @@ namespace Host
             if (tasks.taskTable == null)
             {
                 tasks.taskTable = shopTable(tasks.gameObject, "taskTable");
+                // a cell's buttons: go to the task's place, take its reward
+                View_DailyTaskCell taskCell = prefab<View_DailyTaskCell>("View_UI/View_DailyTask/View_DailyTaskCell");
+                buttonOn(taskCell.goButton, taskCell.gameObject, "go");
+                buttonOn(taskCell.takeButton, taskCell.gameObject, "take");
             }
             View_GloryList glories = prefab<View_GloryList>("View_UI/View_Glory/View_GloryList/View_GloryList");
             if (glories.gloryTable == null)
