@@ -49,11 +49,13 @@ namespace Host
             skillList.nullCells = parts(skillList.gameObject, "nullCell", 4);
             cellButtons(prefab<View_SkillCell>("View_UI/View_Skills/View_SkillList/View_SkillCell"));
 
-            // the detail's choose button is its right function's (clickRight), shown with it
+            // the detail's choose button is its right function's (clickRight), shown with it; named apart from the
+            // list cells' choose buttons under it
             View_SkillDetail skillDetail = prefab<View_SkillDetail>("View_UI/View_Skills/View_SkillDetail/View_SkillDetail");
             parent(skillDetail.functionRight, skillDetail.chooseButton);
             skillDetail.chooseButton.target = skillDetail.gameObject;
             skillDetail.chooseButton.functionName = "clickRight";
+            skillDetail.chooseButton.name = "detailChooseButton";
 
             View_SkillUpgrade upgrade = prefab<View_SkillUpgrade>("View_UI/View_Skills/View_SkillImprove/View_SkillUpgrade");
             upgrade.blinkArrow = gearBlink(part(upgrade.gameObject, "blinkArrow"));

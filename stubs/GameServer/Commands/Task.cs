@@ -52,11 +52,12 @@ namespace GameServerStandIn
             foreach (JsonNode task in tasks)
             {
                 int state = (int)task["state"];
-                if (state == accomplished)
+                // a taken task stays accomplished: the client shows "taken" for the accomplished ones that are taken
+                if (state == accomplished || state == taken)
                 {
                     completeds.Add((int)task["taskId"]);
                 }
-                else if (state == taken)
+                if (state == taken)
                 {
                     receiveds.Add((int)task["taskId"]);
                 }
