@@ -119,7 +119,7 @@ public class ArmyTests
         {
             s.tap("FunctionManager", "openArenaListView");
             s.waitFor("nameLabel: Young Pine");
-            s.tap("View_ArenaList(Clone)", "checkTopPlayer", "0");
+            s.tap("checkButton");
             s.waitFor("[scene CheckScene]");
             Assert.True(s.runUntil(() => GameObject.Find("TopArmyShower") != null));
             s.tap("TopArmyShower", "checkHero", "0");

@@ -147,7 +147,7 @@ public class BattleTests
             session.tap("View_StageList(Clone)", "closeView");
             session.tap("FunctionManager", "openArenaListView");
             session.waitFor("nameLabel: Iron Wall");
-            session.tap("View_ArenaList(Clone)", "checkTopPlayer", "0");
+            session.tap("checkButton");
             session.waitFor("[scene CheckScene]");
             session.waitFor("playerName: Iron Wall");
             Assert.Contains("playerLevel: LV.30", session.screen());

@@ -40,7 +40,7 @@ public class FightThroughTests
         {
             Assert.Contains("challengeTimeLeft: 2", session.screen());
             toStop(session, "labelVS: 1 VS 2");
-            session.tap("Scene_FightThrough", "chooseChallenge", "1");
+            session.tap("eliteBox");
             session.waitFor("button goOnButton", 60);
             Assert.Contains("foodMultiple: X3", session.screen());
             session.waitFor("currentFood: 9", 30);
@@ -56,12 +56,12 @@ public class FightThroughTests
         {
             session.server.data.table("battle")["stageEnemies"]["ap"] = 5000;
             toStop(session, "labelVS");
-            session.tap("Scene_FightThrough", "chooseChallenge", "0");
+            session.tap("normalBox");
             session.waitFor("button failExit", 60);
             session.tap("failExit");
             session.waitFor("challengeTimeLeft: 1");
             toStop(session, "apInitialLabel: +4%");
-            session.tap("Scene_FightThrough", "chooseInitIncrement", "1");
+            session.tap("buttonTakeIncrement");
             session.waitFor("apLabel: +4%");
             Assert.Contains("mpLabel: +4%", session.screen());
         }
@@ -76,7 +76,7 @@ public class FightThroughTests
             session.tap("Scene_FightThrough", "chooseAdditionIncrement", "2");
             session.waitFor("not enough food");
             Assert.Equal(0, session.player("fta").fightThrough.hp);
-            session.tap("Scene_FightThrough", "chooseAdditionIncrement", "0");
+            session.tap("attributeButton_0");
             session.waitFor("apLabel: +5%");
             Assert.Contains("currentFood: 2", session.screen());
             Assert.Contains("hpLabel: +0%", session.screen());
@@ -106,7 +106,7 @@ public class FightThroughTests
             session.waitFor("nameLabel: FTK");
             Assert.Contains("rankLabel: 1", session.screen());
             Assert.Equal(7, GameData.singleTon().fightThroughRankData.rankPlayers[0].maxWave);
-            session.tap("View_FightThroughRankCell(Clone)", "click");
+            session.tap("View_FightThroughRankCell(Clone)");
             session.waitFor("[scene CheckScene]");
             session.waitFor("playerName: FTK");
             session.tap("buttonReturn");

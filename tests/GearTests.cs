@@ -110,8 +110,8 @@ public class GearTests
             improveBlade(session);
             session.tap("View_EquipmentImprove(Clone)", "chooseTab", "1");
             session.waitFor("progressLabel: 0/100");
-            session.tap("material_0", "click");
-            session.tap("material_0", "click");
+            session.tap("material_0");
+            session.tap("material_0");
             session.waitFor("progressLabel: 20/100");
             session.tap("viewRefine", "sure");
             waitServed(session, "game <- 6007 codeState 1");
@@ -132,7 +132,7 @@ public class GearTests
             session.tap("View_EquipmentImprove(Clone)", "chooseTab", "1");
             for (int i = 0; i < 5; i++)
             {
-                session.tap("material_0", "click");
+                session.tap("material_0");
             }
             session.waitFor("progressLabel: 50/100");
             session.tap("viewRefine", "sure");

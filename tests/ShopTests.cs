@@ -137,7 +137,7 @@ public class ShopTests
             s.waitFor("newLevelLabel: LV.2");
             s.tap("FunctionManager", "openView_DailyTaskList");
             s.waitFor("labelName: Daily Drill\n  label  labelDestination: Enhance equipment once.\n  label  labelProcess: Activity_Reached");
-            s.tap("View_DailyTaskList(Clone)", "take", "0");
+            s.tap("takeButton");
             Assert.True(s.runUntil(() => PlayerTaskData.isTaskTaken(7210)), s.screen());
             Assert.Equal(2, s.player("tska").items.Find(pItem => pItem.itemId == 10002).count);
         }
