@@ -49,13 +49,21 @@ namespace Host
             skillList.nullCells = parts(skillList.gameObject, "nullCell", 4);
             cellButtons(prefab<View_SkillCell>("View_UI/View_Skills/View_SkillList/View_SkillCell"));
 
-            // the detail's choose button is its right function's (clickRight), shown with it; named apart from the
-            // list cells' choose buttons under it
+            // the details' left function is a button to clickLeft; the choose button is the right function's
+            // (clickRight), shown with it, and named apart from the list cells' choose buttons under it
             View_SkillDetail skillDetail = prefab<View_SkillDetail>("View_UI/View_Skills/View_SkillDetail/View_SkillDetail");
-            parent(skillDetail.functionRight, skillDetail.chooseButton);
-            skillDetail.chooseButton.target = skillDetail.gameObject;
-            skillDetail.chooseButton.functionName = "clickRight";
-            skillDetail.chooseButton.name = "detailChooseButton";
+            View_EquipmentDetail equipmentDetail = prefab<View_EquipmentDetail>("View_UI/View_Equipments/View_EquipmentDetail/View_EquipmentDetail");
+            GameObject[] lefts = { skillDetail.functionLeft, equipmentDetail.functionLeft };
+            GameObject[] rights = { skillDetail.functionRight, equipmentDetail.functionRight };
+            UIButtonMessage[] chooses = { skillDetail.chooseButton, equipmentDetail.chooseButton };
+            for (int i = 0; i < lefts.Length; i++)
+            {
+                buttonOn(lefts[i], lefts[i].transform.parent.gameObject, "clickLeft");
+                parent(rights[i], chooses[i]);
+                chooses[i].target = rights[i].transform.parent.gameObject;
+                chooses[i].functionName = "clickRight";
+                chooses[i].name = "detailChooseButton";
+            }
 
             View_SkillUpgrade upgrade = prefab<View_SkillUpgrade>("View_UI/View_Skills/View_SkillImprove/View_SkillUpgrade");
             upgrade.blinkArrow = gearBlink(part(upgrade.gameObject, "blinkArrow"));
