@@ -176,8 +176,10 @@ namespace Host
             root.SetActive(true);
         }
 
-        // The main map: TopManager with its panels; FunctionManager's buttons and signs; the chapters of the stage
-        // prototype as LevelElements; the army seats.
+        const int levelLayer = 10;
+
+        // The main map: TopManager with its panels; FunctionManager's buttons and signs; the map's chapters as
+        // LevelElements; the army seats.
         static void land()
         {
             GameObject root = begin("land_0");
@@ -214,14 +216,14 @@ namespace Host
                 chapters.quickButtons[i].SetActive(false);
             }
             parent(func.map, chapters.levelContainer);
-            // a function element reads the chapter of its own index too, so there are no more of them than chapters
-            int count = GameData.singleTon().stagePrototype.chapters.Count;
-            for (int i = 1; i <= count + System.Math.Min(5, count); i++)
+            // the map's 30 chapters (ChapterChoose keeps 30) and its 5 functions; the level clicker's ray takes their layer
+            func.levelClickerCom.layerMask = 1 << levelLayer;
+            for (int i = 1; i <= 35; i++)
             {
-                GameObject level = child(chapters.levelContainer.gameObject, (i <= count ? "level" + i.ToString("00") : "function" + (i - count).ToString("00")));
+                GameObject level = child(chapters.levelContainer.gameObject, (i <= 30 ? "level" + i.ToString("00") : "function" + (i - 30).ToString("00")));
                 level.AddComponent<Animation>();
                 level.AddComponent<LevelElement>();
-                add<BoxCollider>(level, "collider");
+                add<BoxCollider>(level, "collider").gameObject.layer = levelLayer;
             }
             func.chapterChooser = chapters;
             top.chapterChooser = chapters;

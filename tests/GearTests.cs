@@ -271,11 +271,14 @@ public class GearTests
         pSession.waitFor("labelSkillName: War Cry");
     }
 
+    // with the map shown (its chapters listed), the find's task update is handled and the rob's answer after it
     [Fact]
     public void aFoundPieceKeptByKeepersIsRobbedInAFightPlayedInTheArenaScene()
     {
         using (GameSession session = land("tra"))
         {
+            session.tap("land_0", "showMap");
+            session.waitFor("thing  level01 (tap)");
             hunt(session);
             session.tap("View_TreasureHunt(Clone)", "findPiece");
             session.waitFor("view   View_TreasureRob");

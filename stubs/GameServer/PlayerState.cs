@@ -275,20 +275,25 @@ namespace GameServerStandIn
             }
         }
 
-        /// <summary>A player well into the game: the level, every stage of the first chapters passed with three stars,
-        /// the heroes raised by experience (the start ones by heroExp) and more of them, and the values, items and
-        /// souls of the setup.</summary>
+        /// <summary>A player well into the game: the level, every stage of the first chapters passed with three stars
+        /// (the next chapter's first stage open, as a win opens it), the heroes raised by experience (the start ones by
+        /// heroExp) and more of them, and the values, items and souls of the setup.</summary>
         private void startVeteran(Server pServer, JsonObject pSetup)
         {
             level = Session.readInt(pSetup, "level");
             JsonArray chapters = pServer.data.prototypeList(4000, "chapters");
-            for (int i = 0; i < chapters.Count && i < Session.readInt(pSetup, "passedChapters"); i++)
+            int i = 0;
+            for (; i < chapters.Count && i < Session.readInt(pSetup, "passedChapters"); i++)
             {
                 foreach (JsonNode stage in chapters[i]["stages"].AsArray())
                 {
                     openStage(Session.readInt(stage.AsObject(), "id"));
                     findStage(Session.readInt(stage.AsObject(), "id")).starCount = 3;
                 }
+            }
+            if (i < chapters.Count)
+            {
+                openStage(Session.readInt(chapters[i]["stages"][0].AsObject(), "id"));
             }
             foreach (Hero hero in heroes)
             {
