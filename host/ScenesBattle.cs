@@ -10,26 +10,31 @@ namespace Host
     {
         // ---- land_0 views of the battles ----
 
-        // The stage list: its difficulty tabs, its stage table, the drop icons; the cells' choose button.
+        // The stage list (View_StageList_Jing, which the chapters from the 8th open, holds the same class): its
+        // difficulty tabs, its stage table, the drop icons; the cells' choose button.
         static void battlePrefabs()
         {
-            View_StageList list = prefab<View_StageList>("View_UI/View_Battles/View_Stage/View_StageList/View_StageList");
-            if (list.tabView == null)
+            foreach (string name in new[] { "View_StageList", "View_StageList_Jing" })
             {
-                // the elite tab takes taps once the last stage is passed (the list enables the tabs' colliders)
-                list.tabView = armyTabs(list.gameObject, 2);
-                foreach (UIImageButton tab in list.tabView.tabs)
+                GameObject listPrefab = (GameObject)Resources.Load("View_UI/View_Battles/View_Stage/View_StageList/" + name);
+                View_StageList list = listPrefab.GetComponent<View_StageList>() != null ? listPrefab.GetComponent<View_StageList>() : listPrefab.AddComponent<View_StageList>();
+                if (list.tabView == null)
                 {
-                    tab.gameObject.AddComponent<BoxCollider>();
+                    // the elite tab takes taps once the last stage is passed (the list enables the tabs' colliders)
+                    list.tabView = armyTabs(list.gameObject, 2);
+                    foreach (UIImageButton tab in list.tabView.tabs)
+                    {
+                        tab.gameObject.AddComponent<BoxCollider>();
+                    }
+                    list.stageTable = add<OWTableView>(list.gameObject, "stageTable");
+                    list.spriteItemIcons = new UISprite[3];
+                    for (int i = 0; i < 3; i++)
+                    {
+                        list.spriteItemIcons[i] = add<UISprite>(child(list.rewardPart, "item_" + i), "icon");
+                    }
+                    list.starBar.gameObject.AddComponent<SliderController>();
+                    list.labelStarCount.gameObject.AddComponent<NumberRoller>();
                 }
-                list.stageTable = add<OWTableView>(list.gameObject, "stageTable");
-                list.spriteItemIcons = new UISprite[3];
-                for (int i = 0; i < 3; i++)
-                {
-                    list.spriteItemIcons[i] = add<UISprite>(child(list.rewardPart, "item_" + i), "icon");
-                }
-                list.starBar.gameObject.AddComponent<SliderController>();
-                list.labelStarCount.gameObject.AddComponent<NumberRoller>();
             }
             View_ArenaList arena = prefab<View_ArenaList>("View_UI/View_Battles/View_Arena/View_ArenaList");
             if (arena.arenaTable == null)
