@@ -150,11 +150,11 @@ public class View_SkillUpgrade : BaseView
 			{
 				if(_skillData.skillType == SkillTypeSign.skillTypeMaterial)
 				{
-					addValueLabel.text = "+ "+(_curGrade.initialForce - _oldGrade.initialForce) + "%";
+					addValueLabel.text = "+ "+(_curGrade.initialForce - _oldGrade.initialForce).ToString("G7") + "%";
 				}
 				else
 				{
-					addValueLabel.text = "+ "+(_curGrade.initialForce - _oldGrade.initialForce);
+					addValueLabel.text = "+ "+(_curGrade.initialForce - _oldGrade.initialForce).ToString("G7");
 				}
 			}
 			

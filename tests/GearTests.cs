@@ -228,6 +228,14 @@ public class GearTests
             session.waitFor("newLevelLabel: LV.2");
             Assert.Equal(480, session.player("skb").skillPoint);
             Assert.True(session.runUntil(() => GameData.singleTon().playerData.skillSpoint == 480));
+            // past the fifth level, which the view offers up to the tenth, at the table's step
+            for (int level = 3; level <= 6; level++)
+            {
+                session.tap("View_SkillUpgrade(Clone)", "upgrade");
+                session.waitFor("newLevelLabel: LV." + level);
+            }
+            session.waitFor("addValueLabel: + 0.1\n");
+            session.waitFor("consumeLabel: -120");
         }
     }
 
