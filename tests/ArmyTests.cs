@@ -55,6 +55,22 @@ public class ArmyTests
     }
 
     [Fact]
+    public void aStageWinToTheLevelOfASeatOpensItOnTheBoard()
+    {
+        // a stage's 70 lifts the player past level 2 to level 3, which opens the third seat
+        using (GameSession s = onMap("lvs", p => p.prestige = 110))
+        {
+            s.tap("level01", "chooseMe");
+            s.tap("View_StageList(Clone)", "fight");
+            s.closeTipsUntil("button exitButton");
+            s.tap("exitButton");
+            s.waitFor("playerLevel: LV.3");
+            s.tap("FunctionManager", "openBoard");
+            s.waitFor("numberLabel: 1 / 3");
+        }
+    }
+
+    [Fact]
     public void aHeroOfTheLeadersLandJoiningTheArmyLightsTheLeadersRelation()
     {
         using (GameSession s = new GameSession())

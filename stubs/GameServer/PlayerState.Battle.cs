@@ -43,7 +43,8 @@ namespace GameServerStandIn
         }
 
         /// <summary>After a command that raised the level from pOldLevel: each level's reward (player.json
-        /// levelUpReward) and the push 3012 {newLevel, gold, silver, heroSlot (the army seats it opened)}.</summary>
+        /// levelUpReward) and the push 3012 {newLevel, gold, silver, heroSlot (the army seats it opened)}; the arrangement
+        /// (5000) with the seats opened.</summary>
         public void levelUp(Session pSession, int pOldLevel)
         {
             if (level <= pOldLevel)
@@ -57,6 +58,10 @@ namespace GameServerStandIn
             silver += gainSilver;
             int slots = openSeats(pSession.server) - openSeats(pSession.server, pOldLevel);
             pSession.push(3012, new JsonObject { ["newLevel"] = level, ["gold"] = gainGold, ["silver"] = gainSilver, ["heroSlot"] = slots });
+            if (slots > 0)
+            {
+                pSession.push(5000, Player.arrange(pSession, new JsonObject()));
+            }
         }
     }
 

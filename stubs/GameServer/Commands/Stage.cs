@@ -27,7 +27,8 @@ namespace GameServerStandIn
         /// <summary>2000 {counterpartId} → {} and the push 2900: the fight against the stage's enemies. It costs
         /// order and counts a challenge; a win gives the stage's experience (the heroes' by their exp table), its drops
         /// (8007 after the fight), stars, and opens the next stage (after the chapter's last normal stage: its elite
-        /// stage and the next chapter). Then 13000 [0, 8].</summary>
+        /// stage and the next chapter). Then the arrangement (5000: the heroes' experience, the seats of a new level) and
+        /// 13000 [0, 8, 4].</summary>
         [Command(2000)]
         static JsonObject fight(Session pSession, JsonObject pRequest)
         {
@@ -94,6 +95,7 @@ namespace GameServerStandIn
             {
                 p.socialRewards(pSession, stage["drops"].AsArray());
             }
+            pSession.push(5000, Player.arrange(pSession, new JsonObject()));
             Update.pushStates(pSession, 0, 8, Update.heroState);
             return new JsonObject();
         }
@@ -118,7 +120,8 @@ namespace GameServerStandIn
 
         /// <summary>9021 {counterpartId} → {prestige, silver, exp} and the sweep state: a three-star stage won again
         /// without a fight, at a fight's cost in order and challenges, adding perTime to the cooldown (1205 when no
-        /// sweep is left). Its drops (8007) go out before the answer; then 13000 [0, 8, 4].</summary>
+        /// sweep is left). Its drops (8007) go out before the answer; then
+        /// the arrangement (5000) and 13000 [0, 8, 4].</summary>
         [Command(9021)]
         static JsonObject sweepExecute(Session pSession, JsonObject pRequest)
         {
@@ -167,6 +170,7 @@ namespace GameServerStandIn
                 p.addExp(pSession.server, h, exp);
             }
             p.socialRewards(pSession, stage["drops"].AsArray(), true);
+            pSession.push(5000, Player.arrange(pSession, new JsonObject()));
             Update.pushStates(pSession, 0, 8, Update.heroState);
             return sweepState(pSession.server, p, new JsonObject { ["prestige"] = exp, ["silver"] = silver, ["exp"] = exp });
         }
