@@ -22,6 +22,7 @@ public class BattleTests
     {
         using (GameSession session = stageList("sid"))
         {
+            session.waitFor("labelMoney: 200");
             session.tap("View_StageList(Clone)", "fight");
             session.waitFor("[scene scene_03]");
             session.waitFor("fortuneLabel: 200", 60);
@@ -166,7 +167,8 @@ public class BattleTests
             session.tap("startButton");
             session.waitFor("labelSweepCount: 9/10");
             session.tap("stopButton");
-            session.waitFor("labelMoney: 200");
+            // the sweep's result (the stage list shows the stage's 200 too)
+            session.waitFor("labelPrestige: 70\n  label  labelMoney: 200");
             session.waitFor("labelItemName: Iron Helmet");
             Assert.Contains("playerOrder: 9/10", session.screen());
             Assert.Equal(1, session.player("swe").stages[0].clgCount);

@@ -87,8 +87,8 @@ namespace GameServerStandIn
                     if (!elite)
                     {
                         stage["type"] = n == count ? Session.readInt(rule, "lastType") : Session.readInt(stage, "type");
-                        stage["drops"] = new JsonArray(new JsonObject { ["itemId"] = drops[turn % drops.Count].DeepClone(), ["count"] = 1 },
-                            new JsonObject { ["itemId"] = 1, ["count"] = Session.readInt(rule, "silverPerChapter") * c });
+                        stage["rewardGold"] = Session.readInt(rule, "silverPerChapter") * c;
+                        stage["drops"] = new JsonArray(new JsonObject { ["itemId"] = drops[turn % drops.Count].DeepClone(), ["count"] = 1 });
                     }
                     if (rule["talks"]?[stage["id"].ToString()] is JsonObject talk)
                     {
