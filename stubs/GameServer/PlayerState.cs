@@ -84,6 +84,8 @@ namespace GameServerStandIn
         public bool cgDone;
         public bool hasRole;
         public int roleHeroId;
+        // the guide modules the veteran start counts as done (player.json veteran guideModules)
+        public JsonNode veteranGuides;
 
         public int level = 1;
         public int vipLevel;
@@ -145,9 +147,13 @@ namespace GameServerStandIn
             return nextId++;
         }
 
-        /// <summary>The guide modules done, in order: CG (10100), name (10200), role (10300).</summary>
+        /// <summary>The guide modules done, in order: CG (10100), name (10200), role (10300); all of the veteran start's.</summary>
         public JsonArray completedGuides()
         {
+            if (veteranGuides != null)
+            {
+                return veteranGuides.DeepClone().AsArray();
+            }
             JsonArray list = new JsonArray();
             if (cgDone)
             {
@@ -275,12 +281,13 @@ namespace GameServerStandIn
             }
         }
 
-        /// <summary>A player well into the game: the level, every stage of the first chapters passed with three stars,
-        /// the heroes raised by experience (the start ones by heroExp) and more of them, and the values, items and
-        /// souls of the setup.</summary>
+        /// <summary>A player well into the game, past the guide (its modules done): the level, every stage of the
+        /// first chapters passed with three stars, the heroes raised by experience (the start ones by heroExp) and more
+        /// of them, and the values, items and souls of the setup.</summary>
         private void startVeteran(Server pServer, JsonObject pSetup)
         {
             level = Session.readInt(pSetup, "level");
+            veteranGuides = pSetup["guideModules"].DeepClone();
             JsonArray chapters = pServer.data.prototypeList(4000, "chapters");
             for (int i = 0; i < chapters.Count && i < Session.readInt(pSetup, "passedChapters"); i++)
             {
