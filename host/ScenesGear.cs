@@ -38,6 +38,8 @@ namespace Host
             for (int i = 0; i < refine.materials.Length; i++)
             {
                 refine.materials[i] = part<MaterialCell>(refine.gameObject, "material_" + i);
+                // a tap adds one of the cell's material
+                buttonOn(refine.materials[i].gameObject, refine.materials[i].gameObject, "click");
             }
 
             View_SkillList skillList = prefab<View_SkillList>("View_UI/View_Skills/View_SkillList/View_SkillList");
@@ -46,6 +48,22 @@ namespace Host
             skillList.tabView = armyTabs(skillList.gameObject, 3);
             skillList.nullCells = parts(skillList.gameObject, "nullCell", 4);
             cellButtons(prefab<View_SkillCell>("View_UI/View_Skills/View_SkillList/View_SkillCell"));
+
+            // the details' left function is a button to clickLeft; the choose button is the right function's
+            // (clickRight), shown with it, and named apart from the list cells' choose buttons under it
+            View_SkillDetail skillDetail = prefab<View_SkillDetail>("View_UI/View_Skills/View_SkillDetail/View_SkillDetail");
+            View_EquipmentDetail equipmentDetail = prefab<View_EquipmentDetail>("View_UI/View_Equipments/View_EquipmentDetail/View_EquipmentDetail");
+            GameObject[] lefts = { skillDetail.functionLeft, equipmentDetail.functionLeft };
+            GameObject[] rights = { skillDetail.functionRight, equipmentDetail.functionRight };
+            UIButtonMessage[] chooses = { skillDetail.chooseButton, equipmentDetail.chooseButton };
+            for (int i = 0; i < lefts.Length; i++)
+            {
+                buttonOn(lefts[i], lefts[i].transform.parent.gameObject, "clickLeft");
+                parent(rights[i], chooses[i]);
+                chooses[i].target = rights[i].transform.parent.gameObject;
+                chooses[i].functionName = "clickRight";
+                chooses[i].name = "detailChooseButton";
+            }
 
             View_SkillUpgrade upgrade = prefab<View_SkillUpgrade>("View_UI/View_Skills/View_SkillImprove/View_SkillUpgrade");
             upgrade.blinkArrow = gearBlink(part(upgrade.gameObject, "blinkArrow"));
