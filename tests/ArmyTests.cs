@@ -37,7 +37,7 @@ public class ArmyTests
     {
         using (GameSession s = onMap("arr"))
         {
-            s.tap("FunctionManager", "openBoard");
+            s.tap("buttonBoard");
             s.waitFor("numberLabel: 1 / 2");
             s.tap("addHeroButton");
             s.waitFor("labelFunction: HeroList_Join");
@@ -65,7 +65,7 @@ public class ArmyTests
             s.closeTipsUntil("button exitButton");
             s.tap("exitButton");
             s.waitFor("playerLevel: LV.3");
-            s.tap("FunctionManager", "openBoard");
+            s.tap("buttonBoard");
             s.waitFor("numberLabel: 1 / 3");
         }
     }
@@ -81,7 +81,7 @@ public class ArmyTests
             GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(1);
             s.waitFor("relationDetail_0: [FF0000]Sworn Band");
             s.tap("View_HeroShow(Clone)", "closeView");
-            s.tap("FunctionManager", "openBoard");
+            s.tap("buttonBoard");
             s.waitFor("numberLabel: 1 / 2");
             s.tap("addHeroButton");
             s.waitFor("labelName: Spearman");
@@ -99,7 +99,7 @@ public class ArmyTests
     {
         using (GameSession s = onMap("rep"))
         {
-            s.tap("FunctionManager", "openBoard");
+            s.tap("buttonBoard");
             s.waitFor("numberLabel: 1 / 2");
             s.tap("ArmyMaster", "openHeroDetail", "0");
             s.waitFor("labelLeftFunction: HeroList_Change");
@@ -150,7 +150,7 @@ public class ArmyTests
     {
         using (GameSession s = onMap("rec", p => p.gold = 50))
         {
-            s.tap("FunctionManager", "openHeroRecruitView");
+            s.tap("functionButton_0");
             s.waitFor("mediumFreeCount: 1");
             s.tap("qiujiang", "recruit", "1");
             s.waitFor("resultLabel: HeroRecruit_");
@@ -282,7 +282,7 @@ public class ArmyTests
         using (GameSession s = onMap("imp", null, 0, "veteran"))
         {
             PlayerState p = s.player("imp");
-            s.tap("FunctionManager", "openView_HeroList");
+            s.tap("buttonHeroes");
             s.waitFor("labelName: Shield Guard");
             int target = GameData.singleTon().playerHeroData.playerHeroes.FindIndex(h => h.heroID == 1003);
             s.tap("View_HeroList(Clone)", "chooseHero", target.ToString());
@@ -304,7 +304,7 @@ public class ArmyTests
     {
         using (GameSession s = onMap("dec", null, 1001, "veteran"))
         {
-            s.tap("FunctionManager", "openView_HeroList");
+            s.tap("buttonHeroes");
             s.waitFor("labelName: Blade Captain");
             s.tap("View_HeroList(Clone)", "decompose");
             s.waitFor("View_HeroMultipleCell(Clone)");

@@ -69,7 +69,7 @@ public class GearTests
     // The equipment list from the main map, its first cell (the blue blade) opened for improving.
     static void improveBlade(GameSession pSession)
     {
-        pSession.tap("FunctionManager", "openView_EquipmentList");
+        pSession.tap("buttonEquipment");
         pSession.waitFor("labelName: Blue Steel Blade");
         pSession.tap("View_EquipmentList(Clone)", "chooseEquipmentByStr", "0");
         pSession.waitFor("view   View_EquipmentImprove");
@@ -146,7 +146,7 @@ public class GearTests
     {
         using (GameSession session = land("eqf"))
         {
-            session.tap("FunctionManager", "openView_EquipmentList");
+            session.tap("buttonEquipment");
             session.waitFor("labelName: Blue Steel Blade");
             session.tap("View_EquipmentList(Clone)", "checkEquipment", "0");
             session.waitFor("view   View_EquipmentDetail");
@@ -165,7 +165,7 @@ public class GearTests
     {
         using (GameSession session = land("eqg", null, "veteran"))
         {
-            session.tap("FunctionManager", "openView_EquipmentList");
+            session.tap("buttonEquipment");
             session.waitFor("labelName: Blue Steel Blade");
             session.tap("View_EquipmentList(Clone)", "clearTrash", "1");
             session.waitFor("view   TipChooseView");
@@ -210,7 +210,7 @@ public class GearTests
     // The skill list from the main map.
     static void skillList(GameSession pSession)
     {
-        pSession.tap("FunctionManager", "openView_SkillList");
+        pSession.tap("buttonSkills");
         pSession.waitFor("view   View_SkillList");
         pSession.waitFor("labelName: Arrow Rain");
     }

@@ -23,7 +23,7 @@ public class ShopTests
     {
         using (GameSession s = onMap("itma"))
         {
-            s.tap("FunctionManager", "openView_ItemList");
+            s.tap("buttonItems");
             s.waitFor("labelName: Order Card");
             s.tap("chooseButton");
             s.waitFor("fortuneLabel: +5");
@@ -40,7 +40,7 @@ public class ShopTests
     {
         using (GameSession s = onMap("shpa"))
         {
-            s.tap("FunctionManager", "openShopList");
+            s.tap("buttonShop");
             s.waitFor("Treasure Key X1  25");
             s.tap("View_ShopList(Clone)", "buy", "2");
             s.waitFor("labelTotalPrice");
@@ -61,7 +61,7 @@ public class ShopTests
     {
         using (GameSession s = onMap("shpb"))
         {
-            s.tap("FunctionManager", "openShopList");
+            s.tap("buttonShop");
             s.waitFor("Treasure Key X1  25");
             s.tap("View_ShopList(Clone)", "buy", "2");
             s.waitFor("labelTotalPrice");
@@ -95,12 +95,12 @@ public class ShopTests
     {
         using (GameSession s = onMap("fsta"))
         {
-            s.tap("FunctionManager", "openBuyEnergy");
+            s.tap("buttonBuyEnergy");
             s.tap("BuyEnergyTipView(Clone)", "OnConfirm");
             s.waitFor("playerEnergy: 120/60");
             s.waitFor("gold: 80");
             s.player("fsta").gold = 10;
-            s.tap("FunctionManager", "openBuyOrder");
+            s.tap("buttonBuyOrder");
             s.tap("BuyOrderTipView(Clone)", "OnConfirm");
             s.waitFor("Fortune_NotEnoughGoldAndEarn");
             Assert.Equal(10, s.player("fsta").order);
@@ -112,7 +112,7 @@ public class ShopTests
     {
         using (GameSession s = onMap("paya"))
         {
-            s.tap("FunctionManager", "openCharge");
+            s.tap("chargeButton");
             s.waitFor("300 gold  300+30  30");
             s.tap("Recharge(Clone)", "buy", "1");
             s.waitFor("errorLabel: Not paid: the order is cancelled.");
@@ -130,12 +130,12 @@ public class ShopTests
     {
         using (GameSession s = onMap("tska", null, "veteran"))
         {
-            s.tap("FunctionManager", "openView_EquipmentList");
+            s.tap("buttonEquipment");
             s.waitFor("labelName: Blue Steel Blade");
             s.tap("View_EquipmentList(Clone)", "chooseEquipmentByStr", "0");
             s.tap("viewEnhance", "enhance");
             s.waitFor("newLevelLabel: LV.2");
-            s.tap("FunctionManager", "openView_DailyTaskList");
+            s.tap("buttonDailyTasks");
             s.waitFor("labelName: Daily Drill\n  label  labelDestination: Enhance equipment once.\n  label  labelProcess: Activity_Reached");
             s.tap("takeButton");
             Assert.True(s.runUntil(() => PlayerTaskData.isTaskTaken(7210)), s.screen());
@@ -169,7 +169,7 @@ public class ShopTests
                 s.waitFor("playerName: Pglra");
             }
             s.waitFor("playerLevel: LV.4");
-            s.tap("FunctionManager", "openDetail");
+            s.tap("buttonGlory");
             s.waitFor("labelName: Valour 1");
             Assert.Contains("labelName: Wisdom 1", s.screen());
         }
@@ -195,7 +195,7 @@ public class ShopTests
     {
         using (GameSession s = onMap("lgna"))
         {
-            s.tap("FunctionManager", "openLoginReward");
+            s.tap("functionButton_2");
             s.waitFor("√ Day 1");
             s.tap("View_LoginRewardList(Clone)", "take");
             s.waitFor("money: 11000");

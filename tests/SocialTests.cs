@@ -61,7 +61,7 @@ public class SocialTests
     {
         using (GameSession s = onMap("visi"))
         {
-            s.tap("FunctionManager", "openVisitEmperor");
+            s.tap("buttonVisitEmperor");
             s.waitFor("labelCount:");
             Assert.False(active("DeclareWarScene"));
             s.tap("VisitEmperorScene", "visit");
@@ -77,7 +77,7 @@ public class SocialTests
     {
         using (GameSession s = onMap("decl"))
         {
-            s.tap("FunctionManager", "openDeclareWar");
+            s.tap("buttonDeclareWar");
             Assert.True(s.runUntil(() => active("DeclareWarScene") && GameData.singleTon().activityDeclareWarCheckData != null && s.served("game <- 12000")));
             Assert.False(active("VisitEmperorScene"));
             // the war window is daily (data/activity.json), so what a declaration does depends on the hour
@@ -100,7 +100,7 @@ public class SocialTests
     {
         using (GameSession s = onMap("cook"))
         {
-            s.tap("FunctionManager", "openCook");
+            s.tap("buttonCook");
             Assert.True(s.runUntil(() => active("CookScene") && GameData.singleTon().activityCookCheckData != null));
             s.tap("CookScene", "chooseHero", "0");
             s.tap("CookScene", "excuteCook", "1");
@@ -115,7 +115,7 @@ public class SocialTests
     {
         using (GameSession s = onMap("tree"))
         {
-            s.tap("FunctionManager", "openCook");
+            s.tap("buttonCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("ActivityScene", "chooseActivityByStr", "2");
             s.waitFor("labelChance: 10/10");
@@ -132,7 +132,7 @@ public class SocialTests
     {
         using (GameSession s = onMap("poor", p => p.gold = 10))
         {
-            s.tap("FunctionManager", "openCook");
+            s.tap("buttonCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("ActivityScene", "chooseActivityByStr", "2");
             s.waitFor("labelChance: 10/10");
@@ -150,7 +150,7 @@ public class SocialTests
         using (GameSession s = new GameSession(pStart: "veteran"))
         {
             s.newPlayer("dema", "Pdema");
-            s.tap("FunctionManager", "openCook");
+            s.tap("buttonCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("activityButton_3");
             s.waitFor("labelContribution: 1000");
@@ -187,7 +187,7 @@ public class SocialTests
     {
         using (GameSession s = onMap("demb"))
         {
-            s.tap("FunctionManager", "openCook");
+            s.tap("buttonCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("activityButton_3");
             s.waitFor("errorLabel: GameLimit_Demand");
@@ -207,7 +207,7 @@ public class SocialTests
             s.closeTipsUntil("button exitButton");
             s.tap("exitButton");
             s.waitFor("playerLevel: LV.2");
-            s.tap("FunctionManager", "openCook");
+            s.tap("buttonCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("activityButton_1");
             s.waitFor("button chooseButton");
@@ -225,7 +225,7 @@ public class SocialTests
             // gold for three sure cards (test-only setup before the login)
             s.player("mars").gold = 150;
             s.newPlayer("mars", "Pmars");
-            s.tap("FunctionManager", "openCook");
+            s.tap("buttonCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("activityButton_7");
             s.waitFor("labelTimes: Activity_MarryTimes [00FF00]3");
@@ -309,7 +309,7 @@ public class SocialTests
     {
         using (GameSession s = onMap("pool"))
         {
-            s.tap("FunctionManager", "AddMoney");
+            s.tap("buttonAddMoney");
             s.waitFor("TipMsg: Prize pool");
             Assert.Contains("Tab_msg: First recharge", s.screen());
             Assert.Contains("name: Order Card", s.screen());
@@ -321,7 +321,7 @@ public class SocialTests
     {
         using (GameSession s = onMap("chat"))
         {
-            s.tap("FunctionManager", "openView_ChatList");
+            s.tap("buttonChat");
             s.waitFor("inputContent");
             s.type("inputContent", "Hello all");
             s.tap("View_ChatList(Clone)", "sendContent");
@@ -335,12 +335,12 @@ public class SocialTests
     {
         using (GameSession s = onMap("mail"))
         {
-            s.tap("FunctionManager", "openSettingView");
+            s.tap("buttonSettings");
             s.type("inputFeedBack", "Nice game");
             s.tap("View_Settings(Clone)", "sureFeedBack");
             Assert.True(s.runUntil(() => GameData.singleTon().mailNotifyData != null && GameData.singleTon().mailNotifyData.unReadCount == 1));
             s.tap("View_Settings(Clone)", "closeView");
-            s.tap("FunctionManager", "openMailView");
+            s.tap("buttonMail");
             s.waitFor("Thank you");
             s.tap("View_MailList(Clone)", "chooseMail", "0");
             s.tap("View_MailList(Clone)", "take");
@@ -354,7 +354,7 @@ public class SocialTests
     {
         using (GameSession s = onMap("cdky"))
         {
-            s.tap("FunctionManager", "openSettingView");
+            s.tap("buttonSettings");
             s.type("inputCDKey", "welcome");
             s.tap("View_Settings(Clone)", "sureCDKey");
             s.waitFor("gold: 150");
