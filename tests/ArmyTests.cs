@@ -8,18 +8,13 @@ using Xunit;
 public class ArmyTests
 {
     // A new player on the main map; pSetup changes the stand-in's player first (test-only setup, before the login).
-    // pExtraHero: a hero the player has besides the start ones. pStart: the servers' start setting ("veteran": a player
-    // well into the game, with every gate open).
-    static GameSession onMap(string pAccount, Action<PlayerState> pSetup = null, int pExtraHero = 0, string pStart = "")
+    // pStart: the servers' start setting ("veteran": a player well into the game, with every gate open).
+    static GameSession onMap(string pAccount, Action<PlayerState> pSetup = null, string pStart = "")
     {
         GameSession session = new GameSession(pStart: pStart);
         PlayerState player = session.player(pAccount);
         lock (session.server.stateLock)
         {
-            if (pExtraHero != 0)
-            {
-                player.addHero(session.server, pExtraHero);
-            }
             pSetup?.Invoke(player);
         }
         session.newPlayer(pAccount, "P" + pAccount);
@@ -187,7 +182,7 @@ public class ArmyTests
     [Fact]
     public void aTrainingOfferedForContributionIsAcceptedIntoTheHerosAttributes()
     {
-        using (GameSession s = onMap("trn", null, 0, "veteran"))
+        using (GameSession s = onMap("trn", null, "veteran"))
         {
             PlayerState p = s.player("trn");
             Hero hero = p.findHero(p.roleHeroId);
@@ -210,7 +205,7 @@ public class ArmyTests
     [Fact]
     public void aTrainingOfferLeftOpenIsOfferedAgainAfterAReload()
     {
-        using (GameSession s = onMap("trr", null, 0, "veteran"))
+        using (GameSession s = onMap("trr", null, "veteran"))
         {
             s.tap("FunctionManager", "openHeroTrain", "0");
             s.waitFor("potentialLabel: 10");
@@ -219,7 +214,7 @@ public class ArmyTests
             using (GameSession second = new GameSession(s.server, s.dataPath))
             {
                 second.enter("trr");
-                second.waitFor("playerName: Ptrr");
+                second.waitFor("playerName: trr");
                 second.tap("FunctionManager", "openHeroTrain", "0");
                 second.waitFor("consumeLabel: 1");
                 Assert.Contains("potentialLabel: 9", second.screen());
@@ -232,8 +227,10 @@ public class ArmyTests
     [Fact]
     public void theTrainButtonOfTheHeroShowOpensItsTabAtLevelEight()
     {
-        using (GameSession s = onMap("trb", null, 0, "veteran"))
+        using (GameSession s = onMap("trb", null, "veteran"))
         {
+            // a veteran's guide is over: no guide cover on the map
+            Assert.False(s.runUntil(() => s.screen().Contains("10401(Clone)"), 2), s.screen());
             s.tap("FunctionManager", "openHeroDetail", "0");
             s.waitFor("button trainButton (chooseTab)");
             s.tap("trainButton");
@@ -244,7 +241,7 @@ public class ArmyTests
     [Fact]
     public void trainingWithoutPotentialIsRefusedAndCostsNothing()
     {
-        using (GameSession s = onMap("trp", null, 0, "veteran"))
+        using (GameSession s = onMap("trp", null, "veteran"))
         {
             s.player("trp").findHero(s.player("trp").roleHeroId).potential = 0;
             s.tap("FunctionManager", "openHeroTrain", "0");
@@ -258,7 +255,7 @@ public class ArmyTests
     [Fact]
     public void soulsComposeANewHeroAndBreachAnOwnedOne()
     {
-        using (GameSession s = onMap("soul", null, 0, "veteran"))
+        using (GameSession s = onMap("soul", null, "veteran"))
         {
             PlayerState p = s.player("soul");
             s.tap("FunctionManager", "openView_HeroListSoul");
@@ -279,7 +276,7 @@ public class ArmyTests
     [Fact]
     public void impartPassesAHerosExperienceToAnotherAndTheSourceIsGone()
     {
-        using (GameSession s = onMap("imp", null, 0, "veteran"))
+        using (GameSession s = onMap("imp", null, "veteran"))
         {
             PlayerState p = s.player("imp");
             s.tap("FunctionManager", "openView_HeroList");
@@ -291,10 +288,10 @@ public class ArmyTests
             Assert.True(s.runUntil(() => impartList() != null), s.screen());
             impartList().SendMessage("chooseHero", 0);
             s.waitFor("labelAvailableEXP: 342200");
-            Assert.Contains("sourceHeroName: Spearman", s.screen());
+            Assert.Contains("sourceHeroName: Archer Captain", s.screen());
             s.tap("View_HeroImpart(Clone)", "clickImpart80");
             Assert.True(s.runUntil(() => s.served("game <- 5012 codeState 1") && s.screen().Contains("targetHeroLevel: LV.27")), s.screen());
-            Assert.Null(p.findHero(1004));
+            Assert.Null(p.findHero(1002));
             Assert.Equal(3000 + 342200, p.findHero(1003).expSum);
         }
     }
@@ -302,25 +299,25 @@ public class ArmyTests
     [Fact]
     public void aDecomposedHeroIsGoneAndLeavesItsSouls()
     {
-        using (GameSession s = onMap("dec", null, 1001, "veteran"))
+        using (GameSession s = onMap("dec", null, "veteran"))
         {
             s.tap("FunctionManager", "openView_HeroList");
-            s.waitFor("labelName: Blade Captain");
+            s.waitFor("labelName: Archer Captain");
             s.tap("View_HeroList(Clone)", "decompose");
             s.waitFor("View_HeroMultipleCell(Clone)");
             s.tap("View_HeroMultipleCell(Clone)");
             s.waitFor("labelMessage:");
             s.tap("TipChooseView(Clone)", "sure");
-            Assert.True(s.runUntil(() => s.served("game <- 5015 codeState 1") && !s.screen().Contains("labelName: Blade Captain")), s.screen());
-            Assert.Null(s.player("dec").findHero(1001));
-            Assert.Equal(5, s.player("dec").soulCount(1001));
+            Assert.True(s.runUntil(() => s.served("game <- 5015 codeState 1") && !s.screen().Contains("labelName: Archer Captain")), s.screen());
+            Assert.Null(s.player("dec").findHero(1002));
+            Assert.Equal(5, s.player("dec").soulCount(1002));
         }
     }
 
     [Fact]
     public void reincarnationsUseTheCardsAndRunesOfTheirLevelAndRaiseTheHero()
     {
-        using (GameSession s = onMap("rei", null, 0, "veteran"))
+        using (GameSession s = onMap("rei", null, "veteran"))
         {
             PlayerState p = s.player("rei");
             s.tap("FunctionManager", "openHeroDetail", "0");
@@ -347,7 +344,7 @@ public class ArmyTests
     [Fact]
     public void aReincarnationWithoutItsCardIsRefused()
     {
-        using (GameSession s = onMap("rel", null, 0, "veteran"))
+        using (GameSession s = onMap("rel", null, "veteran"))
         {
             s.player("rel").items.RemoveAll(i => i.itemId == 9016001);
             s.tap("FunctionManager", "openHeroDetail", "0");

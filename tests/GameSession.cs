@@ -124,10 +124,16 @@ public class GameSession : IDisposable
         tap("buttonEnter");
     }
 
-    // A new player's way to land_0: the prologue, a name, a role (jobs 11-12); pRole: the role's button.
+    // A new player's way to land_0: the prologue, a name, a role (jobs 11-12); pRole: the role's button. A veteran
+    // (pStart "veteran") has them all and enters straight to the map.
     public void newPlayer(string pAccount, string pName, string pRole = "hero_1")
     {
         enter(pAccount);
+        if (server.settings.start == "veteran")
+        {
+            waitFor("playerName: ");
+            return;
+        }
         prologue();
         // the roles to choose from come first (ChooseAvatar.Start)
         Assert.True(runUntil(() => GameData.singleTon().roles != null));

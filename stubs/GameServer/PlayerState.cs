@@ -235,6 +235,21 @@ namespace GameServerStandIn
                 content = Session.readString(welcome, "content"),
                 sendTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
             });
+            if (pServer.settings.start == "veteran")
+            {
+                // a veteran is past the CG, named by the account's typed user name (its id added if another has
+                // that name), with the veteran's role made and the veteran start
+                player.cgDone = true;
+                player.name = pAccount.Split('_')[0];
+                foreach (PlayerState other in pServer.players.Values)
+                {
+                    if (other.name == player.name)
+                    {
+                        player.name += player.playerId;
+                    }
+                }
+                player.createRole(pServer, Session.readInt(setup["veteran"].AsObject(), "role"));
+            }
             return player;
         }
 
