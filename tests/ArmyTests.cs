@@ -165,16 +165,16 @@ public class ArmyTests
     [Fact]
     public void givingUpSoulsRaisesTheHeroStars()
     {
-        using (GameSession s = onMap("star"))
+        using (GameSession s = onMap("star", null, "veteran"))
         {
-            s.tap("FunctionManager", "openHeroStarView");
-            s.waitFor("labelCount: 5");
+            s.tap("functionButton_1");
+            s.waitFor("labelCount: 45");
             s.tap("View_HeroStarCell(Clone)");
             s.tap("View_HeroStarCell(Clone)");
             s.waitFor("labelEXP: 80 / 100");
             s.tap("View_HeroStar(Clone)", "recycle");
             Assert.True(s.runUntil(() => s.served("game <- 3031 codeState 1") && s.served("game <- 13004")));
-            s.waitFor("labelCount: 3");
+            s.waitFor("labelCount: 43");
             Assert.Equal(80, s.player("star").mantraExp);
         }
     }
