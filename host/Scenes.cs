@@ -148,6 +148,7 @@ namespace Host
             ChooseAvatar avatar = root.AddComponent<ChooseAvatar>();
             avatar.clickChoose = add<ClickChooseCharacter>(root, "clickChoose");
             avatar.clickChooser = avatar.clickChoose;
+            avatar.clickChoose.layerMask = 1 << characterLayer;
             avatar.changeCharacter = add<ClickChangeCharacter>(root, "changeCharacter");
             avatar.heros = new HeroStandBy[3];
             avatar.rolePanels = new GameObject[3];
@@ -157,6 +158,7 @@ namespace Host
             {
                 avatar.heros[i] = add<HeroStandBy>(avatar.characters, "hero_" + i);
                 avatar.heros[i].gameObject.AddComponent<BoxCollider>();
+                avatar.heros[i].gameObject.layer = characterLayer;
                 avatar.rolePanels[i] = child(root, "rolePanel_" + i);
                 avatar.rolePanels[i].SetActive(false);
                 avatar.choosedTrans[i] = child(root, "choosed_" + i).transform;
@@ -177,6 +179,8 @@ namespace Host
         }
 
         const int levelLayer = 10;
+        // the characters' layer, which the hero clickers' rays take (the board's and the views' models go to 19 and 20)
+        const int characterLayer = 11;
 
         // The main map: TopManager with its panels; FunctionManager's buttons and signs; the map's chapters as
         // LevelElements; the army seats.
@@ -196,6 +200,7 @@ namespace Host
             func.clicks = func.levelClickerCom;
             func.treas = add<TreasureClicker>(root, "TreasureClicker");
             func.clickPlayCom = add<ClickPlayAnimation>(root, "ClickPlayAnimation");
+            func.clickPlayCom.layerMask = 1 << characterLayer;
             landSocial(root, func);
             landButtons(top, func);
             armyBoard(func);
@@ -231,7 +236,10 @@ namespace Host
 
             ArmyShower army = add<ArmyShower>(root, "ArmyShower");
             army.clickPlay = func.clickPlayCom;
-            army.seatsManager = add<SeatsManager>(army.gameObject, "SeatsManager");
+            // the shown army stands on the army's part of the land, in FunctionManager's showedCharacters, which the
+            // views and the board hide
+            parent(top.arrangeElements, func.showedCharacters);
+            army.seatsManager = add<SeatsManager>(func.showedCharacters, "SeatsManager");
             army.seatsManager.seatsForOne = seats(army.seatsManager, 1);
             army.seatsManager.seatsForTwo = seats(army.seatsManager, 2);
             army.seatsManager.seatsForFour = seats(army.seatsManager, 4);
@@ -277,7 +285,8 @@ namespace Host
             }
         }
 
-        // The character prefabs hold HeroStandBy and an Animation, as the code expects of them.
+        // The character prefabs hold HeroStandBy and an Animation, as the code expects of them, and a collider on the
+        // characters' layer, which a tap on a shown hero hits (show lists them as things).
         static void characterModels()
         {
             foreach (HeroData hero in GameData.singleTon().heroPrototype.heros)
@@ -287,6 +296,14 @@ namespace Host
                 {
                     model.AddComponent<Animation>();
                     model.AddComponent<HeroStandBy>();
+                }
+                if (model.GetComponent<BoxCollider>() == null)
+                {
+                    // a tapped hero plays its action clip
+                    model.GetComponent<HeroStandBy>().idleName = "idle";
+                    model.GetComponent<HeroStandBy>().actionName = "show";
+                    model.AddComponent<BoxCollider>();
+                    model.layer = characterLayer;
                 }
             }
         }

@@ -7,8 +7,8 @@ namespace Host
     public static partial class Scenes
     {
         // The board: eight seats, each with its seat buttons (addHeroButton taps ArrangeSeat.addHero), locks, labels
-        // and signs; the faders carry a renderer for their material. Drags are not played: the seat to move is
-        // chosen with `tap ArmyMaster openHeroDetail <seat>` and moved with `tap ArmyMaster switchSeat <seat>`.
+        // and signs; the faders carry a renderer for their material. The seats stand on the board (boardAniCom), their
+        // heroes on layer 19, which the board's tap ray takes; the shown army (showedCharacters) hides under it.
         static void armyBoard(FunctionManager pFunc)
         {
             ArmyMaster army = add<ArmyMaster>(pFunc.gameObject, "ArmyMaster");
@@ -20,6 +20,8 @@ namespace Host
             armyRoll();
             pFunc.armyMaster = army;
             army.dragTapCom = add<ArmyDragTapComponent>(army.gameObject, "dragTap");
+            army.dragTapCom.layerMask = 1 << 19;
+            army.showedCharacters = pFunc.showedCharacters;
             army.seats = new Transform[8];
             army.opButtons = new ArrangeSeat[8];
             army.locks = children(army.lockContainer, "lock", 8);
@@ -27,7 +29,7 @@ namespace Host
             army.checkSigns = children(army.checkSignContainer, "checkSign", 8);
             for (int i = 0; i < 8; i++)
             {
-                army.seats[i] = child(army.gameObject, "armySeat_" + i).transform;
+                army.seats[i] = child(army.boardAniCom.gameObject, "armySeat_" + i).transform;
                 ArrangeSeat seat = add<ArrangeSeat>(army.gameObject, "arrangeSeat_" + i);
                 UIButtonMessage message = seat.addHeroButton.AddComponent<UIButtonMessage>();
                 message.target = seat.gameObject;
@@ -85,11 +87,12 @@ namespace Host
             root.SetActive(true);
         }
 
-        // CheckScene's seats: the other player's army (TopArmyShower); `tap TopArmyShower checkHero <seat>` opens a hero.
+        // CheckScene's seats: the other player's army (TopArmyShower); a tap on a hero (a thing) opens it.
         static void checkArmy(GameObject pRoot)
         {
             TopArmyShower army = add<TopArmyShower>(pRoot, "TopArmyShower");
             army.clickPlay = add<ClickPlayAnimation>(pRoot, "ClickPlayAnimation");
+            army.clickPlay.layerMask = 1 << characterLayer;
             army.seatsManager = add<SeatsManager>(army.gameObject, "SeatsManager");
             army.seatsManager.seatsForOne = seats(army.seatsManager, 1);
             army.seatsManager.seatsForTwo = seats(army.seatsManager, 2);
@@ -173,7 +176,7 @@ namespace Host
 
         // The hero show: its tabs (0 detail, 1 relations, 2 train, 3 reincarnate), the train part (its change labels in
         // the part the view hides) and the reincarnate part,
-        // equipment and skill slots (three each), the signs.
+        // equipment and skill slots (three each, each a button to its clickSlot), the signs.
         static void heroShowView()
         {
             View_HeroShow show = prefab<View_HeroShow>("View_UI/View_Heroes/View_HeroShow/View_HeroShow");
@@ -209,6 +212,8 @@ namespace Host
             {
                 show.equipmentSlots[i] = part<EquipmentSlot>(show.equipmentTable, "equipmentSlot_" + i);
                 show.skillSlots[i] = part<SkillSlot>(show.skillTable, "skillSlot_" + i);
+                buttonOn(show.equipmentSlots[i].gameObject, show.equipmentSlots[i].gameObject, "clickSlot");
+                buttonOn(show.skillSlots[i].gameObject, show.skillSlots[i].gameObject, "clickSlot");
             }
             show.equipGuides = parts(show.gameObject, "equipGuide", 5);
             show.swipeTip.gameObject.AddComponent<UILabel>();
@@ -240,6 +245,8 @@ namespace Host
                 check.relationDetailLabels[i] = part<UILabel>(check.relationPart, "relationDetail_" + i);
                 check.equipmentSlots[i] = part<EquipmentSlot>(check.gameObject, "equipmentSlot_" + i);
                 check.skillSlots[i] = part<SkillSlot>(check.gameObject, "skillSlot_" + i);
+                buttonOn(check.equipmentSlots[i].gameObject, check.equipmentSlots[i].gameObject, "clickSlot");
+                buttonOn(check.skillSlots[i].gameObject, check.skillSlots[i].gameObject, "clickSlot");
             }
             check.swipeTip.gameObject.AddComponent<UILabel>();
         }

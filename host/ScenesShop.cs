@@ -34,6 +34,9 @@ namespace Host
                 vip.tabView = part<PageTableView>(vipPrefab, "tabView");
                 VipInfo info = part<VipInfo>(vipPrefab, "VipInfo");
                 info.progress = part<UISlider>(info.gameObject, "progress").gameObject.AddComponent<SliderController>();
+                // a package page's buy button (the page hides it once bought)
+                VIPContextItem pack = prefab<VIPContextItem>("View_UI/View_VIP/VIPContextItem");
+                buttonOn(pack.BuyButton.gameObject, pack.gameObject, "BuyVIPPackgeAction");
             }
             GameObject rechargePrefab = (GameObject)Resources.Load("View_UI/View_Recharge/Recharge");
             if (rechargePrefab.GetComponent<View_Recharge>() == null)

@@ -32,9 +32,11 @@ public class GearTests
     {
         using (GameSession session = land("eqa"))
         {
-            session.tap("FunctionManager", "openHeroDetail", "0");
+            session.tap("buttonHeroes");
+            session.waitFor("button checkButton");
+            session.tap("checkButton");
             session.waitFor("view   View_HeroShow");
-            session.tap("equipmentSlot_0", "clickSlot");
+            session.tap("equipmentSlot_0");
             session.waitFor("view   View_EquipmentDetail");
             session.tap("View_EquipmentDetail(Clone)", "clickLeft");
             session.waitFor("labelName: Blue Steel Blade");
@@ -54,9 +56,11 @@ public class GearTests
     {
         using (GameSession session = land("eqb", (p, server) => p.addHero(server, 1006).order = 1))
         {
-            session.tap("FunctionManager", "openHeroDetail", "1");
+            session.tap("buttonHeroes");
+            session.waitFor("button checkButton#2");
+            session.tap("checkButton#2");
             session.waitFor("labelName: Shield Guard");
-            session.tap("equipmentSlot_0", "clickSlot");
+            session.tap("equipmentSlot_0");
             session.waitFor("labelName: Blue Steel Blade");
             session.tap("View_EquipmentList(Clone)", "chooseEquipmentByStr", "0");
             waitServed(session, "game <- 6002 codeState 1");
@@ -183,18 +187,20 @@ public class GearTests
     {
         using (GameSession session = land("ska"))
         {
-            session.tap("FunctionManager", "openHeroDetail", "0");
+            session.tap("buttonHeroes");
+            session.waitFor("button checkButton");
+            session.tap("checkButton");
             session.waitFor("view   View_HeroShow");
             PlayerState p = session.player("ska");
             int talent = p.skills.Find(s => s.heroId == p.roleHeroId && s.isInnate == 1).skillId;
-            session.tap("skillSlot_1", "clickSlot");
+            session.tap("skillSlot_1");
             session.waitFor("labelFunction: SkillList_Choose");
             session.tap("View_SkillList(Clone)", "chooseSkillByStr", spareSkill(talent));
             waitServed(session, "game <- 7002 codeState 1");
             HeroSkill first = p.skills.Find(s => s.heroId == p.roleHeroId && s.position == 1);
             Assert.NotNull(first);
             Assert.True(session.runUntil(() => GameObject.Find("skillSlot_1").GetComponent<SkillSlot>().skillIndex == first.id), session.screen());
-            session.tap("skillSlot_1", "clickSlot");
+            session.tap("skillSlot_1");
             session.waitFor("view   View_SkillDetail");
             session.tap("View_SkillDetail(Clone)", "clickLeft");
             session.waitFor("labelFunction: SkillList_Choose");

@@ -80,10 +80,10 @@ public class ShopTests
             s.waitFor("InfoTitle: VIP1");
             VIPContextItem pack = GameObject.Find("Item0").GetComponent<VIPContextItem>();
             Assert.True(pack.BuyButton.gameObject.activeSelf);
-            s.tap("Item0", "BuyVIPPackgeAction");
+            s.tap("BuyButton");
             s.waitFor("errorLabel: this pack can't be bought");
             s.player("vipa").vipLevel = 1;
-            s.tap("Item0", "BuyVIPPackgeAction");
+            s.tap("BuyButton");
             s.waitFor("gold: 50");
             Assert.False(pack.BuyButton.gameObject.activeSelf);
             Assert.Equal(5000 + 10000, s.player("vipa").silver);
