@@ -27,6 +27,16 @@ public class ArmyTests
         return ArrangeData.getArrangeHeroByOrder(pOrder).heroId;
     }
 
+    // a veteran's leading hero tapped on the army, once the login's announcement and sign-in are closed
+    static void tapLeader(GameSession pSession)
+    {
+        pSession.tap("View_AnnounceList(Clone)", "closeView");
+        pSession.waitFor("View_SignInList(Clone)");
+        pSession.tap("View_SignInList(Clone)", "closeView");
+        pSession.waitFor("thing  GuanYu_Model(Clone)");
+        pSession.tap("GuanYu_Model(Clone)");
+    }
+
     [Fact]
     public void aHeroJoinsTheOpenSeatAndSwapsSeatsWithTheLeader()
     {
@@ -71,18 +81,22 @@ public class ArmyTests
         using (GameSession s = new GameSession())
         {
             s.newPlayer("rln", "Prln", "hero_0");
-            s.tap("FunctionManager", "openHeroDetail", "0");
+            s.tap("buttonHeroes");
+            s.tap("checkButton");
             s.waitFor("labelName: Blade Captain");
             GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(1);
             s.waitFor("relationDetail_0: [FF0000]Sworn Band");
             s.tap("View_HeroShow(Clone)", "closeView");
+            s.tap("View_HeroList(Clone)", "closeView");
             s.tap("buttonBoard");
             s.waitFor("numberLabel: 1 / 2");
             s.tap("addHeroButton");
             s.waitFor("labelName: Spearman");
             s.tap("chooseButton");
             s.waitFor("numberLabel: 2 / 2");
-            s.tap("FunctionManager", "openHeroDetail", "0");
+            s.tap("returnBtn");
+            s.tap("buttonHeroes");
+            s.tap("checkButton");
             s.waitFor("labelName: Blade Captain");
             GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(1);
             s.waitFor("relationDetail_0: [00FF00]Sworn Band");
@@ -187,7 +201,8 @@ public class ArmyTests
             PlayerState p = s.player("trn");
             Hero hero = p.findHero(p.roleHeroId);
             hero.potential = 5;
-            s.tap("FunctionManager", "openHeroTrain", "0");
+            tapLeader(s);
+            s.tap("trainButton");
             s.waitFor("bApLabel:");
             s.tap("heroTrainView", "normalTrainOne");
             Assert.True(s.runUntil(() => s.served("game <- 5007 codeState 1") && GameObject.Find("makeSureButtons") != null), s.screen());
@@ -207,7 +222,8 @@ public class ArmyTests
     {
         using (GameSession s = onMap("trr", null, "veteran"))
         {
-            s.tap("FunctionManager", "openHeroTrain", "0");
+            tapLeader(s);
+            s.tap("trainButton");
             s.waitFor("potentialLabel: 10");
             s.tap("heroTrainView", "normalTrainOne");
             Assert.True(s.runUntil(() => s.served("game <- 5007 codeState 1") && GameObject.Find("makeSureButtons") != null), s.screen());
@@ -215,7 +231,8 @@ public class ArmyTests
             {
                 second.enter("trr");
                 second.waitFor("playerName: trr");
-                second.tap("FunctionManager", "openHeroTrain", "0");
+                tapLeader(second);
+                second.tap("trainButton");
                 second.waitFor("consumeLabel: 1");
                 Assert.Contains("potentialLabel: 9", second.screen());
                 second.tap("heroTrainView", "accept");
@@ -231,7 +248,7 @@ public class ArmyTests
         {
             // a veteran's guide is over: no guide cover on the map
             Assert.False(s.runUntil(() => s.screen().Contains("10401(Clone)"), 2), s.screen());
-            s.tap("FunctionManager", "openHeroDetail", "0");
+            tapLeader(s);
             s.waitFor("button trainButton (chooseTab)");
             s.tap("trainButton");
             s.waitFor("bApLabel:");
@@ -244,7 +261,8 @@ public class ArmyTests
         using (GameSession s = onMap("trp", null, "veteran"))
         {
             s.player("trp").findHero(s.player("trp").roleHeroId).potential = 0;
-            s.tap("FunctionManager", "openHeroTrain", "0");
+            tapLeader(s);
+            s.tap("trainButton");
             s.waitFor("bApLabel:");
             s.tap("heroTrainView", "normalTrainOne");
             s.waitFor("not enough potential");
@@ -320,7 +338,7 @@ public class ArmyTests
         using (GameSession s = onMap("rei", null, "veteran"))
         {
             PlayerState p = s.player("rei");
-            s.tap("FunctionManager", "openHeroDetail", "0");
+            tapLeader(s);
             s.waitFor("labelPower:");
             View_HeroShow show = GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>();
             show.tabView.setChoosedTab(3);
@@ -347,7 +365,7 @@ public class ArmyTests
         using (GameSession s = onMap("rel", null, "veteran"))
         {
             s.player("rel").items.RemoveAll(i => i.itemId == 9016001);
-            s.tap("FunctionManager", "openHeroDetail", "0");
+            tapLeader(s);
             s.waitFor("labelPower:");
             GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(3);
             s.waitFor("labelNewAP:");
