@@ -146,8 +146,8 @@ public class ArmyTests
             s.waitFor("nameLabel: Young Pine");
             s.tap("checkButton");
             s.waitFor("[scene CheckScene]");
-            Assert.True(s.runUntil(() => GameObject.Find("TopArmyShower") != null));
-            s.tap("TopArmyShower", "checkHero", "0");
+            s.waitFor("thing  DianWei_Model(Clone)");
+            s.tap("DianWei_Model(Clone)");
             s.waitFor("View_HeroCheck(Clone)");
             int heroId = CheckPlayerData.getTopPlayerHeroByOrder(0).heroID;
             Assert.Contains("labelName: " + HeroPrototype.getHeroPrototype(GameData.singleTon().heroPrototype, heroId).heroName, s.screen());
