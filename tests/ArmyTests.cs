@@ -126,14 +126,14 @@ public class ArmyTests
     [Fact]
     public void theHeroShowShowsTheLeadingHeroWithItsArmyAttributes()
     {
-        using (GameSession s = onMap("show"))
+        using (GameSession s = onMap("show", null, "veteran"))
         {
-            s.tap("FunctionManager", "openHeroDetail", "0");
+            tapLeader(s);
             s.waitFor("labelPower:");
             string screen = s.screen();
-            Assert.Contains("labelName: Archer Captain", screen);
-            Assert.Contains("labelLevel: LV.1", screen);
-            Assert.Contains("labelAP: " + ArrangeData.getHeroAttribute(1002).ap, screen);
+            Assert.Contains("labelName: Blade Captain", screen);
+            Assert.Contains("labelLevel: LV.30", screen);
+            Assert.Contains("labelAP: " + ArrangeData.getHeroAttribute(1001).ap, screen);
         }
     }
 
