@@ -27,13 +27,19 @@ public class ArmyTests
         return ArrangeData.getArrangeHeroByOrder(pOrder).heroId;
     }
 
-    // a veteran's leading hero tapped on the army, once the login's announcement and sign-in are closed
-    static void tapLeader(GameSession pSession)
+    // a veteran's army, once the login's announcement and sign-in are closed: its leading hero shows
+    static void armyShown(GameSession pSession)
     {
         pSession.tap("View_AnnounceList(Clone)", "closeView");
         pSession.waitFor("View_SignInList(Clone)");
         pSession.tap("View_SignInList(Clone)", "closeView");
         pSession.waitFor("thing  GuanYu_Model(Clone)");
+    }
+
+    // ... and it is tapped
+    static void tapLeader(GameSession pSession)
+    {
+        armyShown(pSession);
         pSession.tap("GuanYu_Model(Clone)");
     }
 
@@ -106,15 +112,16 @@ public class ArmyTests
     [Fact]
     public void aHeroOutOfTheArmyReplacesTheOneInTheSeatAndTakesItsEquipment()
     {
-        using (GameSession s = onMap("rep"))
+        using (GameSession s = onMap("rep", null, "veteran"))
         {
+            armyShown(s);
             s.tap("buttonBoard");
-            s.waitFor("numberLabel: 1 / 2");
-            s.tap("ArmyMaster", "openHeroDetail", "0");
+            s.waitFor("numberLabel: 1 / 8");
+            s.tap("GuanYu_Model(Clone)");
             s.waitFor("labelLeftFunction: HeroList_Change");
             s.tap("View_HeroDetail(Clone)", "clickLeft");
             s.waitFor("labelFunction: HeroList_Change");
-            s.tap("chooseButton");
+            s.tap("chooseButton#3");
             Assert.True(s.runUntil(() => inSeat(0) == 1004), s.screen());
             PlayerState p = s.player("rep");
             Assert.Equal(-1, p.findHero(p.roleHeroId).order);
