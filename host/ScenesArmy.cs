@@ -8,7 +8,8 @@ namespace Host
     {
         // The board: eight seats, each with its seat buttons (addHeroButton taps ArrangeSeat.addHero), locks, labels
         // and signs; the faders carry a renderer for their material. The seats stand on the board (boardAniCom), their
-        // heroes on layer 19, which the board's tap ray takes; the shown army (showedCharacters) hides under it.
+        // heroes on layer 19, which the board's tap and drag rays take (`drag <hero> <hero>` switches their seats); the
+        // shown army (showedCharacters) hides under it.
         static void armyBoard(FunctionManager pFunc)
         {
             ArmyMaster army = add<ArmyMaster>(pFunc.gameObject, "ArmyMaster");
@@ -21,6 +22,7 @@ namespace Host
             pFunc.armyMaster = army;
             army.dragTapCom = add<ArmyDragTapComponent>(army.gameObject, "dragTap");
             army.dragTapCom.layerMask = 1 << 19;
+            army.dragTapCom.isDragEnable = true;
             army.showedCharacters = pFunc.showedCharacters;
             army.seats = new Transform[8];
             army.opButtons = new ArrangeSeat[8];

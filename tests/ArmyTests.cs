@@ -46,20 +46,21 @@ public class ArmyTests
     [Fact]
     public void aHeroJoinsTheOpenSeatAndSwapsSeatsWithTheLeader()
     {
-        using (GameSession s = onMap("arr"))
+        using (GameSession s = onMap("arr", null, "veteran"))
         {
+            armyShown(s);
             s.tap("buttonBoard");
-            s.waitFor("numberLabel: 1 / 2");
+            s.waitFor("numberLabel: 1 / 8");
             s.tap("addHeroButton");
             s.waitFor("labelFunction: HeroList_Join");
             Assert.Contains("labelName: Spearman", s.screen());
-            s.tap("chooseButton");
-            s.waitFor("numberLabel: 2 / 2");
+            s.tap("chooseButton#3");
+            s.waitFor("numberLabel: 2 / 8");
             Assert.Equal(1004, inSeat(1));
-            s.tap("ArmyMaster", "openHeroDetail", "1");
+            s.tap("ZhangFei_Model(Clone)");
             s.waitFor("labelLeftFunction: HeroList_Change");
             s.tap("View_HeroDetail(Clone)", "closeView");
-            s.tap("ArmyMaster", "switchSeat", "0");
+            s.drag("ZhangFei_Model(Clone)", "GuanYu_Model(Clone)");
             Assert.True(s.runUntil(() => inSeat(0) == 1004), s.screen());
             Assert.Equal(0, s.player("arr").findHero(1004).order);
         }

@@ -50,6 +50,11 @@ public class GameSession : IDisposable
         Host.Program.tap(pName, pMethod, pArg);
     }
 
+    public void drag(string pName, string pOnto)
+    {
+        Host.Program.drag(pName, pOnto);
+    }
+
     public void type(string pName, string pText)
     {
         Host.Program.type(pName, pText);

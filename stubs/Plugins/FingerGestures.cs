@@ -1,4 +1,4 @@
-// Stand-in for the FingerGestures plug-in's static gesture events (no touch input: only the host's world tap raises OnTap).
+// Stand-in for the FingerGestures plug-in's static gesture events (no touch input: only the host's world tap raises OnTap, and its drag the drag's begin and end).
 using UnityEngine;
 
 public class FingerGestures : MonoBehaviour
@@ -23,5 +23,16 @@ public class FingerGestures : MonoBehaviour
 	public static void tap(Vector2 pFingerPos)
 	{
 		if (OnTap != null) { OnTap(pFingerPos, 1); }
+	}
+
+	// the host's drag: a finger put down and lifted (where it went between, the host has put the object)
+	public static void dragBegin(Vector2 pFingerPos)
+	{
+		if (OnDragBegin != null) { OnDragBegin(pFingerPos, pFingerPos); }
+	}
+
+	public static void dragEnd(Vector2 pFingerPos)
+	{
+		if (OnDragEnd != null) { OnDragEnd(pFingerPos); }
 	}
 }
