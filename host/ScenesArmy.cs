@@ -48,7 +48,7 @@ namespace Host
             }
         }
 
-        // Recruiting: three modes (`tap qiujiang recruit <0|1|2>`), their free counts, prices and times; the
+        // Recruiting: three modes (`tap buttonRecruit_<0|1|2>`), their free counts, prices and times; the
         // result with its buttons (goOnBoard, recruitAgain) and the way back (buttonBack).
         static void recruitScene()
         {
@@ -57,6 +57,14 @@ namespace Host
             foreach (UILabel gold in new[] { scene.lowGold, scene.mediumGold, scene.highGold })
             {
                 gold.transform.parent = child(scene.bottom, gold.name + "Price").transform;
+            }
+            // the three modes' buttons send the mode
+            for (int i = 0; i < 3; i++)
+            {
+                UIButtonMessage mode = add<UIButtonMessage>(scene.bottom, "buttonRecruit_" + i);
+                mode.target = root;
+                mode.functionName = "recruit";
+                mode.message = i.ToString();
             }
             parent(scene.bottom, scene.lowfreeCount, scene.mediumFreeCount, scene.highFreeCount, scene.lowTime, scene.mediumTime, scene.highTime);
             scene.stars = children(scene.result, "star", 5);

@@ -144,6 +144,13 @@ namespace Host
             talk.conversationUI = logic.conversationUI;
             talk.skipBtn = talk.gameObject.AddComponent<UIButtonMessage>();
             talk.skipBtn.target = talk.gameObject;
+            // a tap on the speaker's panel shows the next sentence
+            foreach (GameObject panel in new[] { talk.heroPanel, talk.enemyPanel })
+            {
+                UIButtonMessage next = panel.AddComponent<UIButtonMessage>();
+                next.target = talk.gameObject;
+                next.functionName = "nextSentence";
+            }
             logic.conversationCom = talk;
             parent(logic.conversationElements, talk.heroPos, talk.enemyPos);
 

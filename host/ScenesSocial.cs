@@ -40,6 +40,7 @@ namespace Host
                 destinationCell.stateSigns = taskSigns(destinationCell);
                 meritCell.stateSigns = taskSigns(meritCell);
             }
+            button(manager.activities[2], "buttonShake", manager.activities[2], "shakeTree");
             manager.activities[2].AddComponent<GoldTreeScene>();
             // the demand's first screen (the day's times, the button that rolls a result) and its result part (the
             // rolling cells, the multiple, the reward, the cost of a change under its own parent, change and take)
@@ -60,14 +61,35 @@ namespace Host
             button(demand.detailPart, "buttonTake", demand.gameObject, "executeDemand");
             demand.detailPart.SetActive(false);
             demand.demandMask.SetActive(false);
-            manager.activities[4].AddComponent<VisitEmperorScene>();
-            manager.activities[5].AddComponent<DeclareWarScene>();
+            // the visit and the retrieve sit in their parts, the declaration in its part, shown by the day's state
+            VisitEmperorScene visit = manager.activities[4].AddComponent<VisitEmperorScene>();
+            button(visit.visitPart, "buttonVisit", visit.gameObject, "visit");
+            button(visit.visitBrokenPart, "buttonRetrieve", visit.gameObject, "retrieve");
+            DeclareWarScene declare = manager.activities[5].AddComponent<DeclareWarScene>();
+            button(declare.declarePart, "buttonDeclare", declare.gameObject, "declare");
             CookScene cook = manager.activities[6].AddComponent<CookScene>();
             cook.wineTable = add<OWTableView>(cook.gameObject, "wineTable");
             cook.starSign = add<StarSignView>(cook.gameObject, "starSign");
             cook.starSign.stars = children(cook.starSign.gameObject, "star", 5);
             cook.chooseButton = add<UIImageButton>(cook.gameObject, "chooseButton");
-            cook.chooseButton.gameObject.AddComponent<UIButtonMessage>().functionName = "showHeroBoard";
+            UIButtonMessage board = cook.chooseButton.gameObject.AddComponent<UIButtonMessage>();
+            board.target = cook.gameObject;
+            board.functionName = "showHeroBoard";
+            // the give part, shown once a hero is chosen, cooks the chosen wine for it; the board's hero cells and the
+            // wine cells are chosen by a tap
+            UIButtonMessage give = add<UIButtonMessage>(cook.givePart, "buttonGive");
+            give.target = cook.gameObject;
+            give.functionName = "excuteCook";
+            give.message = "1";
+            cook.givePart.SetActive(false);
+            foreach (string cell in new[] { "ArmyHeroCell", "WineCell" })
+            {
+                GameObject cellPrefab = (GameObject)Resources.Load("View_UI/View_Activities/View_Cook/" + cell);
+                if (cellPrefab.GetComponent<UIButtonMessage>() == null)
+                {
+                    cellPrefab.AddComponent<UIButtonMessage>().functionName = "choose";
+                }
+            }
             cook.armyHeroPositions = new Transform[8];
             for (int i = 0; i < 8; i++)
             {
@@ -84,6 +106,7 @@ namespace Host
             }
             button(marry.gameObject, "buttonChooseSkills", marry.gameObject, "openSkillChoose");
             button(marry.guessStart, "buttonStartGuess", marry.gameObject, "startGuess");
+            button(marry.gameObject, "buttonDouble", marry.gameObject, "setDouble");
             GameObject bride = (GameObject)Resources.Load("View_UI/View_Activities/View_Marry/View_BrideCard");
             if (bride.GetComponent<UIButtonMessage>() == null)
             {
@@ -149,6 +172,17 @@ namespace Host
                 message.functionName = "chooseTab";
                 message.message = i.ToString();
             }
+            // the start shows the shoot and the cancel (ShootRewardScene switches the three); the close goes back to the map
+            GameObject[] shots = { shoot.startButton, shoot.shootButton, shoot.cancelButton };
+            string[] shotMethods = { "startShoot", "shootOne", "cancelShoot" };
+            for (int i = 0; i < shots.Length; i++)
+            {
+                UIButtonMessage message = shots[i].AddComponent<UIButtonMessage>();
+                message.target = shoot.gameObject;
+                message.functionName = shotMethods[i];
+                shots[i].SetActive(i == 0);
+            }
+            button(shoot.gameObject, "buttonClose", pFunc.gameObject, "ExitShootReward");
             shoot.rollingRewardView = add<RollingRewardView>(shoot.gameObject, "rollingRewardView");
             shoot.rollingRewardView.spriteRewards1 = new UISprite[0];
             shoot.rollingRewardView.spriteRewards2 = new UISprite[0];

@@ -147,7 +147,7 @@ public class ArmyTests
         {
             s.tap("functionButton_0");
             s.waitFor("mediumFreeCount: 1");
-            s.tap("qiujiang", "recruit", "1");
+            s.tap("buttonRecruit_1");
             s.waitFor("resultLabel: HeroRecruit_");
             PlayerState p = s.player("rec");
             int heroId = GameData.singleTon().heroRecruitExcuteData.heroID;
@@ -156,7 +156,7 @@ public class ArmyTests
             Assert.Equal(50, p.gold);
             s.tap("buttonRecruitAgain");
             s.waitFor("mediumFreeCount: 0");
-            s.tap("qiujiang", "recruit", "1");
+            s.tap("buttonRecruit_1");
             s.waitFor("not enough gold");
             Assert.Equal(50, p.gold);
         }

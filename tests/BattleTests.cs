@@ -92,13 +92,13 @@ public class BattleTests
             session.waitFor("labelStageName: Stage 1-2");
             session.tap("View_StageList(Clone)", "fight");
             session.waitFor("heroLabel: Open the pass!");
-            session.tap("ConversationCom", "nextSentence");
+            session.tap("heroPanel");
             session.waitFor("enemyLabel: None shall pass.");
-            session.tap("ConversationCom", "nextSentence");
+            session.tap("enemyPanel");
             session.closeTipsUntil("button exitButton");
             session.tap("exitButton");
             session.waitFor("enemyLabel: The pass is yours.");
-            session.tap("ConversationCom", "nextSentence");
+            session.tap("enemyPanel");
             session.waitFor("[scene land_0]");
         }
     }

@@ -45,10 +45,10 @@ public class SocialTests
         using (GameSession s = onMap("car2"))
         {
             s.waitFor("treasure_ship(Clone)");
-            s.tap("treasure_0", "clickTreasure");
+            s.tap("treasure_carriage(Clone)");
             s.waitFor("money: 12000");
             Assert.True(s.runUntil(() => !s.screen().Contains("treasure_ship(Clone)")));
-            s.tap("treasure_0", "clickTreasure");
+            s.tap("treasure_carriage(Clone)");
             s.waitFor("money: 14000");
             s.runUntil(() => false, 0.5);
             Assert.DoesNotContain("errorLabel", s.screen());
@@ -64,7 +64,7 @@ public class SocialTests
             s.tap("buttonVisitEmperor");
             s.waitFor("labelCount:");
             Assert.False(active("DeclareWarScene"));
-            s.tap("VisitEmperorScene", "visit");
+            s.tap("buttonVisit");
             s.waitFor("labelDoneCount:");
             Assert.Equal(1, s.player("visi").visitCount);
             s.tap("buttonBack");
@@ -83,14 +83,14 @@ public class SocialTests
             // the war window is daily (data/activity.json), so what a declaration does depends on the hour
             bool open = GameData.singleTon().activityDeclareWarCheckData.state == 1103;
             Assert.True(active(open ? "declarePart" : "notYetPart"));
-            s.tap("DeclareWarScene", "declare");
             if (open)
             {
+                s.tap("buttonDeclare");
                 Assert.True(s.runUntil(() => active("donePart")));
             }
             else
             {
-                s.waitFor("errorLabel: no war to declare now");
+                Assert.DoesNotContain("buttonDeclare", s.screen());
             }
         }
     }
@@ -102,8 +102,9 @@ public class SocialTests
         {
             s.tap("buttonCook");
             Assert.True(s.runUntil(() => active("CookScene") && GameData.singleTon().activityCookCheckData != null));
-            s.tap("CookScene", "chooseHero", "0");
-            s.tap("CookScene", "excuteCook", "1");
+            s.tap("chooseButton");
+            s.tap("ArmyHeroCell(Clone)");
+            s.tap("buttonGive");
             s.waitFor("labelEXP: 250/450");
             Assert.Contains("labelLevel: Lv.3", s.screen());
             Assert.Single(GameData.singleTon().activityCookCheckData.wines);
@@ -117,9 +118,9 @@ public class SocialTests
         {
             s.tap("buttonCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
-            s.tap("ActivityScene", "chooseActivityByStr", "2");
+            s.tap("activityButton_2");
             s.waitFor("labelChance: 10/10");
-            s.tap("GoldTreeScene", "shakeTree");
+            s.tap("buttonShake");
             s.waitFor("labelChance: 9/10");
             int reward = GameData.singleTon().activityGoldTreeExecuteData.rewardGold;
             Assert.Contains("fortuneLabel: +" + reward, s.screen());
@@ -134,9 +135,9 @@ public class SocialTests
         {
             s.tap("buttonCook");
             Assert.True(s.runUntil(() => active("ActivityScene")));
-            s.tap("ActivityScene", "chooseActivityByStr", "2");
+            s.tap("activityButton_2");
             s.waitFor("labelChance: 10/10");
-            s.tap("GoldTreeScene", "shakeTree");
+            s.tap("buttonShake");
             s.waitFor("errorLabel: not enough gold");
             Assert.Equal(0, s.player("poor").goldTreeShakes);
         }
@@ -229,9 +230,6 @@ public class SocialTests
             Assert.True(s.runUntil(() => active("ActivityScene")));
             s.tap("activityButton_7");
             s.waitFor("labelTimes: Activity_MarryTimes [00FF00]3");
-            s.tap("MarryScene", "executeMarry", "2");
-            s.waitFor("errorLabel: no skill paid");
-            s.tap("ErrorView(Clone)", "closeView");
             s.tap("buttonChooseSkills");
             s.waitFor("SkillList_AlreadyChoosed 0 5");
             // the attribute skill (tab 1), then the first battle skill (tab 2)
@@ -249,7 +247,7 @@ public class SocialTests
             Assert.Contains("labelTotalGold: 40", s.screen());
             s.tap("buttonStartGuess");
             s.waitFor("labelTrickGold: 100");
-            s.tap("MarryScene", "executeMarry", "2");
+            s.tap("brideCard_2");
             s.waitFor("fortuneLabel: +40");
             s.waitFor("labelGold: 50");
             s.tap("TipGetFortuneView(Clone)", "closeView");
@@ -262,7 +260,9 @@ public class SocialTests
             s.tap("chooseButton");
             s.tap("View_SkillMultipleChoose(Clone)", "sure");
             s.waitFor("Activity_MarryTotalSP 10 X2");
-            s.tap("MarryScene", "executeMarry", "2");
+            s.tap("buttonStartGuess");
+            s.waitFor("labelTrickGold: 50");
+            s.tap("brideCard_2");
             s.waitFor("fortuneLabel: +20");
             s.waitFor("labelSP: 60");
             s.waitFor("labelGold: 0");
@@ -274,9 +274,10 @@ public class SocialTests
     {
         using (GameSession s = onMap("arch"))
         {
-            s.tap("FunctionManager", "openShootReward");
+            s.tap("Button_ShootReward");
             s.waitFor("labelCost: 5000");
-            s.tap("ShootRewardUI", "shootOne");
+            s.tap("startButton");
+            s.tap("shootButton");
             s.waitFor("view   TipMultiItemView");
             Assert.Equal(9, s.player("arch").shootLeft[0]);
             Assert.True(s.player("arch").silver <= 10000 - 5000 + 100);
