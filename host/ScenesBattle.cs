@@ -142,7 +142,6 @@ namespace Host
             talk.gamePlayUI = logic.gamePlayUI;
             talk.conversationElements = logic.conversationElements;
             talk.conversationUI = logic.conversationUI;
-            talk.skipBtn = talk.gameObject.AddComponent<UIButtonMessage>();
             talk.skipBtn.target = talk.gameObject;
             // a tap on the speaker's panel shows the next sentence
             foreach (GameObject panel in new[] { talk.heroPanel, talk.enemyPanel })

@@ -156,15 +156,15 @@ public class ShopTests
                 // stage 1-2 opens and closes with a talk, tapped through
                 if (i == 1)
                 {
-                    s.waitFor("button ConversationCom");
-                    s.tap("ConversationCom");
+                    s.waitFor("button skipBtn");
+                    s.tap("skipBtn");
                 }
                 s.closeTipsUntil("button exitButton");
                 s.tap("exitButton");
                 if (i == 1)
                 {
                     s.waitFor("The pass is yours.");
-                    s.tap("ConversationCom");
+                    s.tap("skipBtn");
                 }
                 s.waitFor("playerName: Pglra");
             }
