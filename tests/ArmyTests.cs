@@ -91,7 +91,7 @@ public class ArmyTests
             s.tap("buttonHeroes");
             s.tap("checkButton");
             s.waitFor("labelName: Blade Captain");
-            GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(1);
+            s.tap("tab_1#2");
             s.waitFor("relationDetail_0: [FF0000]Sworn Band");
             s.tap("View_HeroShow(Clone)", "closeView");
             s.tap("View_HeroList(Clone)", "closeView");
@@ -105,7 +105,7 @@ public class ArmyTests
             s.tap("buttonHeroes");
             s.tap("checkButton");
             s.waitFor("labelName: Blade Captain");
-            GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(1);
+            s.tap("tab_1#2");
             s.waitFor("relationDetail_0: [00FF00]Sworn Band");
         }
     }
@@ -348,8 +348,7 @@ public class ArmyTests
             PlayerState p = s.player("rei");
             tapLeader(s);
             s.waitFor("labelPower:");
-            View_HeroShow show = GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>();
-            show.tabView.setChoosedTab(3);
+            s.tap("reincarnateButton");
             s.waitFor("labelNewAP:");
             Assert.Contains("labelReincarnateName: HeroReincarnate_Name 10 1", s.screen());
             string newAP = GameData.singleTon().heroReincarnateCheckData.newAttribute.ap.ToString();
@@ -375,7 +374,7 @@ public class ArmyTests
             s.player("rel").items.RemoveAll(i => i.itemId == 9016001);
             tapLeader(s);
             s.waitFor("labelPower:");
-            GameObject.Find("View_HeroShow(Clone)").GetComponent<View_HeroShow>().tabView.setChoosedTab(3);
+            s.tap("reincarnateButton");
             s.waitFor("labelNewAP:");
             s.tap("heroReincarnateView", "executeReincarnate");
             s.waitFor("not enough items");
