@@ -112,7 +112,7 @@ public class GearTests
         using (GameSession session = land("eqe", null, "veteran"))
         {
             improveBlade(session);
-            session.tap("View_EquipmentImprove(Clone)", "chooseTab", "1");
+            session.tap("tab_1#2");
             session.waitFor("progressLabel: 0/100");
             session.tap("material_0");
             session.tap("material_0");
@@ -133,7 +133,7 @@ public class GearTests
         using (GameSession session = land("eqr", null, "veteran"))
         {
             improveBlade(session);
-            session.tap("View_EquipmentImprove(Clone)", "chooseTab", "1");
+            session.tap("tab_1#2");
             for (int i = 0; i < 5; i++)
             {
                 session.tap("material_0");

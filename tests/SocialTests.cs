@@ -233,11 +233,11 @@ public class SocialTests
             s.tap("buttonChooseSkills");
             s.waitFor("SkillList_AlreadyChoosed 0 5");
             // the attribute skill (tab 1), then the first battle skill (tab 2)
-            s.tap("View_SkillMultipleChoose(Clone)", "chooseTab", "1");
+            s.tap("tab_1");
             Assert.True(s.runUntil(() => !s.screen().Contains("Arrow Rain") && s.screen().Contains("Iron Wall")));
             s.tap("chooseButton");
             s.waitFor("SkillList_AlreadyChoosed 1 5");
-            s.tap("View_SkillMultipleChoose(Clone)", "chooseTab", "2");
+            s.tap("tab_2");
             s.waitFor("Arrow Rain");
             s.tap("chooseButton");
             s.waitFor("SkillList_AlreadyChoosed 2 5");
