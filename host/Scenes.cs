@@ -268,9 +268,7 @@ namespace Host
                 "rollArrange", "rollMap" };
             for (int i = 0; i < held.Length; i++)
             {
-                UIButtonMessage message = holders[i].AddComponent<UIButtonMessage>();
-                message.target = i < 6 ? pFunc.gameObject : pTop.gameObject;
-                message.functionName = held[i];
+                buttonOn(holders[i], i < 6 ? pFunc.gameObject : pTop.gameObject, held[i]);
             }
             string[,] bar = {
                 { "buttonBoard", "openBoard" }, { "buttonHeroes", "openView_HeroList" }, { "buttonEquipment", "openView_EquipmentList" },

@@ -65,10 +65,7 @@ namespace Host
             // the three modes' buttons send the mode
             for (int i = 0; i < 3; i++)
             {
-                UIButtonMessage mode = add<UIButtonMessage>(scene.bottom, "buttonRecruit_" + i);
-                mode.target = root;
-                mode.functionName = "recruit";
-                mode.message = i.ToString();
+                buttonOn(child(scene.bottom, "buttonRecruit_" + i), root, "recruit").message = i.ToString();
             }
             parent(scene.bottom, scene.lowfreeCount, scene.mediumFreeCount, scene.highFreeCount, scene.lowTime, scene.mediumTime, scene.highTime);
             scene.stars = children(scene.result, "star", 5);

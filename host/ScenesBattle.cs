@@ -146,9 +146,7 @@ namespace Host
             // a tap on the speaker's panel shows the next sentence
             foreach (GameObject panel in new[] { talk.heroPanel, talk.enemyPanel })
             {
-                UIButtonMessage next = panel.AddComponent<UIButtonMessage>();
-                next.target = talk.gameObject;
-                next.functionName = "nextSentence";
+                buttonOn(panel, talk.gameObject, "nextSentence");
             }
             logic.conversationCom = talk;
             parent(logic.conversationElements, talk.heroPos, talk.enemyPos);

@@ -72,15 +72,10 @@ namespace Host
             cook.starSign = add<StarSignView>(cook.gameObject, "starSign");
             cook.starSign.stars = children(cook.starSign.gameObject, "star", 5);
             cook.chooseButton = add<UIImageButton>(cook.gameObject, "chooseButton");
-            UIButtonMessage board = cook.chooseButton.gameObject.AddComponent<UIButtonMessage>();
-            board.target = cook.gameObject;
-            board.functionName = "showHeroBoard";
+            buttonOn(cook.chooseButton.gameObject, cook.gameObject, "showHeroBoard");
             // the give part, shown once a hero is chosen, cooks the chosen wine for it; the board's hero cells and the
             // wine cells are chosen by a tap
-            UIButtonMessage give = add<UIButtonMessage>(cook.givePart, "buttonGive");
-            give.target = cook.gameObject;
-            give.functionName = "excuteCook";
-            give.message = "1";
+            buttonOn(child(cook.givePart, "buttonGive"), cook.gameObject, "excuteCook").message = "1";
             cook.givePart.SetActive(false);
             foreach (string cell in new[] { "ArmyHeroCell", "WineCell" })
             {
@@ -177,9 +172,7 @@ namespace Host
             string[] shotMethods = { "startShoot", "shootOne", "cancelShoot" };
             for (int i = 0; i < shots.Length; i++)
             {
-                UIButtonMessage message = shots[i].AddComponent<UIButtonMessage>();
-                message.target = shoot.gameObject;
-                message.functionName = shotMethods[i];
+                buttonOn(shots[i], shoot.gameObject, shotMethods[i]);
                 shots[i].SetActive(i == 0);
             }
             button(shoot.gameObject, "buttonClose", pFunc.gameObject, "ExitShootReward");
