@@ -241,12 +241,9 @@ namespace GameServerStandIn
                 // that name), with the veteran's role made and the veteran start
                 player.cgDone = true;
                 player.name = pAccount.Split('_')[0];
-                foreach (PlayerState other in pServer.players.Values)
+                if (Guide.isTaken(pServer, player.name, player))
                 {
-                    if (other.name == player.name)
-                    {
-                        player.name += player.playerId;
-                    }
+                    player.name += player.playerId;
                 }
                 player.createRole(pServer, Session.readInt(setup["veteran"].AsObject(), "role"));
             }

@@ -86,7 +86,7 @@ namespace GameServerStandIn
             return new JsonObject();
         }
 
-        private static bool isTaken(Server pServer, string pName, PlayerState pExcept)
+        internal static bool isTaken(Server pServer, string pName, PlayerState pExcept)
         {
             foreach (PlayerState other in pServer.players.Values)
             {
