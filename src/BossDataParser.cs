@@ -195,8 +195,8 @@ public class BossDataParser
         bossDetail.modelID = pJson.getInt("modeId");
         bossDetail.bossName = pJson.getStr("bossName");
         bossDetail.bossLevel = pJson.getInt("bossLevel");
-        bossDetail.currentHP = pJson.getInt("currentHp");
-        bossDetail.totalHP = pJson.getInt("totalHp");
+        bossDetail.currentHP = pJson.getLong("currentHp");
+        bossDetail.totalHP = pJson.getLong("totalHp");
         bossDetail.angryHP = pJson.getLong("furyHp");
         return bossDetail;
     }
