@@ -106,6 +106,7 @@ public class BossScene : MonoBehaviour
 	{
 		PopViewManager.showWaiting(true);
 		BossDataRequester.requestBossCheckData();
+		StopCoroutine("autoRequestCheckBoss");
 		StartCoroutine("autoRequestCheckBoss");
 	}
 
