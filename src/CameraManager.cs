@@ -109,7 +109,8 @@ public class CameraManager : MonoBehaviour {
     public void startLayDown(float pTime)
     {
         layDown = true;
-        layDownTime = 3;
+        timer = 0;
+        layDownTime = pTime;
         TweenFOV fov = myCamera.gameObject.AddComponent<TweenFOV>();
         fov.duration = 1;
         fov.from = myCamera.fov;
