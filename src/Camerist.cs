@@ -8,11 +8,18 @@ public class Camerist : MonoBehaviour {
     public Renderer photoPlane;
 
     private Texture2D tex;
+    private bool hasBaseScale = false;
+    private Vector3 baseScale;
 
     public void takePhoto()
     {
         float ratio = (float)Screen.width / (float)Screen.height;
-        Vector3 scale = photoPlane.transform.localScale;
+        if (!hasBaseScale)
+        {
+            baseScale = photoPlane.transform.localScale;
+            hasBaseScale = true;
+        }
+        Vector3 scale = baseScale;
         photoPlane.transform.localScale = new Vector3(scale.x * ratio, scale.y, scale.z);
         StartCoroutine(screenShot());
     }
