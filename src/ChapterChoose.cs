@@ -124,7 +124,10 @@ public class ChapterChoose : MonoBehaviour {
 	{
 		foreach(LevelElement temp in levels)
 		{
-			temp.updateBoxState();
+			if(temp != null)
+			{
+				temp.updateBoxState();
+			}
 		}
 	}
 
