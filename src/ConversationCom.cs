@@ -206,8 +206,22 @@ public class ConversationCom : MonoBehaviour {
         List<Speaker> speakers = new List<Speaker>();
         List<int> indexs = new List<int>();
         char[] myConversationChars = pConversation.ToCharArray();
+        char markerSep = '\0';
+        char sentenceEnd = '\0';
         for (int i = 0; i < myConversationChars.Length; i++)
         {
+            if (!isSpeakerMarker(myConversationChars, i, indexs, markerSep, sentenceEnd))
+            {
+                continue;
+            }
+            if (indexs.Count == 0)
+            {
+                markerSep = myConversationChars[i + 1];
+            }
+            else if (indexs.Count == 1)
+            {
+                sentenceEnd = myConversationChars[i - 1];
+            }
             if (myConversationChars[i] == '0')
             {
                 speakers.Add(Speaker.Hero);
@@ -238,6 +252,23 @@ public class ConversationCom : MonoBehaviour {
             conversations.Add(myConversation);
         }
         return true;
+    }
+
+    private static bool isSpeakerMarker(char[] pChars, int pIndex, List<int> pIndexs, char pMarkerSep, char pSentenceEnd)
+    {
+        if ((pChars[pIndex] != '0' && pChars[pIndex] != '1') || pIndex > pChars.Length - 3)
+        {
+            return false;
+        }
+        if (pIndexs.Count == 0)
+        {
+            return true;
+        }
+        if (pIndex < pIndexs[pIndexs.Count - 1] + 3 || pChars[pIndex + 1] != pMarkerSep)
+        {
+            return false;
+        }
+        return pIndexs.Count == 1 || pChars[pIndex - 1] == pSentenceEnd;
     }
 
 }

@@ -103,6 +103,21 @@ public class BattleTests
         }
     }
 
+    // numbers in a line of a talk are its text; only a 0 or 1 opening a line names the speaker
+    [Fact]
+    public void aTalkLineWithNumbersIsShownWhole()
+    {
+        using (GameSession session = stageList("tln"))
+        {
+            int chapter;
+            GameServerStandIn.Stage.find(session.server, 101, out chapter)["startTalk"] = "0:Hold 10 days, 1 more!\r\n1:We are 100.\r\n";
+            session.tap("View_StageList(Clone)", "fight");
+            session.waitFor("heroLabel: Hold 10 days, 1 more!");
+            session.tap("heroPanel");
+            session.waitFor("enemyLabel: We are 100.");
+        }
+    }
+
     // morale follows the sides' force: enemies of greater force have it, and the initiative
     [Fact]
     public void strongerEnemiesHaveTheHigherMoraleAndTheInitiativeAndAreMissed()
