@@ -62,11 +62,14 @@ public class FunctionManager : MonoBehaviour
 		GameData.singleTon().registerEvent(CommandName.bossCheckData, checkBossBack);
 	}
 
-	void OnDestroy () {
+	void OnDisable () {
 		GameData.singleTon().unregisterEvent(CommandName.chatListData, showChatTip);
 		GameData.singleTon().unregisterEvent(CommandName.chatNotifyData, chatNotifyBack);
 		GameData.singleTon().unregisterEvent(CommandName.heroRecruitStateData, recruitDetailBack);
 		GameData.singleTon().unregisterEvent(CommandName.bossCheckData, checkBossBack);
+	}
+
+	void OnDestroy () {
 		if (chatRefreshTimer != null) {
 			chatRefreshTimer.Stop();
 			chatRefreshTimer.Close();
