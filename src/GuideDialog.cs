@@ -228,6 +228,7 @@ public class GuideDialog : MonoBehaviour {
 		else
 		{
 			//移动相机
+			begin = false;
 			transform.root.gameObject.SendMessage("NextStep");
 			//通知完成
 			GuideRequester.requestFnishCG();
