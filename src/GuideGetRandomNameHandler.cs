@@ -12,6 +12,5 @@ public class GuideGetRandomNameHandler : BaseHandler
 		myJSONObject.ParseJson(tJsonData);
 		GameData.singleTon().RandomName = myJSONObject.getStr("nickname");
 		GameData.singleTon().callEvent(tCmd);
-		GameData.singleTon().callEvent (tCmd);
 	}
 }
