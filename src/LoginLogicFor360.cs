@@ -20,6 +20,9 @@ public class LoginLogicFor360: LoginLogic
 	}
 	
 	void OnDisable(){
+		NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+		NdCP.Instance.InitFinishEvent -= InitSDKFinish;
+		NdCP.Instance.LogoutCallback -= GameData.singleTon().backToLogin;
 	
 	}
 	
