@@ -21,6 +21,9 @@ public class LoginLogicFor37wan: LoginLogic
 	}
 	
 	void OnDisable(){
+		NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+		NdCP.Instance.InitFinishEvent -= InitSDKFinish;
+		NdCP.Instance.LogoutCallback -= GameData.singleTon().backToLogin;
 	
 	}
 	
