@@ -22,6 +22,9 @@ public class LoginLogicFor91 : LoginLogic
 	}
 	
 	void OnDisable(){
+		NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+		NdCP.Instance.InitFinishEvent -= InitSDKFinish;
+		NdCP.Instance.LogoutCallback -= GameData.singleTon().backToLogin;
 	}
 	
 	public override void startLogin(ServerUI pServerUI){
