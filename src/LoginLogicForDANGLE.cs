@@ -19,7 +19,8 @@ public class LoginLogicForDANGLE : LoginLogic
 
     void OnDisable()
     {
-
+        NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+        NdCP.Instance.InitFinishEvent -= InitSDKFinish;
     }
 
     public override void startLogin(ServerUI pServerUI)
