@@ -17,7 +17,10 @@ public class LoginLogicForDUOKU : LoginLogic
 
     void OnDisable()
     {
+        NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+        NdCP.Instance.InitFinishEvent -= InitSDKFinish;
 
+        NdCP.Instance.LogoutCallback -= GameData.singleTon().backToLogin;
     }
 
     public override void startLogin(ServerUI pServerUI)
