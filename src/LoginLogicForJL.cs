@@ -16,7 +16,10 @@ public class LoginLogicForJL : LoginLogic
 
     void OnDisable()
     {
+        NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+        NdCP.Instance.InitFinishEvent -= InitSDKFinish;
 
+        NdCP.Instance.LogoutCallback -= GameData.singleTon().backToLogin;
     }
 
     public override void startLogin(ServerUI pServerUI)
