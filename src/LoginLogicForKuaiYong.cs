@@ -19,7 +19,10 @@ public class LoginLogicForKuaiYong : LoginLogic
 
 	void OnDisable()
 	{
+		NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+		NdCP.Instance.InitFinishEvent -= InitSDKFinish;
 
+		NdCP.Instance.LogoutCallback -= GameData.singleTon().backToLogin;
 	}
 
 	public override void startLogin(ServerUI pServerUI)
