@@ -21,6 +21,9 @@ public class LoginLogicForPPS : LoginLogic
     
     void OnDisable()
     {
+        NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+        NdCP.Instance.InitFinishEvent -= InitSDKFinish;
+		NdCP.Instance.LogoutCallback -= GameData.singleTon().backToLogin;
     }
     
     public override void startLogin(ServerUI pServerUI)
@@ -76,6 +79,10 @@ public class LoginLogicForPPS : LoginLogic
     
     private void OtherLoginEvent(Hashtable message)
     {
+        if (!NdCP.Instance.IsLogined())
+        {
+            return;
+        }
         Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>begin OtherLoginEvent  login success  ");
         GameData.singleTon().username = NdCP.Instance.AcccountId.ToString();
         serverUI.httpHandler.requestList(GameData.singleTon().username);
