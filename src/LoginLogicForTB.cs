@@ -23,6 +23,9 @@ public class LoginLogicForTB : LoginLogic
     
     void OnDisable()
     {
+        NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+        NdCP.Instance.InitFinishEvent -= InitSDKFinish;
+        NdCP.Instance.LogoutCallback -= GameData.singleTon().backToLogin;
     }
     
     public override void startLogin(ServerUI pServerUI)
