@@ -21,6 +21,9 @@ public class LoginLogicForUC: LoginLogic
     
     void OnDisable()
     {
+        NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+        NdCP.Instance.InitFinishEvent -= InitSDKFinish;
+		NdCP.Instance.LogoutCallback -= GameData.singleTon().backToLogin;
     }
     
     public override void startLogin(ServerUI pServerUI)
@@ -78,6 +81,11 @@ public class LoginLogicForUC: LoginLogic
     
     private void OtherLoginEvent(Hashtable message)
     {
+        if (!NdCP.Instance.IsLogined())
+        {
+            Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>OtherLoginEvent  login not completed");
+            return;
+        }
         Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>begin OtherLoginEvent  login success  ");
         Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>get OtherLoginEvent  login result ： success AcccountId: " + NdCP.Instance.AcccountId.ToString() );
         GameData.singleTon().username = NdCP.Instance.AcccountId.ToString();
