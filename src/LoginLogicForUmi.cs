@@ -21,6 +21,9 @@ public class LoginLogicForUmi: LoginLogic
     
     void OnDisable()
     {
+        NdCP.Instance.LoginFinishEvent -= OtherLoginEvent;
+        NdCP.Instance.InitFinishEvent -= InitSDKFinish;
+        NdCP.Instance.LogoutCallback -= GameData.singleTon().backToLogin;
     }
     
     public override void startLogin(ServerUI pServerUI)
