@@ -173,7 +173,7 @@ public class NounMapper {
                 tmpModelName = "ZaBing01";
                 break;
             case 7:
-                tmpModelName = "Zabing02";
+                tmpModelName = "ZaBing02";
                 break;
             case 8:
                 tmpModelName = "Enemy_Dao";
@@ -619,7 +619,7 @@ public class NounMapper {
                 tmpIconName = "Button_Boss_4";
                 break;
             default:
-                tmpIconName = "BaiHu";
+                tmpIconName = "Button_Boss_2";
                 break;
         }
         return tmpIconName;
