@@ -27,8 +27,19 @@ public class NumberRoller : MonoBehaviour
 	
 	private int delta;
 	
+	// Text from the timer thread, applied to the label in Update on the main thread.
+	private string pendingText;
+	
 	public NumberRoller ()
 	{
+	}
+	
+	void Update()
+	{
+		string text = System.Threading.Interlocked.Exchange(ref pendingText, null);
+		if(text != null && numberLabel != null) {
+			numberLabel.text = text;
+		}
 	}
 	
 	void OnDisable()
@@ -68,8 +79,9 @@ public class NumberRoller : MonoBehaviour
 		//if time interval is too small, just modify it
 		if(pTime/totalCount < 0.05f) {
 			// This caps ticks at no faster than 50 ms. For example, 0 to 100 by 1 in 2 seconds
-			// gives 40 ticks that each move one step, and the 40th tick jumps straight to 100.
+			// gives 40 ticks, the step is widened to cover the range, and the 40th tick writes 100.
 			totalCount = (int)(pTime/0.05f);
+			if(totalCount > 0) delta = (pTo-pFrom)/totalCount;
 		}
 		
 		//if the value is the same, do nothing
@@ -89,6 +101,7 @@ public class NumberRoller : MonoBehaviour
 			countTimer.Close();
 		}
 		
+		pendingText = null;
 		countTimer = new Timer(pTime/totalCount*1000);
 		countTimer.AutoReset = true;
 		countTimer.Elapsed += new ElapsedEventHandler(roll);
@@ -109,9 +122,9 @@ public class NumberRoller : MonoBehaviour
 		
 		if(counter < totalCount) {
 			fromNumber += delta;
-			numberLabel.text = prefix+fromNumber.ToString()+suffix;	
+			pendingText = prefix+fromNumber.ToString()+suffix;	
 		} else {
-			numberLabel.text = prefix+toNumber.ToString()+suffix;
+			pendingText = prefix+toNumber.ToString()+suffix;
 			
 			countTimer.Stop();
 		}
