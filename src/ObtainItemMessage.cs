@@ -66,7 +66,7 @@ public class ObtainItemMessage
 
             if(GameData.singleTon().isShoping)
             {
-                PopViewManager.showTipShopItem(tmpItemData.itemName, Localization.instance.Get("Shop_YouBought") + tmpItemData.itemName + "X" + tmpItem.count + Localization.instance.Get("Shop_SkipToPackage"), (ItemType)tmpItemData.type, tmpItemData.itemIcon);
+                PopViewManager.showTipShopItem(tmpItemName, Localization.instance.Get("Shop_YouBought") + tmpItemName + "X" + tmpItem.count + Localization.instance.Get("Shop_SkipToPackage"), (ItemType)tmpItemData.type, tmpItemData.itemIcon);
             }
             else
             {
