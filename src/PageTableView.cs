@@ -82,6 +82,7 @@ public class PageTableView : MonoBehaviour
         }
         this.totalPage = pageDelegate.numberOfCellInTableView(this)/this.cellPerPage;
         totalPage = (pageDelegate.numberOfCellInTableView(this) - totalPage * cellPerPage) > 0? totalPage+1 : totalPage;
+        this.StopCoroutine("delayReloadInvisable");
         if (this.front != null)
         {
             GameObject.Destroy(this.front.gameObject);
