@@ -53,6 +53,7 @@ public class PlayerInforPanel : MonoBehaviour
 		{
 			return;
 		}
+		playerData = GameData.singleTon().playerData;
 		GameData.singleTon().playerData.currentOrder = GameData.singleTon().energyRefreshMessage.order;
 		GameData.singleTon().playerData.currentEnergy = GameData.singleTon().energyRefreshMessage.energy;
 		GameData.singleTon().playerData.lastRefreshTime = GameData.singleTon().energyRefreshMessage.lastRefreshTime;
