@@ -61,6 +61,10 @@ public class PopViewManager : MonoBehaviour {
 		{
             Destroy(errorView.gameObject);
 		}
+		if(!pShow)
+		{
+			return null;
+		}
 		errorView = NGUITools.AddChild(uiRoot, Resources.Load("UI/PopViews/ErrorView") as GameObject).GetComponent<ErrorView>();
 		errorView.initErrorView(pErroMsg, pAutoClose, pIsSpecial);
 		return errorView;
