@@ -16,6 +16,7 @@ public class RandomAttacker : MonoBehaviour
 	public void startAttack(HeroBehavior pHero, Transform pTargetTrans)
 	{
 		master = pHero;
+		targetTrans = pTargetTrans;
 		
 		float tX = 0;
 		
