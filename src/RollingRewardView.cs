@@ -49,6 +49,11 @@ public class RollingRewardView : MonoBehaviour {
 			labelLevel.transform.parent.gameObject.SetActive( true );
 		}
 
+		foreach( TweenScale tOld in spriteFinalReward.transform.parent.gameObject.GetComponents<TweenScale>() )
+		{
+			Destroy( tOld );
+		}
+
 		TweenScale tEnlarge =  spriteFinalReward.transform.parent.gameObject.AddComponent<TweenScale>();
 		tEnlarge.from = new Vector3( 1f, 1f, 1f );
 		tEnlarge.to = new Vector3( 1.9f, 1.9f, 1f );
