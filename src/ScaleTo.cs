@@ -21,9 +21,10 @@ public class ScaleTo : MonoBehaviour {
 	void Update()
 	{
 		if(isScaling) {
+			float step = Mathf.Min(Time.deltaTime, scaleTime);
 			scaleTime -= Time.deltaTime;
 			
-			myTransform.localScale += scaleSpeed*Time.deltaTime;
+			myTransform.localScale += scaleSpeed*step;
 			
 			if(scaleTime < 0) {
 				isScaling = false;

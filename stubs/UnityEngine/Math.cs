@@ -173,6 +173,7 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int i) { return Math.Abs(i); }
         public static int Max(int a, int b) { return Math.Max(a, b); }
+        public static float Min(float a, float b) { return Math.Min(a, b); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Acos(float f) { return (float)Math.Acos(f); }
