@@ -35,7 +35,7 @@ public class Skill_100010 : Skill
         {
             tRotation = Quaternion.Euler(0, 180, 0);
         }
-        GameObject tGO=(GameObject)Instantiate(Resources.Load("Skills/Skill_100010"),tPos,Quaternion.identity);
+        GameObject tGO=(GameObject)Instantiate(Resources.Load("Skills/Skill_100010"),tPos,tRotation);
         tGO.transform.parent = GameData.singleTon().effectBox.transform;
         EffectManager tEffectMgr=tGO.GetComponent<EffectManager>();
         tEffectMgr.hurtEvent+=new EventWithNoArgs(dropBlood);
