@@ -90,6 +90,10 @@ public class SliderController : MonoBehaviour {
 	public void setToZero() {
 		startSliding = false;
 		
+		if(backgroundSprite != null) {
+			backgroundSprite.spriteName = normalPic;
+		}
+		
 		slider.sliderValue = 0;
 		
 		timer = 0;
