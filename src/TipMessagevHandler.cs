@@ -38,7 +38,8 @@ public class TipMessagevHandler : BaseHandler {
 				items.Itemlist=new List<Items>();
 				items.Msg=obj.getStr("subcontent");
 				JSONObject objLists=obj.GetField("items",JSONObject.Type.NULL);
-				Debug.LogWarning("ObjLists:"+objLists.ToString());				
+				Debug.LogWarning("ObjLists:"+objLists);				
+				if(objLists!=null)
 				foreach(JSONObject __obj in objLists.list){
 					Items item;
 					item=new Items();
