@@ -101,6 +101,10 @@ public class TipShopCountView : BaseView {
         {
             count = maxCount;
         }
+        else if (count < 1)
+        {
+            count = 1;
+        }
         refresh();
     }
 
