@@ -1,6 +1,6 @@
 /*
- * Each time the object is enabled, waits creatTime seconds and then adds a new TrailRenderer with
- * this material, lifetime and widths, so repeated enables add further renderers.
+ * Each time the object is enabled, waits creatTime seconds and then sets up a TrailRenderer with
+ * this material, lifetime and widths, reusing the existing renderer on repeated enables.
  */
 using UnityEngine;
 using System.Collections;
@@ -28,7 +28,8 @@ public class TrailRendererController : MonoBehaviour {
 	
 	IEnumerator delayAddTrail (float pDelayTime) {
 	    yield return new WaitForSeconds(pDelayTime);
-		TrailRenderer tTrail = gameObject.AddComponent<TrailRenderer>();
+		TrailRenderer tTrail = gameObject.GetComponent<TrailRenderer>();
+		if (tTrail == null) tTrail = gameObject.AddComponent<TrailRenderer>();
 		tTrail.material = material;
 		tTrail.time = time;
 		tTrail.startWidth = startWidth;
