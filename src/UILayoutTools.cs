@@ -29,14 +29,16 @@ public static class UILayoutTools
 	public static float Calculate(string expression)
 	{
 		string exp=expression.Trim();
-		if(exp.StartsWith("(")&&exp.EndsWith(")"))
+		while(IsWrapped(exp))
 		{
-			exp=exp.TrimStart(new char[]{'('});
-			exp=exp.TrimEnd(new char[]{')'});
+			exp=exp.Substring(1,exp.Length-2);
 		}
 		
 		char[] array = exp.ToCharArray();
 		string[] numberArray = exp.Split(new char[]{'+','-','*','/'});
+		float single;
+		if(numberArray.Length==1&&!float.TryParse(exp,out single))
+			throw new FormatException("Invalid number: "+exp);
 		int index=0;
 		float returnValue = StringToFloat(numberArray[index]);
 		int curentCharIndex = numberArray[index].Length;
@@ -95,6 +97,20 @@ public static class UILayoutTools
 			returnFloat=Calculate(number);
 		}
 		return returnFloat;
+	}
+
+	private static bool IsWrapped(string exp)
+	{
+		if(!exp.StartsWith("(")||!exp.EndsWith(")"))
+			return false;
+		int depth=0;
+		for(int i=0;i<exp.Length;i++)
+		{
+			if(exp[i]=='(') depth++;
+			else if(exp[i]==')') depth--;
+			if(depth==0) return i==exp.Length-1;
+		}
+		return false;
 	}
 
 
