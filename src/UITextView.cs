@@ -13,7 +13,7 @@ public class UITextView : UIView
 	public string Text{get{return lable.text;}
 		set
 		{
-		if(lable.text != Text)
+		if(lable.text != value)
 		{
 		lable.text=value;
 		UpdateUI();
@@ -21,7 +21,7 @@ public class UITextView : UIView
 	}
 	}
 	
-	void Aweak()
+	void Awake()
 	{
 		UpdateUI();
 		
@@ -32,7 +32,7 @@ public class UITextView : UIView
 	
 	void UpdateUI()
 	{
-		if(lable!=null)
+		if(lable==null)
 		{
 			lable=AddSubView<UILabel>();
 			lable.transform.localPosition=new Vector3(0f,0f,-2f);
