@@ -16,6 +16,7 @@ public class View_ChatList : BaseView, OWTableViewDelegate
 
 	Timer refreshTimer;	// 刷新数据的倒计时器
 	bool isTimeToRefresh;	// 可以开始请求新聊天数据的标志
+	bool isTimeToCountCD;	// 聊天冷却计时又过了一秒的标志
 
 	int totalCdTime = 10;	// 聊天的 CD 时间
 	bool ableToChat = true;	// 当前是否可以聊天
@@ -53,6 +54,17 @@ public class View_ChatList : BaseView, OWTableViewDelegate
 			isTimeToRefresh = false;
 
 			ChatDataRequester.requestChatListData();
+		}
+
+		// 更新聊天的冷却时间
+		if (isTimeToCountCD)
+		{
+			isTimeToCountCD = false;
+
+			if (!ableToChat)
+			{
+				updateCD();
+			}
 		}
 	}
 
@@ -172,6 +184,12 @@ public class View_ChatList : BaseView, OWTableViewDelegate
 
 	/* 计算聊天的冷却时间  */
 	void countCD(object sender, ElapsedEventArgs e)
+	{
+		isTimeToCountCD = true;
+	}
+
+	/* 在主线程中更新聊天的冷却时间  */
+	void updateCD()
 	{
 		cdCounter--;
 		cdLabel.text = string.Format("00:{0:00}", cdCounter);
