@@ -288,7 +288,7 @@ public class View_EquipmentList : BaseView, PageTableViewDelegate
 			PlayerEquipment playerEquipment = equipments[currentIndex];
 			View_EquipmentDetail viewEquipmentDetail = PopViewManager.openView_EquipmentDetail(playerEquipment.equipmentID, 
 			                                                                                   playerEquipment.equipmentLevel, playerEquipment.refineLevel, playerEquipment.consumeMoney,
-			                                                                                   string.Empty, string.Empty, false);
+			                                                                                   string.Empty, string.Empty, false, false);
 			viewEquipmentDetail.transform.localPosition = new Vector3(0, 0, transform.localPosition.z - 100);
 			viewEquipmentDetail.closeEvent += enableTurn;
 		}
