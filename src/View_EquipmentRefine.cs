@@ -86,6 +86,7 @@ public class View_EquipmentRefine : BaseView {
 
 		valueSign.spriteName = NounMapper.getEquipmentValueSignByType(equipmentData.equipmentType);
 		initValue = PlayerEquipmentData.getEquipmentFinalValue(equipment, equipmentData);
+		fakeValue = initValue;
 		valueLabel.GetComponent<NumberRoller>().rollNumber(int.Parse(valueLabel.text),initValue, 0.3f, 1);
 
 		currentValue = equipment.refineValue;
