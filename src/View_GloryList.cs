@@ -86,6 +86,7 @@ public class View_GloryList : BaseView, OWTableViewDelegate
 			Debugger.print("glory ID :: " + glory.gloryID + "show type :::: " + glory.showType + " name :: " + glory.name);
 		}
 
+		currentIndex = -1;
 		gloryTable.setDelegate(this);
 		gloryTable.reloadData();
 	}
