@@ -174,8 +174,13 @@ public class View_HeroCheck : BaseView {
 		positionSign.setPositionOrder(_topPlayerHero.order);
 
 		
-		if(_hero.relationships == null)
+		if(_hero.relationships == null){
+			for(int i = 0 ; i < relationNameLabels.Length ; i ++){
+				relationNameLabels[i].gameObject.SetActive(false);
+				relationDetailLabels[i].gameObject.SetActive(false);
+			}
 			return;
+		}
 		List<RelationItem> rsItems = new List<RelationItem>();
 		foreach(HeroRelationship _relation in _hero.relationships){
 			bool isActive = false;
@@ -228,6 +233,9 @@ public class View_HeroCheck : BaseView {
 	void fillEquipments(){
 		TopPlayerHero _hero = CheckPlayerData.getTopPlayerHeroByID(heroIDs[currentIndex]);
 		List<TopPlayerEquipment> _equipments = _hero.equipments;
+		for(int i = 0 ; i < equipmentSlots.Length ; i++){
+			equipmentSlots[i].clearData();
+		}
 		if(_equipments == null)
 			return;
 		equipmentIndexes = new List<long>();
@@ -235,9 +243,6 @@ public class View_HeroCheck : BaseView {
 			equipmentIndexes.Add(_equipment.equipmentID);
 		}			
 		
-		for(int i = 0 ; i < equipmentSlots.Length ; i++){
-			equipmentSlots[i].clearData();
-		}
 		for(int i = 0 ; i < _equipments.Count ; i++){
 			TopPlayerEquipment playerEquipment = _equipments[i];
 			EquipmentData equipment = EquipmentPrototype.getEquipmentPrototype(GameData.singleTon().equipmentPrototype , playerEquipment.equipmentID);
@@ -248,6 +253,9 @@ public class View_HeroCheck : BaseView {
 	void fillSkills(){
 		TopPlayerHero _hero = CheckPlayerData.getTopPlayerHeroByID(heroIDs[currentIndex]);
 		List<TopPlayerSKill> _skills = _hero.skills;
+		for(int i = 0 ; i < skillSlots.Length ;i++){
+			skillSlots[i].clearData();
+		}
 		if(_skills == null)
 			return;
 		skillIndexes = new List<long>();
@@ -256,9 +264,6 @@ public class View_HeroCheck : BaseView {
 			skillIndexes.Add(_skill.skillID);
 		}			
 		
-		for(int i = 0 ; i < skillSlots.Length ;i++){
-			skillSlots[i].clearData();
-		}
 		for( int i = 0 ; i < _skills.Count ; i ++){
 			TopPlayerSKill _skill = _skills[i];	
 			skillSlots[_skill.position].fillSkillByTopSkill(_skills[i]);			
