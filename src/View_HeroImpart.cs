@@ -196,6 +196,8 @@ public class View_HeroImpart : BaseView {
 	
 	void showImartResult()
 	{
+		PopViewManager.showWaiting(false);
+		
 		addHeroSlot.SetActive(true);
 		sourceHero.SetActive(false);
 		
@@ -204,7 +206,7 @@ public class View_HeroImpart : BaseView {
 		
 		//播放传承成功
 		GameData.singleTon().currentSoundMgr.playSystemSound(SystemSoundType.System_SkillMix);
-		NGUITools.AddChild(tipPos, (GameObject)Object.Instantiate(Resources.Load("UI/Others/TipTitle/Improve_Normal")));
+		NGUITools.AddChild(tipPos, (GameObject)Resources.Load("UI/Others/TipTitle/Improve_Normal"));
 		
 		sourceHeroID = -1;
 		
