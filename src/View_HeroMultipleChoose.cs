@@ -22,7 +22,7 @@ public class View_HeroMultipleChoose : BaseView , PageTableViewDelegate{
 		GameData.singleTon().registerEvent(CommandName.heroDecomposeData, decomposeFinish);
 	}
 	
-	void OnDestroy(){
+	void OnDisable(){
 		FingerGestures.OnSwipe -= swipeToTurnPage;
 		GameData.singleTon().unregisterEvent(CommandName.playerHeroData,refreshList);
 		GameData.singleTon().unregisterEvent(CommandName.heroDecomposeData, decomposeFinish);
