@@ -403,6 +403,10 @@ public class View_HeroShow : BaseView
 		
 		// 设置羁绊
 		if (heroData.relationships == null) {
+			for (int i = 0; i < relationNameLabels.Length; i++) {
+				relationNameLabels[i].gameObject.SetActive(false);
+				relationDetailLabels[i].gameObject.SetActive(false);
+			}
 			return;
 		}
 		
@@ -581,7 +585,7 @@ public class View_HeroShow : BaseView
 	{
 		if (GameLimit.isLimitReleased(FunctionLimit.equipmentEnhance) == false) {
 			PopViewManager.showError(true, GameLimit.getLimitMessage(FunctionLimit.equipmentEnhance));
-			enableSwipe = true;
+			enableSwipe = !isTraining && !isReincarnating;
 			return;
 		}
 
@@ -600,7 +604,7 @@ public class View_HeroShow : BaseView
 	
 	private void closeEquipment ()
 	{
-		enableSwipe = true;
+		enableSwipe = !isTraining && !isReincarnating;
 		
 		if (GuideMananger.Instance.Enabled == true) {
 			GuideMananger.Instance.ActionTarget = gameObject;
@@ -672,7 +676,7 @@ public class View_HeroShow : BaseView
 	{
 		if (GameLimit.isLimitReleased(FunctionLimit.skillUpgrade) == false) {
 			PopViewManager.showError(true, GameLimit.getLimitMessage(FunctionLimit.skillUpgrade));
-			enableSwipe = true;
+			enableSwipe = !isTraining && !isReincarnating;
 			return;
 		}
 		
@@ -700,7 +704,7 @@ public class View_HeroShow : BaseView
 	
 	private void closeSkill ()
 	{
-		enableSwipe = true;
+		enableSwipe = !isTraining && !isReincarnating;
 	}
 	
 	private void swipeToChangeHero (Vector2 startPos, FingerGestures.SwipeDirection direction, float velocity)
