@@ -483,6 +483,8 @@ public class View_SkillList : BaseView , PageTableViewDelegate
 
 	public void finishLoad(PageTableView pPageTable,int pNullCount)
 	{
+		setNull(pNullCount);
+
 		if(skillTable.totalPage > 0)
 		{
 			labelPage.text = skillTable.currentPageIndex + "/" + skillTable.totalPage;		
