@@ -205,7 +205,7 @@ public class View_SkillUpgrade : BaseView
 
 		_effectInstance.transform.localScale = Vector3.one;
 
-		NGUITools.AddChild(tipPos.gameObject,(GameObject) Instantiate(Resources.Load("UI/Others/TipTitle/Improve_Normal")));
+		NGUITools.AddChild(tipPos.gameObject,(GameObject) Resources.Load("UI/Others/TipTitle/Improve_Normal"));
 
 
 		fillInformation(true);
