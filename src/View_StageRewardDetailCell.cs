@@ -16,6 +16,8 @@ public class View_StageRewardDetailCell : OWTableViewCell
 	public GameObject functionButton;
 	
 	public Transform informationTrans;
+	private Vector3 mInformationPos;
+	private bool mInformationPosSaved = false;
 
 	public event EventWithInt checkEvent;
 	public event EventWithInt chooseEvent;
@@ -25,10 +27,20 @@ public class View_StageRewardDetailCell : OWTableViewCell
 		this.spriteItemIcon.atlas = ResourceLoader.loadAtlasByItemType(pType);
 		this.spriteItemIcon.spriteName = pIconName;
 
+		if(!this.mInformationPosSaved)
+		{
+			this.mInformationPos = this.informationTrans.localPosition;
+			this.mInformationPosSaved = true;
+		}
 		if(pTypeStr.Length == 0)
 		{
 			this.labelType.transform.parent.gameObject.SetActive(false);
 			this.informationTrans.localPosition = Vector3.zero;
+		}
+		else
+		{
+			this.labelType.transform.parent.gameObject.SetActive(true);
+			this.informationTrans.localPosition = this.mInformationPos;
 		}
 		this.labelType.text = pTypeStr;
 		this.labelItemName.text = pName;
