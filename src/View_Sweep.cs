@@ -297,7 +297,16 @@ public class View_Sweep : BaseView
 				
 				if(isAutoSweeping)
 				{
-						StartCoroutine("autoSweep");
+						if(availableCount>0 && GameData.singleTon().playerData.currentOrder>0 && !PlayerStageData.isStageFull(stageID))
+						{
+								StartCoroutine("autoSweep");
+						}
+						else
+						{
+								stopSweep();
+							
+								excuteSweep();
+						}
 				}
 		}
 		
