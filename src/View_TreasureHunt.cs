@@ -254,7 +254,7 @@ public class View_TreasureHunt : BaseView, OWTableViewDelegate
 	{
 		View_PieceCell preChoosedCell = null;
 
-		if (currentChoosedIndex != -1)
+		if (currentChoosedIndex != -1 && currentChoosedIndex < pieceSkills.Count)
 		{
 			// 把之前选中格子变暗
 			preChoosedCell = (View_PieceCell)skillTable.getCells()[currentChoosedIndex];
