@@ -67,14 +67,14 @@ public class View_Vip : BaseView, PageTableViewDelegate {
     }
 
     void UpdateArrow() {
-        // The left arrow shows from page 2 on. The right arrow shows while currentPageIndex + 1 is
-        // below the goods count, so with 10 goods it shows up to page 8.
+        // The left arrow shows from page 2 on. The right arrow shows while currentPageIndex is
+        // below the goods count, so with 10 goods it shows up to page 9.
         if (tabView.currentPageIndex - 1 > 0) {
             leftArrow.SetActive(true);
         } else {
             leftArrow.SetActive(false);
         }
-        if (GameData.singleTon().vipGoodsData !=null && tabView.currentPageIndex + 1 < GameData.singleTon().vipGoodsData.vipGoods.Count) {
+        if (GameData.singleTon().vipGoodsData !=null && tabView.currentPageIndex < GameData.singleTon().vipGoodsData.vipGoods.Count) {
             rightArrow.SetActive(true);
         } else {
             rightArrow.SetActive(false);
