@@ -14,7 +14,7 @@ public class VisitEmperorScene : MonoBehaviour {
 	{
         GameData.singleTon().registerEvent(CommandName.ActivityVisitEmperorCheckData, checkFinish);
         GameData.singleTon().registerEvent(CommandName.ActivityVisitEmperorExecuteData, excuteFinish);
-        GameData.singleTon().registerEvent(CommandName.ActivityVisitEmperorRetrieveData, checkFinish);
+        GameData.singleTon().registerEvent(CommandName.ActivityVisitEmperorRetrieveData, retrieveFinish);
         GameData.singleTon().registerEvent(CommandName.obtainItemMessage, getReward);
 	}
 
@@ -22,7 +22,7 @@ public class VisitEmperorScene : MonoBehaviour {
 	{
         GameData.singleTon().unregisterEvent(CommandName.ActivityVisitEmperorCheckData, checkFinish);
         GameData.singleTon().unregisterEvent(CommandName.ActivityVisitEmperorExecuteData, excuteFinish);
-        GameData.singleTon().unregisterEvent(CommandName.ActivityVisitEmperorRetrieveData, checkFinish);
+        GameData.singleTon().unregisterEvent(CommandName.ActivityVisitEmperorRetrieveData, retrieveFinish);
         GameData.singleTon().unregisterEvent(CommandName.obtainItemMessage, getReward);
 	}
 
