@@ -89,12 +89,13 @@ public class WeaponTrail : MonoBehaviour
 	
 	private MeshFilter filter;
 	private MeshRenderer mRenderer;
+	private Mesh createdMesh;
 	
 	private Queue<TronTrailSection> sections = new Queue<TronTrailSection>();
 	
 	/// <summary>
-	/// Holds Time.time in whole seconds from the last start or fade-out; section times and the
-	/// half-second reset delay are measured from it.
+	/// Holds Time.time in whole seconds from the last start or fade-out; the section-time floor and
+	/// the half-second reset delay are measured from it.
 	/// </summary>
 	int startTrailFrame = 0;
 	
@@ -122,9 +123,10 @@ public class WeaponTrail : MonoBehaviour
 			trailOwner = this.gameObject;
 		}
 		intervalFrame = 0;
-		gameObject.GetComponent<MeshFilter>().sharedMesh = new Mesh();
+		ReplaceMesh();
 		filter = GetComponent<MeshFilter>();
 		mRenderer = GetComponent<MeshRenderer>();
+		mRenderer.enabled = true;
 
 		if (material != null)
 		{
@@ -197,7 +199,9 @@ public class WeaponTrail : MonoBehaviour
 	
 	public void addTrail(Vector3 pPosition,Vector3 pNormal)
 	{
-		sections.Enqueue(new TronTrailSection(pPosition, Time.time));
+		TronTrailSection section = new TronTrailSection(pPosition, Time.time);
+		section.upDir = pNormal;
+		sections.Enqueue(section);
 		
 		
 	}
@@ -226,12 +230,12 @@ public class WeaponTrail : MonoBehaviour
 			TronTrailSection section = new TronTrailSection();
 			section.point = position;
 			section.upDir = normal;
-			// Times are measured from startTrailFrame with a floor. After a start at 3.0,
-			// Time.time 3.1 gives 0.1 + 0.2 = 0.3, while 3.5 gives 0.5.
+			// Times get a floor measured from startTrailFrame. After a start at 3.0,
+			// Time.time 3.1 gives 3.1 + 0.2 = 3.3, while 3.5 gives 3.5.
 			if(Time.time - startTrailFrame >0.2f)
-				section.time = Time.time - startTrailFrame;
+				section.time = Time.time;
 			else
-				section.time = Time.time - startTrailFrame + 0.2f;
+				section.time = Time.time + 0.2f;
 			sections.Enqueue(section);
 		}
 	}
@@ -272,7 +276,7 @@ public class WeaponTrail : MonoBehaviour
 				{
 				trailOwner = null;
 				isInit = false;
-				GetComponent<MeshFilter>().sharedMesh = new Mesh();
+				ReplaceMesh();
 				initStartDistance();
 				}
 			}
@@ -399,7 +403,17 @@ public class WeaponTrail : MonoBehaviour
 	
 	void OnDisable()
 	{
-		GetComponent<MeshFilter>().sharedMesh = new Mesh();
+		ReplaceMesh();
+	}
+	
+	private void ReplaceMesh()
+	{
+		if (createdMesh != null)
+		{
+			Destroy(createdMesh);
+		}
+		createdMesh = new Mesh();
+		GetComponent<MeshFilter>().sharedMesh = createdMesh;
 	}
 	
 	/// <summary>
@@ -502,8 +516,9 @@ public class WeaponTrail : MonoBehaviour
     {
         yield return new WaitForSeconds(desiredTime);
 		
-		// If FadeOut has switched currColors to white by now, this overwrites white's start entry
-		// with blue's.
-		currColors[0] = colorBlue[0];
+		// The start entry is only reset while the blue palette is still in use, so white's
+		// entries stay intact.
+		if (currColors == colorBlue)
+			currColors[0] = colorBlue[0];
     }
 }
