@@ -104,10 +104,10 @@ public class View_EquipmentEnhance : BaseView {
 		EquipmentEnhanceData enhanceData = GameData.singleTon().equipmentEnhanceData;
 
 		if(enhanceData.upgradeLevel>1){
-			NGUITools.AddChild(tipPos.gameObject, GameObject.Instantiate(Resources.Load("UI/Others/TipTitle/Improve_Crital")) as GameObject);
+			NGUITools.AddChild(tipPos.gameObject, Resources.Load("UI/Others/TipTitle/Improve_Crital") as GameObject);
 		}
 		else{
-			NGUITools.AddChild(tipPos.gameObject, GameObject.Instantiate(Resources.Load("UI/Others/TipTitle/Improve_Normal")) as GameObject);
+			NGUITools.AddChild(tipPos.gameObject, Resources.Load("UI/Others/TipTitle/Improve_Normal") as GameObject);
 		}
 
 		equipment.equipmentLevel = enhanceData.newLevel;
