@@ -81,6 +81,10 @@ public class LoginLogicFor360: LoginLogic
 	}
 	
 	private void OtherLoginEvent(Hashtable message){
+		if (!NdCP.Instance.IsLogined())
+		{
+			return;
+		}
 		Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>begin OtherLoginEvent  login success  ");
 		GameData.singleTon().username=	NdCP.Instance.AcccountId.ToString();
 		serverUI.httpHandler.requestList(GameData.singleTon().username);

@@ -80,6 +80,10 @@ public class LoginLogicFor6399: LoginLogic
 	}
 	
 	private void OtherLoginEvent(Hashtable message){
+		if (!NdCP.Instance.IsLogined())
+		{
+			return;
+		}
 		Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>begin OtherLoginEvent  login success  ");
 		GameData.singleTon().username=	NdCP.Instance.AcccountId.ToString();
 		serverUI.httpHandler.requestList(GameData.singleTon().username);

@@ -80,6 +80,10 @@ public class LoginLogicForAnySDK : LoginLogic
 
     void OtherLoginEvent(Hashtable message)
     {
+        if (!NdCP.Instance.IsLogined())
+        {
+            return;
+        }
         Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>begin OtherLoginEvent  login success  ");
         Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>get OtherLoginEvent  login result 锛欉success username: " + GameData.singleTon().username);
         GameData.singleTon().username = NdCP.Instance.AcccountId.ToString();

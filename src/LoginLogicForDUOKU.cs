@@ -73,6 +73,10 @@ public class LoginLogicForDUOKU : LoginLogic
 
     void OtherLoginEvent(Hashtable message)
     {
+        if (!NdCP.Instance.IsLogined())
+        {
+            return;
+        }
         GameData.singleTon().username = NdCP.Instance.AcccountId.ToString();
         Debugger.print("91 login succeed !!! get server list!");
         this.serverUI.httpHandler.requestList(GameData.singleTon().username);

@@ -77,6 +77,10 @@ public class LoginLogicForGfan : LoginLogic
 
     void OtherLoginEvent(Hashtable message)
     {
+        if (!NdCP.Instance.IsLogined())
+        {
+            return;
+        }
         Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>begin OtherLoginEvent  login success  ");
         GameData.singleTon().username = NdCP.Instance.AcccountId.ToString();
         this.serverUI.httpHandler.requestList(GameData.singleTon().username);

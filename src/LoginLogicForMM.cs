@@ -76,6 +76,10 @@ public class LoginLogicForMM : LoginLogic
     
     private void OtherLoginEvent(Hashtable message)
     {
+        if (!NdCP.Instance.IsLogined())
+        {
+            return;
+        }
         Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>begin OtherLoginEvent  login success  ");
         Debug.LogWarning(">>>>>>>>>>>>>>>>>>>>>get OtherLoginEvent  login result ： success AcccountId: " + NdCP.Instance.AcccountId.ToString() );
         GameData.singleTon().username = NdCP.Instance.AcccountId.ToString();
