@@ -33,7 +33,7 @@ public class View_EquipmentList : BaseView, PageTableViewDelegate
 		GameData.singleTon().registerEvent(CommandName.playerEquipmentData, refreshList);
 	}
 
-	void OnDestroy()
+	void OnDisable()
 	{
 		FingerGestures.OnSwipe -= swipeToTurnPage;
 		GameData.singleTon().unregisterEvent(CommandName.playerData, refreshMoney);

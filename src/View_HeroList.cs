@@ -35,7 +35,7 @@ public class View_HeroList : BaseView, PageTableViewDelegate
 		GameData.singleTon().registerEvent(CommandName.heroBreachData, breachFinish);
 		GameData.singleTon().registerEvent(CommandName.heroComposeData, composeFinish);
 	}
-	void OnDestroy()
+	void OnDisable()
 	{
 		FingerGestures.OnSwipe -= swipeToTurnPage;
 		GameData.singleTon().unregisterEvent(CommandName.playerHeroData, refreshList);

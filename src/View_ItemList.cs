@@ -32,7 +32,7 @@ public class View_ItemList : BaseView,PageTableViewDelegate
         GameData.singleTon().registerEvent(CommandName.playerItemData, refreshList);
 	}
 	
-	void OnDestroy(){
+	void OnDisable(){
 		FingerGestures.OnSwipe -=  swipeToTurnPage;
         GameData.singleTon().unregisterEvent(CommandName.itemUseData, handleUseItem);
 		GameData.singleTon().unregisterEvent(CommandName.playerItemData,refreshList);

@@ -52,7 +52,7 @@ public class View_SkillList : BaseView , PageTableViewDelegate
 		GameData.singleTon().registerEvent(CommandName.playerSkillData,refreshList);
 	}
 
-	new void OnDestroy()
+	new void OnDisable()
 	{
 		FingerGestures.OnSwipe -= swipeToTurnPage;
 

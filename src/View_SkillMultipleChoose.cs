@@ -49,7 +49,7 @@ public class View_SkillMultipleChoose : BaseView, PageTableViewDelegate
         GameData.singleTon().registerEvent(CommandName.playerSkillData, refreshList);
     }
 
-    void OnDestroy()
+    void OnDisable()
     {
         FingerGestures.OnSwipe -= swipeToTurnPage;
         GameData.singleTon().unregisterEvent(CommandName.playerData, refreshSP);
