@@ -3,7 +3,7 @@ using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// The army area (jobs 14-22): arranging the army, the hero views, training, impart, compose and breach, decompose,
+// The army area: arranging the army, the hero views, training, impart, compose and breach, decompose,
 // recruiting and the hero stars, as a player taps through them.
 public class ArmyTests
 {

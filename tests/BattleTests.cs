@@ -3,7 +3,7 @@ using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// Stages, battles and PvP (jobs 32-38), as a player taps through them from the main map.
+// Stages, battles and PvP, as a player taps through them from the main map.
 public class BattleTests
 {
     // A new player on the main map with the first chapter's stage list open.

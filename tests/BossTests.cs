@@ -3,7 +3,7 @@ using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// The world boss's rankings and token shop (job 38), after a fight in the boss scene.
+// The world boss's rankings and token shop, after a fight in the boss scene.
 public class BossTests
 {
     // A player in BossScene who has hit the boss once (it is out from the start of this hour for two hours).

@@ -1,7 +1,7 @@
 using System.Reflection;
 using Xunit;
 
-// The game connection (issue 3): SocketClass against the game-server stand-in, through GameData's own loop.
+// The game connection: SocketClass against the game-server stand-in, through GameData's own loop.
 public class ConnectionTests
 {
     static void assertEveryPrototypeLoaded()

@@ -3,7 +3,7 @@ using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// The fight through (job 37), as a player taps through it from the main map.
+// The fight through, as a player taps through it from the main map.
 public class FightThroughTests
 {
     // A player past stage 612 (the fight through's limit) on the main map, the fight through opened and its road

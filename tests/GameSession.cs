@@ -110,7 +110,7 @@ public class GameSession : IDisposable
         }
     }
 
-    // Sign in with a typed account: the server list shows (jobs 1-2).
+    // Sign in with a typed account: the server list shows.
     public void signIn(string pAccount)
     {
         waitFor("buttonLogin");
@@ -122,14 +122,14 @@ public class GameSession : IDisposable
         waitFor("server_2");
     }
 
-    // ... and enter the open server, chosen first (jobs 3-4).
+    // ... and enter the open server, chosen first.
     public void enter(string pAccount)
     {
         signIn(pAccount);
         tap("buttonEnter");
     }
 
-    // A new player's way to land_0: the prologue, a name, a role (jobs 11-12); pRole: the role's button. A veteran
+    // A new player's way to land_0: the prologue, a name, a role; pRole: the role's button. A veteran
     // (pStart "veteran") has them all and enters straight to the map.
     public void newPlayer(string pAccount, string pName, string pRole = "hero_1")
     {

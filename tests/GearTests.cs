@@ -3,7 +3,7 @@ using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// Equipment and skills (jobs 23-31), as a player taps through them from the main map.
+// Equipment and skills, as a player taps through them from the main map.
 public class GearTests
 {
     // A new player on the main map; pSetup prepares the stand-in's player before the role is made; pStart: the servers'

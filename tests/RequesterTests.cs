@@ -3,7 +3,7 @@ using System.Text.Json.Nodes;
 using GameServerStandIn;
 using Xunit;
 
-// The requesters no screen calls (jobs 23, 27, 31, 34, 36, 43), called after login as a caller would; each answer
+// The requesters no screen calls, called after login as a caller would; each answer
 // is read from GameData, where its handler puts it.
 public class RequesterTests
 {

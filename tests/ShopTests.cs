@@ -3,7 +3,7 @@ using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// The shop area (jobs 39-47): items, the shop, VIP packs, fast buys, recharge, tasks, glories, daily sign-in and the
+// The shop area: items, the shop, VIP packs, fast buys, recharge, tasks, glories, daily sign-in and the
 // cumulative-login reward, as a player taps through them.
 public class ShopTests
 {

@@ -3,7 +3,7 @@ using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// The social area (jobs 48-62): caravans, the activities of the ActivityScene, the archery draw, the quiz, the prize
+// The social area: caravans, the activities of the ActivityScene, the archery draw, the quiz, the prize
 // pool, chat, mail, announcements and notices, settings and the server's pushes, as a player taps through them.
 public class SocialTests
 {

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// From the start to the main map (issue 4, jobs 1-13 of the session and the tutorial), as a player taps through it.
+// From the start to the main map (the session and the tutorial), as a player taps through it.
 public class StartTests
 {
     [Fact]
