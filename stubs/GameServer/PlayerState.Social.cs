@@ -54,7 +54,7 @@ namespace GameServerStandIn
             if (pItemId == 1 || pItemId == 2)
             {
                 if (pItemId == 1) silver += pCount; else gold += pCount;
-                return 0;
+                return Update.playerState;
             }
             for (int i = 0; i < pCount && (type == 7 || type == 6 || type == 4); i++)
             {
@@ -70,10 +70,10 @@ namespace GameServerStandIn
             }
             if (type == 7 || type == 6 || type == 4)
             {
-                return type == 7 ? 4 : type == 6 ? 1 : 2;
+                return type == 7 ? Update.heroState : type == 6 ? Update.equipmentState : Update.skillState;
             }
             addItem(pItemId, pCount);
-            return 6;
+            return Update.itemState;
         }
 
         /// <summary>Gives the rewards [{itemId, count}] and queues 8007 {getItemData} and the refresh push.</summary>
@@ -106,7 +106,7 @@ namespace GameServerStandIn
         /// <summary>The states whose update command (souls 13004, items 13005) the server serves; the others always are.</summary>
         public static int[] servedStates(Server pServer, List<int> pStates)
         {
-            return pStates.FindAll(s => (s != 5 || pServer.commands.ContainsKey(13004)) && (s != 6 || pServer.commands.ContainsKey(13005))).ToArray();
+            return pStates.FindAll(s => (s != 5 || pServer.commands.ContainsKey(13004)) && (s != Update.itemState || pServer.commands.ContainsKey(13005))).ToArray();
         }
 
         /// <summary>A mail to the player, with items [{itemId, count}] to take ("itemId:count,..."), told by 14001.</summary>

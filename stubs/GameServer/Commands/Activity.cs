@@ -201,7 +201,7 @@ namespace GameServerStandIn
             p.visitCount++;
             p.energy += Session.readInt(social(pSession, "visitEmperor"), "energy");
             pSession.push(1000, new JsonObject { ["jl"] = p.order, ["tl"] = p.energy, ["lastRecover"] = p.lastRecover });
-            Update.pushStates(pSession, 0);
+            Update.pushStates(pSession, Update.playerState);
             return visitEmperorCheck(pSession, pRequest);
         }
 
@@ -248,7 +248,7 @@ namespace GameServerStandIn
             int reward = cost * random.Next(1, 4);
             p.gold += reward - cost;
             p.goldTreeShakes++;
-            Update.pushStates(pSession, 0);
+            Update.pushStates(pSession, Update.playerState);
             JsonObject answer = goldTreeCheck(pSession, pRequest);
             answer["reward"] = reward;
             return answer;
@@ -333,7 +333,7 @@ namespace GameServerStandIn
             else
             {
                 p.gold -= Session.readInt(d, "cost");
-                Update.pushStates(pSession, 0);
+                Update.pushStates(pSession, Update.playerState);
             }
             return rollDemand(p, d);
         }
@@ -395,7 +395,7 @@ namespace GameServerStandIn
             bool right = kill || random.Next(2) == 0;
             int points = right ? value * (doubled ? 4 : 2) : 0;
             p.skillPoint += points;
-            Update.pushStates(pSession, 0, Update.skillState);
+            Update.pushStates(pSession, Update.playerState, Update.skillState);
             return new JsonObject { ["times"] = p.marryTimes, ["result"] = right ? 1 : 0, ["addPoint"] = points, ["cosumeIds"] = ids.DeepClone() };
         }
 
@@ -422,7 +422,7 @@ namespace GameServerStandIn
             JsonArray items = mode["rewardItems"].AsArray();
             int itemId = (int)items[random.Next(items.Count)];
             p.socialRewards(pSession, new JsonArray { new JsonObject { ["itemId"] = itemId, ["count"] = itemId <= 2 ? 100 : 1 } }, true);
-            Update.pushStates(pSession, 0);
+            Update.pushStates(pSession, Update.playerState);
             return new JsonObject();
         }
 

@@ -176,7 +176,7 @@ namespace GameServerStandIn
             JsonObject r = rival(pSession.server, targetId);
             detail["enemyName"] = r != null ? Session.readString(r, "name") : player(pSession.server, targetId).name;
             pSession.push(2903, detail);
-            Update.pushStates(pSession, 0);
+            Update.pushStates(pSession, Update.playerState);
             return new JsonObject();
         }
     }

@@ -210,7 +210,7 @@ namespace GameServerStandIn
                 }
             };
             pSession.push(2904, detail);
-            Update.pushStates(pSession, 0);
+            Update.pushStates(pSession, Update.playerState);
             return new JsonObject();
         }
 
@@ -258,7 +258,7 @@ namespace GameServerStandIn
             }
             p.gold -= cost;
             f.inspired.Add(p.playerId);
-            Update.pushStates(pSession, 0);
+            Update.pushStates(pSession, Update.playerState);
             return inspireData(boss, f, p.playerId);
         }
 
@@ -373,7 +373,7 @@ namespace GameServerStandIn
             }
             p.beastToken -= price;
             p.socialRewards(pSession, new JsonArray(new JsonObject { ["itemId"] = Session.readInt(g, "itemId"), ["count"] = Session.readInt(g, "itemCount") }));
-            Update.pushStates(pSession, 0);
+            Update.pushStates(pSession, Update.playerState);
             return new JsonObject();
         }
     }

@@ -55,7 +55,7 @@ namespace GameServerStandIn
             }
             p.chapterRewardsTaken.Add(Session.readLong(reward, "rewardId"));
             p.giveAll(pSession.server.data.table("chapterreward")[Session.readInt(reward, "passType") == 0 ? "normal" : "allStar"].AsArray());
-            Update.pushStates(pSession, PlayerState.servedStates(pSession.server, new List<int> { 0, 6 }));
+            Update.pushStates(pSession, PlayerState.servedStates(pSession.server, new List<int> { Update.playerState, Update.itemState }));
             return new JsonObject();
         }
 

@@ -118,7 +118,7 @@ namespace GameServerStandIn
             {
                 pSession.push(5000, Player.arrange(pSession, new JsonObject()));
             }
-            Update.pushStates(pSession, 0, Update.equipmentState);
+            Update.pushStates(pSession, Update.playerState, Update.equipmentState);
             return new JsonObject { ["oldLevel"] = equip.grade - 1, ["upgrade"] = 1, ["newLevel"] = equip.grade };
         }
 
@@ -167,7 +167,7 @@ namespace GameServerStandIn
                 p.equips.Remove(equip);
             }
             p.silver += silver;
-            Update.pushStates(pSession, 0, Update.equipmentState);
+            Update.pushStates(pSession, Update.playerState, Update.equipmentState);
             return new JsonObject { ["silver"] = silver, ["sellIds"] = sellIds };
         }
 
@@ -214,7 +214,7 @@ namespace GameServerStandIn
                 }
                 equip.refineLevel++;
             }
-            Update.pushStates(pSession, PlayerState.servedStates(pSession.server, new List<int> { Update.equipmentState, 6 }));
+            Update.pushStates(pSession, PlayerState.servedStates(pSession.server, new List<int> { Update.equipmentState, Update.itemState }));
             return new JsonObject { ["equip"] = Player.equipJson(equip) };
         }
     }

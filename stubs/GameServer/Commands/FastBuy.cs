@@ -23,7 +23,7 @@ namespace GameServerStandIn
                 case "order": p.order += value; break;
                 default: p.jungong += value; break;
             }
-            Update.pushStates(pSession, ItemUse.playerState);
+            Update.pushStates(pSession, Update.playerState);
             return new JsonObject();
         }
 

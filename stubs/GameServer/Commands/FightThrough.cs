@@ -237,7 +237,7 @@ namespace GameServerStandIn
             detail["heroName"] = p.name;
             detail["enemyName"] = Session.readString(t["npcs"][mode].AsObject(), "name");
             pSession.push(2901, detail);
-            Update.pushStates(pSession, 0);
+            Update.pushStates(pSession, Update.playerState);
             return new JsonObject();
         }
 

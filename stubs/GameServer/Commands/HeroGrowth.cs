@@ -67,7 +67,7 @@ namespace GameServerStandIn
             }
             offer[4] = times;
             p.pendingTrain[hero.pkid] = offer;
-            Update.pushStates(pSession, 0);
+            Update.pushStates(pSession, Update.playerState);
             return new JsonObject
             {
                 ["heroId"] = hero.heroId,
@@ -201,7 +201,7 @@ namespace GameServerStandIn
             p.heroes.Remove(source);
             p.heroesGone.Add(source.pkid);
             p.removeSkills(s => s.heroId == source.heroId);
-            Update.pushStates(pSession, 0, Update.skillState);
+            Update.pushStates(pSession, Update.playerState, Update.skillState);
             pushHero(pSession, target);
             return new JsonObject { ["srcHeroId"] = source.heroId, ["tarHeroId"] = target.heroId, ["oldAttr"] = old, ["newAttr"] = impartAttr(pSession, target) };
         }
@@ -449,7 +449,7 @@ namespace GameServerStandIn
                 p.removedItems.Add(gone.pkid);
             }
             hero.reincarnLevel++;
-            Update.pushStates(pSession, 6);
+            Update.pushStates(pSession, Update.itemState);
             pushHero(pSession, hero);
             return new JsonObject { ["pkid"] = hero.pkid, ["reincarnLevel"] = hero.reincarnLevel, ["attr"] = attribute(pSession, hero) };
         }

@@ -6,10 +6,6 @@ namespace GameServerStandIn
 {
     public static class ItemUse
     {
-        // the client's update states: 0 player, 6 item
-        public const int playerState = 0;
-        public const int itemState = 6;
-
         /// <summary>8004 {pkid} → {type, value}: the consume type used and what it added (orders, challenges,
         /// contribution, energy); one item is gone.</summary>
         [Command(8004)]
@@ -38,7 +34,7 @@ namespace GameServerStandIn
                 case 6: p.jungong += value; break;
                 case 9: p.energy += value; break;
             }
-            Update.pushStates(pSession, playerState, itemState);
+            Update.pushStates(pSession, Update.playerState, Update.itemState);
             return new JsonObject { ["type"] = type, ["value"] = value };
         }
 

@@ -21,7 +21,7 @@ namespace GameServerStandIn
             JsonArray items = rewards[p.loginRewardsTaken].AsArray();
             p.loginRewardsTaken++;
             pSession.push(8007, new JsonObject { ["getItemData"] = p.giveAll(items) });
-            Update.pushStates(pSession, ItemUse.playerState, ItemUse.itemState);
+            Update.pushStates(pSession, Update.playerState, Update.itemState);
             return new JsonObject();
         }
     }

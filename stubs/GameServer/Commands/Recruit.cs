@@ -73,13 +73,13 @@ namespace GameServerStandIn
             if (p.findHero(heroId) == null)
             {
                 p.addHero(pSession.server, heroId);
-                Update.pushStates(pSession, 0, Update.heroState, Update.skillState);
+                Update.pushStates(pSession, Update.playerState, Update.heroState, Update.skillState);
                 return new JsonObject { ["type"] = 0, ["heroId"] = heroId, ["count"] = 1 };
             }
             int count = (int)table["soulsForOwned"][mode];
             p.souls.TryGetValue(heroId, out int owned);
             p.souls[heroId] = owned + count;
-            Update.pushStates(pSession, 0, 5);
+            Update.pushStates(pSession, Update.playerState, 5);
             return new JsonObject { ["type"] = 1, ["heroId"] = heroId, ["count"] = count };
         }
     }

@@ -72,7 +72,7 @@ namespace GameServerStandIn
                 items = new JsonArray { new JsonObject { ["itemId"] = Session.readInt(bought, "itemId"), ["count"] = Session.readInt(bought, "itemCount") * count } };
             }
             pSession.push(8007, new JsonObject { ["getItemData"] = p.giveAll(items) });
-            Update.pushStates(pSession, ItemUse.playerState, ItemUse.itemState);
+            Update.pushStates(pSession, Update.playerState, Update.itemState);
             return new JsonObject { ["surplusGold"] = p.gold };
         }
     }

@@ -58,7 +58,7 @@ namespace GameServerStandIn
             p.signInDate = DateTime.Now.ToString("yyyy-MM-dd");
             JsonArray items = new JsonArray { new JsonObject { ["itemId"] = Session.readInt(reward, "itemId"), ["count"] = Session.readInt(reward, "itemCount") } };
             pSession.push(8007, new JsonObject { ["getItemData"] = p.giveAll(items) });
-            Update.pushStates(pSession, ItemUse.playerState, ItemUse.itemState);
+            Update.pushStates(pSession, Update.playerState, Update.itemState);
             return new JsonObject();
         }
     }

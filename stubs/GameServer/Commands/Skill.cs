@@ -147,7 +147,7 @@ namespace GameServerStandIn
             {
                 pSession.push(5000, Player.arrange(pSession, new JsonObject()));
             }
-            Update.pushStates(pSession, 0, Update.skillState);
+            Update.pushStates(pSession, Update.playerState, Update.skillState);
             return new JsonObject { ["pkid"] = skill.id, ["grade"] = skill.grade, ["cosumePoint"] = cost };
         }
 
@@ -168,7 +168,7 @@ namespace GameServerStandIn
                 return Server.error(Server.failed, "only spare skills can be recycled");
             }
             p.skillPoint += points;
-            Update.pushStates(pSession, 0, Update.skillState);
+            Update.pushStates(pSession, Update.playerState, Update.skillState);
             return new JsonObject { ["addPoint"] = points, ["cosumeIds"] = consumed };
         }
 
@@ -219,7 +219,7 @@ namespace GameServerStandIn
             string flag = sum >= 11 ? "big" : "small";
             bool won = Session.readString(pRequest, "select") == flag;
             p.skillPoint += won ? points * 2 : 0;
-            Update.pushStates(pSession, 0, Update.skillState);
+            Update.pushStates(pSession, Update.playerState, Update.skillState);
             return new JsonObject
             {
                 ["result"] = won ? 0 : 1,

@@ -96,7 +96,7 @@ namespace GameServerStandIn
                 p.socialRewards(pSession, stage["drops"].AsArray());
             }
             pSession.push(5000, Player.arrange(pSession, new JsonObject()));
-            Update.pushStates(pSession, 0, 8, Update.heroState);
+            Update.pushStates(pSession, Update.playerState, 8, Update.heroState);
             return new JsonObject();
         }
 
@@ -171,7 +171,7 @@ namespace GameServerStandIn
             }
             p.socialRewards(pSession, stage["drops"].AsArray(), true);
             pSession.push(5000, Player.arrange(pSession, new JsonObject()));
-            Update.pushStates(pSession, 0, 8, Update.heroState);
+            Update.pushStates(pSession, Update.playerState, 8, Update.heroState);
             return sweepState(pSession.server, p, new JsonObject { ["prestige"] = exp, ["silver"] = silver, ["exp"] = exp });
         }
 
@@ -194,7 +194,7 @@ namespace GameServerStandIn
             }
             p.gold -= Session.readInt(stage, "resetGolden");
             progress.clgCount = 0;
-            Update.pushStates(pSession, 0, 8);
+            Update.pushStates(pSession, Update.playerState, 8);
             return new JsonObject();
         }
 
@@ -210,7 +210,7 @@ namespace GameServerStandIn
             }
             p.gold -= price;
             p.sweepCoolUntil = 0;
-            Update.pushStates(pSession, 0);
+            Update.pushStates(pSession, Update.playerState);
             return sweepState(pSession.server, p, new JsonObject());
         }
 

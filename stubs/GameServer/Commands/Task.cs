@@ -86,7 +86,7 @@ namespace GameServerStandIn
             }
             p.tasksTaken.Add(taskId);
             pSession.push(8007, new JsonObject { ["getItemData"] = p.giveAll(task["rewards"].AsArray()) });
-            Update.pushStates(pSession, ItemUse.playerState, ItemUse.itemState, 22);
+            Update.pushStates(pSession, Update.playerState, Update.itemState, 22);
             return new JsonObject { ["taskId"] = taskId, ["result"] = 1, ["message"] = "" };
         }
     }

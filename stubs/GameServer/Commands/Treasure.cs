@@ -46,7 +46,7 @@ namespace GameServerStandIn
             {
                 p.foundType = 0;
                 counts[Session.readInt(piece, "order") - 1]++;
-                Update.pushStates(pSession, 0, 3);
+                Update.pushStates(pSession, Update.playerState, 3);
             }
             else if (holder != null)
             {
@@ -55,12 +55,12 @@ namespace GameServerStandIn
                 answer["tarId"] = holder.playerId;
                 answer["tarName"] = holder.name;
                 answer["heroId"] = holder.roleHeroId;
-                Update.pushStates(pSession, 0);
+                Update.pushStates(pSession, Update.playerState);
             }
             else
             {
                 p.foundType = 1;
-                Update.pushStates(pSession, 0);
+                Update.pushStates(pSession, Update.playerState);
             }
             answer["type"] = p.foundType;
             return answer;
@@ -147,7 +147,7 @@ namespace GameServerStandIn
             detail["heroName"] = p.name;
             detail["enemyName"] = pEnemyName;
             pSession.push(2902, detail);
-            Update.pushStates(pSession, 0, 3, Update.heroState);
+            Update.pushStates(pSession, Update.playerState, 3, Update.heroState);
             string tip = win ? "" : Session.readString(pSession.server.data.table("gear"), "robLoseTip");
             return new JsonObject { ["succeed"] = win ? 1 : 0, ["tips"] = tip };
         }

@@ -8,9 +8,11 @@ namespace GameServerStandIn
     public static class Update
     {
         // the update states of the client's UpdateStateDataHandler
+        public const int playerState = 0;
         public const int equipmentState = 1;
         public const int skillState = 2;
         public const int heroState = 4;
+        public const int itemState = 6;
 
         /// <summary>Pushes 13000 {updateList} after the current answer: the client re-requests those lists.</summary>
         public static void pushStates(Session pSession, params int[] pStates)
