@@ -7,7 +7,7 @@ namespace GameServerStandIn
     {
         /// <summary>3000 {channel, digitalId, serverId} → {isopen}; then pushes the guide state (3050). An older
         /// connection of the same account is kicked (cmd 99) and closed.</summary>
-        [Command(3000)]
+        [Command(Server.loginCmd)]
         static JsonObject login(Session pSession, JsonObject pRequest)
         {
             string account = Session.readString(pRequest, "digitalId");
