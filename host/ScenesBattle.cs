@@ -21,7 +21,7 @@ namespace Host
                 if (list.tabView == null)
                 {
                     // the elite tab takes taps once the last stage is passed (the list enables the tabs' colliders)
-                    list.tabView = armyTabs(list.gameObject, 2);
+                    list.tabView = tabView(list.gameObject, 2);
                     foreach (UIImageButton tab in list.tabView.tabs)
                     {
                         tab.gameObject.AddComponent<BoxCollider>();
@@ -355,8 +355,7 @@ namespace Host
             scene.bossGameLogic = logic;
             logic.characterMgr = add<CharacterManager>(logic.gameObject, "characterMgr");
             logic.characterMgr.camTrans = logic.camTrans;
-            GameObject camera = logic.camTrans.gameObject;
-            camera.AddComponent<Camera>();
+            logic.camTrans.gameObject.AddComponent<Camera>();
             logic.heroTrans = seats(logic.gameObject, "heroSeat", -3);
             logic.heroDBCom = add<DropBlood>(logic.gameObject, "heroDBCom");
             foreach (string name in new[] { "QingLong", "BaiHu", "ZhuQue", "XuanWu" })
@@ -510,7 +509,7 @@ namespace Host
             if (list.tabView == null)
             {
                 prefab<View_FightThroughRankCell>("View_UI/View_Battles/View_FightThrough/View_FightThroughRankCell").gameObject.AddComponent<UIButtonMessage>().functionName = "click";
-                list.tabView = armyTabs(list.gameObject, 4);
+                list.tabView = tabView(list.gameObject, 4);
                 list.rankTable = add<OWTableView>(list.gameObject, "rankTable");
                 list.rankTable.dragPanel = list.rankTable.tablePanel.gameObject.AddComponent<UIDraggablePanel>();
             }

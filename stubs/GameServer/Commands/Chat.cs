@@ -82,8 +82,7 @@ namespace GameServerStandIn
             {
                 messages.GetOrCreateValue(pSession.server).Add((receiver, p.playerId, item));
             }
-            JsonObject own = list(pSession, pRequest);
-            pSession.push(21000, own);
+            pSession.push(21000, list(pSession, pRequest));
             return new JsonObject();
         }
     }

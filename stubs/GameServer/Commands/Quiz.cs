@@ -83,8 +83,7 @@ namespace GameServerStandIn
         [Command(12056)]
         static JsonObject showReward(Session pSession, JsonObject pRequest)
         {
-            JsonObject r = result(pSession, pRequest);
-            return new JsonObject { ["silver"] = r["silver"].DeepClone(), ["gold"] = 0, ["refineId"] = 0, ["refineCount"] = 0, ["skillId"] = 0, ["skillCount"] = 0 };
+            return new JsonObject { ["silver"] = result(pSession, pRequest)["silver"].DeepClone(), ["gold"] = 0, ["refineId"] = 0, ["refineCount"] = 0, ["skillId"] = 0, ["skillCount"] = 0 };
         }
 
         /// <summary>12054 → {}: takes the silver, once, when every question is answered.</summary>
