@@ -19,7 +19,7 @@ public class GearTests
     // The place of the first spare skill in a skill list, which leaves out the skill pMaskSkillId.
     static string spareSkill(int pMaskSkillId = 0)
     {
-        return GameData.singleTon().playerSkillData.playerSkills.FindAll(s => s.skillID != pMaskSkillId).FindIndex(s => s.heroID == -1).ToString();
+        return GameData.singleTon().playerSkillData.playerSkills.FindAll(s => s.skillID != pMaskSkillId).FindIndex(s => s.heroID == Pub_AutoID.errorInt).ToString();
     }
 
     static void waitServed(GameSession pSession, string pLogPart)

@@ -81,7 +81,7 @@ public class SocialTests
             Assert.True(s.runUntil(() => active("DeclareWarScene") && GameData.singleTon().activityDeclareWarCheckData != null && s.served("game <- 12000")));
             Assert.False(active("VisitEmperorScene"));
             // the war window is daily (data/activity.json), so what a declaration does depends on the hour
-            bool open = GameData.singleTon().activityDeclareWarCheckData.state == 1103;
+            bool open = GameData.singleTon().activityDeclareWarCheckData.state == (int)ActivityDeclareWarState.Available;
             Assert.True(active(open ? "declarePart" : "notYetPart"));
             if (open)
             {
