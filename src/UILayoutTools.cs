@@ -36,8 +36,8 @@ public static class UILayoutTools
 		
 		char[] array = exp.ToCharArray();
 		string[] numberArray = exp.Split(new char[]{'+','-','*','/'});
-		float single;
-		if(numberArray.Length==1&&!float.TryParse(exp,out single))
+		float parsed;
+		if(numberArray.Length==1&&!float.TryParse(exp,out parsed))
 			throw new FormatException("Invalid number: "+exp);
 		int index=0;
 		float returnValue = StringToFloat(numberArray[index]);
