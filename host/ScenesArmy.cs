@@ -139,7 +139,7 @@ namespace Host
             if (list.heroTable == null)
             {
                 list.heroTable = part<PageTableView>(list.gameObject, "heroTable");
-                list.tabView = armyTabs(list.gameObject, 2);
+                list.tabView = tabView(list.gameObject, 2);
                 list.nullCells = parts(list.gameObject, "nullCell", 4);
             }
             View_HeroCell cell = prefab<View_HeroCell>("View_UI/View_Heroes/View_HeroList/View_HeroCell");
@@ -191,7 +191,7 @@ namespace Host
             {
                 return;
             }
-            show.tabView = armyTabs(show.gameObject, 4);
+            show.tabView = tabView(show.gameObject, 4);
             show.starSign = armyStars(show.gameObject);
             show.positionSign = part<PositionSignView>(show.gameObject, "positionSign");
             show.positionSign.positionSigns = parts(show.positionSign.gameObject, "positionSign", 8);
@@ -238,7 +238,7 @@ namespace Host
             {
                 return;
             }
-            check.tabView = armyTabs(check.gameObject, 2);
+            check.tabView = tabView(check.gameObject, 2);
             check.starSign = armyStars(check.gameObject);
             check.positionSign = part<PositionSignView>(check.gameObject, "positionSign");
             check.positionSign.positionSigns = parts(check.positionSign.gameObject, "positionSign", 8);
@@ -289,7 +289,7 @@ namespace Host
         }
 
         // a tab view's row of tabs; a view's tab is chosen with `tap tab_<i>`
-        static TabView armyTabs(GameObject pParent, int pCount)
+        static TabView tabView(GameObject pParent, int pCount)
         {
             TabView view = part<TabView>(pParent, "tabView");
             view.tabs = tabRow(view.gameObject, pCount);

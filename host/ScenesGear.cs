@@ -16,12 +16,12 @@ namespace Host
             }
             // tabs: 0 all, 1 weapons, 2 armour, 3 helmets
             equipmentList.equipmentTable = part<PageTableView>(equipmentList.gameObject, "equipmentTable");
-            equipmentList.tabView = armyTabs(equipmentList.gameObject, 4);
+            equipmentList.tabView = tabView(equipmentList.gameObject, 4);
             equipmentList.nullCells = parts(equipmentList.gameObject, "nullCell", 4);
             cellButtons(prefab<View_EquipmentCell>("View_UI/View_Equipments/View_EquipmentList/View_EquipmentCell"));
 
             View_EquipmentImprove improve = prefab<View_EquipmentImprove>("View_UI/View_Equipments/View_EquipmentImprove/View_EquipmentImprove");
-            improve.tabView = armyTabs(improve.tabPart, 2);
+            improve.tabView = tabView(improve.tabPart, 2);
             improve.viewEnhance = part<View_EquipmentEnhance>(improve.enhancePart, "viewEnhance");
             improve.viewRefine = part<View_EquipmentRefine>(improve.refinePart, "viewRefine");
             View_EquipmentEnhance enhance = improve.viewEnhance;
@@ -45,7 +45,7 @@ namespace Host
             View_SkillList skillList = prefab<View_SkillList>("View_UI/View_Skills/View_SkillList/View_SkillList");
             // tabs: 0 all, 1 battle skills, 2 attribute skills
             skillList.skillTable = part<PageTableView>(skillList.gameObject, "skillTable");
-            skillList.tabView = armyTabs(skillList.gameObject, 3);
+            skillList.tabView = tabView(skillList.gameObject, 3);
             skillList.nullCells = parts(skillList.gameObject, "nullCell", 4);
             cellButtons(prefab<View_SkillCell>("View_UI/View_Skills/View_SkillList/View_SkillCell"));
 
@@ -86,7 +86,7 @@ namespace Host
             // the chooser of skills to pay (a marriage): tabs 0 all, 1 attribute skills, 2 battle skills
             View_SkillMultipleChoose chooser = prefab<View_SkillMultipleChoose>("View_UI/View_Skills/View_SkillMultipleChoose/View_SkillMultipleChoose");
             chooser.skillTable = part<PageTableView>(chooser.gameObject, "skillTable");
-            chooser.tabView = armyTabs(chooser.gameObject, 3);
+            chooser.tabView = tabView(chooser.gameObject, 3);
             View_SkillMultipleCell chooserCell = prefab<View_SkillMultipleCell>("View_UI/View_Skills/View_SkillMultipleChoose/View_SkillMultipleCell");
             cellButtons(chooserCell);
             chooserCell.chooseButton.gameObject.AddComponent<UIImageButton>();

@@ -210,7 +210,7 @@ namespace Host
             if (chat.chatTable == null)
             {
                 chat.chatTable = add<OWTableView>(chat.gameObject, "chatTable");
-                chat.tabView = armyTabs(chat.gameObject, 1);
+                chat.tabView = tabView(chat.gameObject, 1);
                 chat.cdBar = add<UISlider>(chat.gameObject, "cdBar");
                 chat.cdBar.gameObject.AddComponent<SliderController>();
             }
