@@ -1,0 +1,16 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public class ActivityExamShowRewardDataHandler : BaseHandler
+{
+	public override void handleJson (int tCmd, string tJsonData)
+	{
+		JSONObject t_json;
+		
+		t_json = new JSONObject ();
+		t_json.ParseJson (tJsonData);
+		GameData.singleTon ().activityExamShowRewardData = ActivityExamDataParser.parseActivityExamShowRewardData(t_json);
+		GameData.singleTon().callEvent(tCmd);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public class StageResetSweepData
+{
+}

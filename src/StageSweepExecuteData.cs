@@ -1,0 +1,10 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public class StageSweepExecuteData
+{
+	public int prestige;
+	public int money;
+	public int exp;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public class UpdateItemData
+{
+	public List<UpdateItem> updateItems;
+
+}
