@@ -54,19 +54,10 @@ public class TopManager : MonoBehaviour {
     }
     void OnDisable()
     {
-        GameData.singleTon().unregisterEvent(CommandName.playerData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.playerContributionData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.playerStageData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.playerMailData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.playerHeroData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.playerHeroSoulData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.playerEquipmentData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.playerSkillData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.playerPieceData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.playerItemData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.playerTaskData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.arrangeData, dataBack);
-        GameData.singleTon().unregisterEvent(CommandName.giftGoodsData, dataBack);
+        foreach (int tCmd in dataCommandList)
+        {
+            GameData.singleTon().unregisterEvent(tCmd, dataBack);
+        }
     }
     void OnDestroy()
     {
