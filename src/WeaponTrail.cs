@@ -480,7 +480,6 @@ public class WeaponTrail : MonoBehaviour
 				newSection.time = Time.time;
 				
 				sections.Enqueue(newSection);
-				StartCoroutine (desiredFadeIn (desiredTime, fadeInTime));
 			}
 			else
 			{
@@ -492,7 +491,6 @@ public class WeaponTrail : MonoBehaviour
 				newSection.upDir = prevNormal;
 				newSection.time = Time.time;
 				sections.Enqueue(newSection);
-				StartCoroutine (desiredFadeIn (desiredTime, fadeInTime));
 			}
 			
 		}
@@ -511,14 +509,4 @@ public class WeaponTrail : MonoBehaviour
 		
 		isTrailStopInquiring = true;
 	}
-
-    IEnumerator desiredFadeIn (float desiredTime, float fadeInTime)
-    {
-        yield return new WaitForSeconds(desiredTime);
-		
-		// The start entry is only reset while the blue palette is still in use, so white's
-		// entries stay intact.
-		if (currColors == colorBlue)
-			currColors[0] = colorBlue[0];
-    }
 }
