@@ -196,7 +196,10 @@ public class ChooseAvatar : MonoBehaviour
     private void cancelChoose()
     {
         showed = false;
-        chooseEffect.SetActive(false);
+        if (chooseEffect != null)
+        {
+            chooseEffect.SetActive(false);
+        }
         chooseButtons.SetActive(false);
         iTween.MoveTo(heros[currentIndex].gameObject, waitingTrans[currentIndex].position, 0.5f);
         heros[currentIndex].transform.rotation = Quaternion.Euler(0, rotations[currentIndex], 0);

@@ -143,8 +143,16 @@ public class StartTests
             session.tap("hero_2");
             Assert.DoesNotContain("buttonSureRole", session.screen());
             session.waitFor("buttonSureRole");
+            // a hero tapped a frame after another, before that one's effect is made again
+            session.tap("hero_1");
+            EngineHost.tick(0.1f);
+            session.tap("hero_0");
+            session.waitFor("buttonSureRole");
             session.tap("buttonSureRole");
             session.waitFor("playerName: Ned");
+            session.tap("buttonHeroes");
+            session.tap("checkButton");
+            session.waitFor("labelName: Blade Captain");
         }
     }
 

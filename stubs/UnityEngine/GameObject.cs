@@ -40,6 +40,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            if (destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
             if (selfActive == value) return;
             selfActive = value;
             EngineHost.refreshTree(this);

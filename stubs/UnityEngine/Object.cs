@@ -36,6 +36,12 @@ namespace UnityEngine
         internal Object cloneAsset() { Object o = (Object)MemberwiseClone(); o.destroyed = false; return o; }
     }
 
+    // what the engine throws where a destroyed object is used
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class Component : Object
     {
         [NonSerialized] internal GameObject go;
