@@ -1,9 +1,9 @@
 /*
  * Runs login for one store channel through the NdCP SDK. Enabling the component hooks the SDK's
- * init, login and logout events. startLogin only loads URLs and switches ServerUI to its server
- * part, and makes no SDK call itself. A successful SDK login stores the account id as username and
- * requests the server list. startEnterWithServerOK then posts certification with that username,
- * the server id and the SDK session.
+ * init, login and logout events. startLogin loads URLs, switches ServerUI to its server part and
+ * initialises the SDK, whose init event starts the login. A successful SDK login stores the
+ * account id as username and requests the server list. startEnterWithServerOK then posts
+ * certification with that username, the server id and the SDK session.
  */
 using UnityEngine;
 using System.Collections;
@@ -32,9 +32,9 @@ public class LoginLogicFor49U: LoginLogic
 		base.startLogin(pServerUI);
 		serverUI.httpHandler.initURLsFromFile();
 		serverUI.inputPart.SetActive(false);
-		// In this file, SDK login starts only from InitSDKFinish or from
-		// startEnterWithServerNotOK.
+		// SDK login starts from InitSDKFinish or from startEnterWithServerNotOK.
 		serverUI.serverPart.SetActive(true);
+		NdCP.Instance.Init("0",string.Empty);
 	}
 	
 

@@ -34,6 +34,7 @@ public class LoginLogicForOPPO: LoginLogic
         serverUI.httpHandler.initURLsFromFile();
         serverUI.inputPart.SetActive(false);
         serverUI.serverPart.SetActive(true);
+        NdCP.Instance.Init("0", string.Empty);
     }
     
 	public override void startEnterWithServerOK(){

@@ -36,6 +36,25 @@ public class StartTests
         }
     }
 
+    [Theory]
+    [InlineData(GameChannel.Android49U)]
+    [InlineData(GameChannel.AndroidOppo)]
+    public void aChannelWhoseSdkSignsInShowsTheServerListWithoutATap(GameChannel pChannel)
+    {
+        Host.Scenes.channel = pChannel;
+        try
+        {
+            using (GameSession session = new GameSession())
+            {
+                session.waitFor("server_2: Server 2 (open)");
+            }
+        }
+        finally
+        {
+            Host.Scenes.channel = GameChannel.Inner;
+        }
+    }
+
     [Fact]
     public void aServerThatIsNotOpenShowsItsMessageAndIsNotEntered()
     {
